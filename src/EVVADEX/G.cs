@@ -1,0 +1,1 @@
+namespace EVVADEX { public class G { } }

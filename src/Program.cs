@@ -1,0 +1,1 @@
+namespace IP_Utility { static class Program { static void Main() { } } }
