@@ -60,5 +60,6 @@ namespace IP_Utility.Parameter
         public static PictureBox SaveRebootCancel;
         public static PictureBox MBox;
         public static PictureBox ActiveDeviceConfirm;
+        public static PictureBox ActiveDeviceCancel;
     }
 }
