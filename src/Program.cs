@@ -1,1 +1,16 @@
-namespace IP_Utility { static class Program { static void Main() { } } }
+using System;
+using System.Windows.Forms;
+
+namespace IP_Utility
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FormMain());
+        }
+    }
+}
