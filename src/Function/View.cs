@@ -164,7 +164,7 @@ namespace IP_Utility.Function
             CDataGridView.View.SuspendLayout();
             EndView();
             foreach (DataGridViewRow row in
-                CDataGridView.View.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells[report.FilterField].Value == report.FilterText))
+                CDataGridView.View.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells[report.FilterField].Value == report.FilterText).ToList())
             {
                 var mac = row.Cells["DEVICE_MAC_ADDRESS"].Value;
                 if (mac != null)
