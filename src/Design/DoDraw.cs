@@ -20,6 +20,7 @@ namespace IP_Utility.Design
             dgv.Layout += PlaceHeader;
             dgv.ColumnWidthChanged += PlaceHeader;
             dgv.Scroll += PlaceHeader;
+            dgv.HandleDestroyed += (s, e) => { if (!dgv.RecreatingHandle) dgv.Controls.Remove(box); };   //視窗關閉時不連同靜態的勾選框一起釋放
             PlaceHeader(dgv, EventArgs.Empty);
         }
 

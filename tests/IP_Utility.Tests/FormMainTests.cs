@@ -9,6 +9,9 @@ using IP_Utility.Function;
 using IP_Utility.Parameter;
 using Xunit;
 
+// the program keeps its controls in static registries (CForm, CDataGridView...): tests must not run side by side
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace IP_Utility.Tests
 {
     // The main window under Mono WinForms; the settings file beside the program is restored afterwards.
@@ -59,6 +62,7 @@ namespace IP_Utility.Tests
                 }
                 using (var f = new FormMain())
                 {
+                    f.Show();   // the static header check box comes back with the new window
                     Assert.Equal(zhTw, CComboBox.Language.SelectedIndex);
                     Assert.Equal(chinese, CButon.Reset.Text);
                 }
