@@ -1,6 +1,6 @@
 namespace IP_Utility.Function {
     using IP_Utility.Hikvision;
-    using IP_Utility.Hikvision.HikvisionXMLLibrary;
+    using ProbeMatch = IP_Utility.Hikvision.HikvisionXMLLibrary.ProbeMatch;
     using IP_Utility.Onvif;
     using IP_Utility.Parameter;
     using System;
@@ -235,7 +235,7 @@ namespace IP_Utility.Function {
                             var type = ScopeHelper.GetType(scopeList.ToList());//類型
                             var version = ScopeHelper.GetVersion(scopeList.ToList());//版本
 
-                            if (manufacturer.Contains("ZalvaRel") && macAddr != "" && serial != "" && model.ToLower().Contains("Z".ToLower()) && type.Contains("IPC")) {
+                            if (manufacturer.Contains("ACTi") && macAddr != "" && serial != "" && model.ToLower().Contains("Z".ToLower()) && type.Contains("IPC")) {
                                 string text = "";
                                 for (int i = 0; i < macAddr.Length; i += 2)
                                 {
@@ -335,7 +335,7 @@ namespace IP_Utility.Function {
 
         public static object UdpDataRevice(byte[] source) {
             UdpPack.DevSearchResp2Pkt structure = (UdpPack.DevSearchResp2Pkt)UdpPack.BytesToStruct(source, new UdpPack.DevSearchResp2Pkt());
-            if (!HexToString(ByteToString(structure.Head)).Equals("ZalvaRel")) {
+            if (!HexToString(ByteToString(structure.Head)).Equals("ACTi")) {
                 return null;
             }
             if (!IPAddress.TryParse(HexToString(ByteToString(structure.WanIp)), out System.Net.IPAddress ip)) {

@@ -10,12 +10,13 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using IP_Utility.Hikvision;
-using IP_Utility.Hikvision.HikvisionXMLLibrary;
+using static IP_Utility.Hikvision.HikvisionXMLLibrary;
 using IP_Utility.Onvif;
 using IP_Utility.Parameter;
 using IP_Utility.XForm;
 
 using Convert = System.Convert;
+using IPAddress = System.Net.IPAddress;
 
 namespace IP_Utility.Function
 {
