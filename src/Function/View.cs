@@ -290,7 +290,7 @@ namespace IP_Utility.Function
                 CLabel.DeviceTotal.Text = string.Format("{0} {1}", CText.IDS_UI_TOTAL, s);
         }
 
-        public static ICollection<string> Select(string filed, bool check)
+        public static ICollection<string> Select(string filed, bool check = true)
         {
             EndView();
             var select = CDataGridView.View.Rows.Cast<DataGridViewRow>().Where(row => ((bool?)row.Cells["DEVICE_SELECT"].Value ?? false).Equals(check)).

@@ -229,7 +229,7 @@ namespace IP_Utility.Function
                         var client = new DigestAuthFixer("http://" + key + ":" + port, Parameter.Default.CUser, Parameter.Default.CPwd);
                         try
                         {
-                            var s = client.GrabResponse("/ISAPI/System/time", HikvisionXMLLibrary.GetHik_DateAndTimeXML(o.Hikcmd), "PUT", "application/xml");
+                            var s = client.GrabResponse("/ISAPI/System/time", "PUT", HikvisionXMLLibrary.GetHik_DateAndTimeXML(o.Hikcmd), "application/xml");
                             XmlSerializer serializer = new XmlSerializer(typeof(HikvisionXMLLibrary.ResponseStatus));
                             using (StringReader reader = new StringReader(s))
                             {

@@ -157,6 +157,7 @@ namespace IP_Utility.Parameter
 
     class CText
     {
+        public const string DEVICE_MAC_ADDRESS = "DEVICE_MAC_ADDRESS", DEVICE_WAN_IP = "DEVICE_WAN_IP", DEVICE_PORT = "DEVICE_PORT", DEVICE_FIRMWARE_VERSION = "DEVICE_FIRMWARE_VERSION", DEVICE_STATUS_REPORT = "DEVICE_STATUS_REPORT", DEVICE_PLATFORM = "DEVICE_PLATFORM", CMD_RETURN = "CMD_RETURN";
         public const string H264 = "H264";
 
         public const string H265 = "H265";

@@ -12,6 +12,7 @@ using EVVADEX;
 using System.Threading.Tasks;
 using System.Linq;
 using EVVADEX.FUNC;
+using G = IP_Utility.Parameter.G;
 using Task = System.Threading.Tasks.Task;
 
 namespace IP_Utility.Function

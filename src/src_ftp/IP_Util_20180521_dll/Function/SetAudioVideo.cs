@@ -7,6 +7,8 @@ using IP_Utility.Properties;
 using IP_Utility.Parameter;
 
 using EVVADEX;
+using G = IP_Utility.Parameter.G;
+using FUNC = EVVADEX.FUNC;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
