@@ -57,7 +57,7 @@ namespace EVVADEX.FUNC
                 FUNC_WAIT.DELAY(1000).Wait();
 
                 var res = FUNC_URL.SEND_URL(xConnect, URL_CMD.SYSTEM_LOG);
-                if (res.STATUS != STATUS.OK)
+                if (res.STATUS != URL_STATUS.OK)
                     continue;
 
                 var x = FUNC_DATA.SYSTEM_LOG(res);

@@ -347,7 +347,26 @@ namespace EVVADEX
         // Reset
         SET_FACTORY_DEFAULT_NG,
         RTC_OK,
-        FACTORY_OK
+        FACTORY_OK,
+        SET_RTC_AND_FACTORY_OK,
+        FACTORY_DEFAULT_OK,
+        CHECK_SETMAC_OK,
+        CHECK_SETMAC_NG,
+        CHANGE_IP_SUCCESS,
+        CHANGE_IP_FAULT,
+        CHANGE_IP_WITH_DHCP_SUCCESS,
+        CHANGE_IP_WITH_DHCP_FAULT,
+        COM_ECHO_OK,
+        COM_ECHO_NG,
+        DAY_NIGHT_SAVING_SUCCESS,
+        UPLOAD_NG_TM,
+        UPLOAD_ERROR,
+        PTZ_MOVE_ONLY_BURN_IN_OK,
+
+        // = OK (CK_URL 成功)
+        NULL = OK,
+        SUCCESS = OK,
+        GET_VIDEO_FPS_CAP_OK = OK
     };
 
     public enum URL_CMD
