@@ -30,7 +30,8 @@ namespace Camera
             new[] { "Bootloader Version", "BOOTLOADER" }, new[] { "ISP Firmware Version", "ISP_FIRMWARE" }, new[] { "DEVCAP Version", "DEVCAP" }
         };
         static readonly string[] Wan = { "WAN_TYPE", "WAN_IP", "WAN_NETMASK", "WAN_GATEWAY", "DNS_PRIMARY", "DNS_SECONDARY" };
-        static readonly string[] Actions = { "SAVE_REBOOT", "FACTORY_DEFAULT" };
+        static readonly string[] Uploads = { "FIRMWARE", "ISP_IMAGE", "BOOTLOADER", "BOOTLOADER_FIRMWARE", "CONFIG_SET", "OEM", "PROFILE", "DEVCAP" };
+        static readonly string[] Moves = { "POSITION", "MOVE", "PTZ_TOUR_STATE" };
         // kept by FACTORY_DEFAULT
         static readonly string[] Keep = { "MAC_ADDRESS", "PRODUCTION_ID", "FIRMWARE_VERSION", "BOOTLOADER", "ISP_FIRMWARE" };
 
@@ -53,7 +54,12 @@ namespace Camera
                 { "OBJ_MD_REGION1", "1,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION2", "2,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION3", "3,0,0,0,0,0,3,0,0,0,0,0,0" },
                 { "OBJ_MD_REGION4", "4,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION5", "5,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION6", "6,0,0,0,0,0,3,0,0,0,0,0,0" },
                 { "OBJ_MD_REGION7", "7,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION8", "8,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION9", "9,0,0,0,0,0,3,0,0,0,0,0,0" },
-                { "OBJ_MD_EXCLUDE_REGIONS", "0,0,0,0,0" }
+                { "OBJ_MD_EXCLUDE_REGIONS", "0,0,0,0,0" },
+                { "SERIAL_PORT", "1" }, { "SERIAL_LOOPBACK", "1" },
+                { "DIO_OUTPUT", "0x0" }, { "DIO_PORT_CONFIG", "" }, { "DIO_LOOP", "1" }, { "DI_PRESSED", "0" },
+                { "POSITION", "" }, { "PTZ_PRESET_SET", "" }, { "PTZ_TOUR_SET", "" }, { "PTZ_TOUR_STATE", "DISABLE" }, { "MOVE", "STOP" },
+                { "FOCUS", "ZOOM_AF" }, { "ZOOM", "" }, { "PTZ_AUTO_SPEED", "1" }, { "PT_DRIFT", "0,0" }, { "PT_ERROR", "0,0" },
+                { "NEW_FIRMWARE", "" }
             };
         }
 
@@ -65,11 +71,23 @@ namespace Camera
                 .Select(t => t.Split(new[] { '=' }, 2)).ToList();
             var user = tokens.Where(t => t[0] == "USER").Select(t => Uri.UnescapeDataString(t.Last())).FirstOrDefault();
             var pwd = tokens.Where(t => t[0] == "PWD").Select(t => Uri.UnescapeDataString(t.Last())).FirstOrDefault();
+            if (req.Method == "POST") return Save(d, cgi, req);
             if ((user != null || cgi != "80503736") && (user != d.User || pwd != d.Pwd))
                 return "ERROR: bad account/password";
+            var cmds = tokens.Where(t => t[0] != "USER" && t[0] != "PWD" && t[0] != "CHANNEL" && t[0] != "STREAM").ToList();
+            if (cmds.Count == 1 && (cgi == "update" || cgi == "80503736") && Uploads.Contains(cmds[0][0]))
+                return Form(d, cgi, cmds[0][0]);
+            if (cmds.Count == 1 && cmds[0][0] == "GET_CTRL_MSG")
+            {
+                // long-lived reply: the serial port's lines are pushed on it
+                var head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/plain\r\nConnection: close\r\n\r\nOK: GET_CTRL_MSG='" + Uri.UnescapeDataString(cmds[0].Last()) + "'\n");
+                req.Stream.Write(head, 0, head.Length);
+                lock (d.Open) d.Open.Add(req.Stream);
+                return null;
+            }
             var reply = new StringBuilder();
-            foreach (var t in tokens.Where(t => t[0] != "USER" && t[0] != "PWD" && t[0] != "CHANNEL" && t[0] != "STREAM"))
-                reply.Append(t.Length == 1 && !Actions.Contains(t[0]) ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t.Last())));
+            foreach (var t in cmds)
+                reply.Append(t.Length == 1 ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t[1])));
             return reply.ToString();
         }
 
@@ -81,6 +99,27 @@ namespace Camera
                 {
                     case "SYSTEM_INFO": return Block(d, SystemInfo);
                     case "SYSTEM_LOG": return Block(d, SystemLog);
+                    case "SAVE_REBOOT":
+                        d.Reboot();
+                        return "OK: SAVE_REBOOT\n";
+                    case "FACTORY_DEFAULT":
+                        foreach (var f in d.Factory.Where(f => !Keep.Contains(f.Key) && !Wan.Contains(f.Key))) d.Pending[f.Key] = f.Value;
+                        d.Reboot();
+                        return "OK: FACTORY_DEFAULT\n";
+                    case "CHECK_NEW_FIRMWARE":   // the download centre's part: State NEW_FIRMWARE
+                        return string.Format("NEW_FIRMWARE_COUNT='{0}'\n", d.State["NEW_FIRMWARE"] == "" ? 0 : 1);
+                    case "FIRMWARE_NETWORK":
+                        if (d.State["NEW_FIRMWARE"] == "") return "ERROR: FIRMWARE_NETWORK\n";
+                        d.Pending["FIRMWARE_VERSION"] = d.State["NEW_FIRMWARE"];
+                        d.Pending["NEW_FIRMWARE"] = "";
+                        d.Reboot();
+                        return "OK: FIRMWARE_NETWORK\n";
+                    case "DIO_STATUS":
+                        return string.Format("DIO_STATUS='{0}'\n", Dio(d));
+                    case "PT_ERROR_IN_STEPS":   // steps lost since the last read
+                        var e = d.State["PT_ERROR"];
+                        d.State["PT_ERROR"] = "0,0";
+                        return string.Format("PT_ERROR_IN_STEPS='{0}'\n", e);
                     case "V2_WAN_STATUS":
                         return string.Concat(Wan.Concat(new[] { "LLIP" }).Select(k => string.Format("{0}='{1}'\n", k, d.State[k])))
                             + string.Format("MAC='{0}'\n", d.State["MAC_ADDRESS"].Replace(":", ""));
@@ -98,13 +137,6 @@ namespace Camera
             {
                 switch (key)
                 {
-                    case "SAVE_REBOOT":
-                        d.Reboot();
-                        return "OK: SAVE_REBOOT\n";
-                    case "FACTORY_DEFAULT":
-                        foreach (var f in d.Factory.Where(f => !Keep.Contains(f.Key) && !Wan.Contains(f.Key))) d.Pending[f.Key] = f.Value;
-                        d.Reboot();
-                        return "OK: FACTORY_DEFAULT\n";
                     case "MACDEV":
                     case "MACDEV_ENR":
                         var v = value.Split(',');
@@ -113,14 +145,95 @@ namespace Camera
                         d.Pending["PRODUCTION_ID"] = v[1];
                         d.Reboot();
                         return string.Format("OK: {0}='{1}'\n", key, value);
+                    case "SERIAL_HEX":   // loop-back plug: what is sent comes back on the GET_CTRL_MSG replies
+                        var text = Encoding.ASCII.GetString(Enumerable.Range(0, value.Length / 2).Select(i => Convert.ToByte(value.Substring(i * 2, 2), 16)).ToArray());
+                        if (d.State["SERIAL_LOOPBACK"] == "1")
+                            lock (d.Open)
+                                foreach (var st in d.Open.ToList())
+                                    try { var b = Encoding.ASCII.GetBytes(string.Format("SERIAL{0}='{1}'\n", d.State["SERIAL_PORT"], text)); st.Write(b, 0, b.Length); }
+                                    catch (Exception) { d.Open.Remove(st); }
+                        return string.Format("OK: {0}='{1}'\n", key, value);
+                    case "DIO_PORT_CONFIG":   // DO,n: port n is an output
+                        var io = value.Split(',');
+                        if (io.Length != 2 || io[0] != "DO") return string.Format("ERROR: {0}='{1}'\n", key, value);
+                        d.State[key] = string.Join(",", d.State[key].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Union(new[] { io[1] }));
+                        return string.Format("OK: {0}='{1}'\n", key, value);
                 }
                 if (Wan.Contains(key)) { d.Pending[key] = value; return string.Format("OK: {0}='{1}'\n", key, value); }
+                if (Moves.Contains(key) && value != "STOP" && value != "DISABLE")
+                {
+                    var drift = d.State["PT_DRIFT"].Split(',').Select(int.Parse).ToArray();
+                    var err = d.State["PT_ERROR"].Split(',').Select(int.Parse).ToArray();
+                    d.State["PT_ERROR"] = string.Format("{0},{1}", err[0] + drift[0], err[1] + drift[1]);
+                }
                 // indexed settings: MOTION_CONFIG=1,... => MOTION_CONFIG1
                 var k = d.State.ContainsKey(key) ? key : key + value.Split(',')[0];
                 if (!d.State.ContainsKey(k)) return string.Format("ERROR: {0}='{1}'\n", key, value);
                 d.State[k] = value;
                 return string.Format("OK: {0}='{1}'\n", key, value);
             }
+        }
+
+        // fixed DI/DO: '0xOI' (DO high nibble, DI low), DI k pulled low by DO ((k-1) mod DO)+1 when looped, DI 1 by the switch;
+        // DIO_PORTS (4, 8, 16 ports): '0xDDDD,0xOOOO', output port p wired to port p+2
+        static string Dio(Device d)
+        {
+            var o = Convert.ToInt32(d.State["DIO_OUTPUT"], 16);
+            var loop = d.State["DIO_LOOP"] == "1";
+            int di = 0;
+            if (!d.State.ContainsKey("DIO_PORTS"))
+            {
+                int nDi = int.Parse(d.State["DI"]), nDo = int.Parse(d.State["DO"]);
+                o &= (1 << nDo) - 1;
+                for (int k = 1; k <= nDi; k++)
+                    if (!(loop && (o >> ((k - 1) % nDo) & 1) == 1) ^ (k == 1 && d.State["DI_PRESSED"] == "1")) di |= 1 << (k - 1);
+                return string.Format("0x{0:X2}", o << 4 | di);
+            }
+            var outs = d.State["DIO_PORT_CONFIG"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
+            o &= outs.Aggregate(0, (m, p) => m | 1 << (p - 1));
+            for (int p = 1; p <= int.Parse(d.State["DIO_PORTS"]); p++)
+                if (!outs.Contains(p) && !(loop && outs.Contains(p - 2) && (o >> (p - 3) & 1) == 1)) di |= 1 << (p - 1);
+            return string.Format("0x{0:X4},0x{1:X4}", di, o);
+        }
+
+        // upload page: the file field's name is the key the POST must use
+        static string Form(Device d, string cgi, string kind)
+        {
+            d.UploadKey = d.UploadKey ?? "fw" + new Random().Next(1000, 9999);
+            return string.Format("<html><body><form method=\"POST\" action=\"/cgi-bin/{0}?{1}_SAVE\" enctype=\"multipart/form-data\">" +
+                "<input type=\"FILE\" name=\"{2}\" value=\"\"><input type=\"submit\" value=\"Upload\"></form></body></html>",
+                cgi, kind == "CONFIG_SET" ? "CONFIG" : kind, d.UploadKey);
+        }
+
+        // POST /cgi-bin/<cgi>?<KIND>_SAVE, multipart: the file (and its MD5); reboots with the file's version
+        // (the version stays when the MD5 file does not match)
+        static string Save(Device d, string cgi, Request req)
+        {
+            var latin = Encoding.GetEncoding(28591);
+            var type = req.Headers.ContainsKey("Content-Type") ? req.Headers["Content-Type"] : "";
+            var i = type.IndexOf("boundary=");
+            if (i < 0 || d.UploadKey == null) return "ERROR: upload";
+            var parts = latin.GetString(req.Body).Split(new[] { "--" + type.Substring(i + 9) }, StringSplitOptions.None)
+                .Select(x => x.Split(new[] { "\r\n\r\n" }, 2, StringSplitOptions.None)).Where(x => x.Length == 2)
+                .ToDictionary(x => Attr(x[0], "name"), x => new[] { Attr(x[0], "filename"), x[1].Substring(0, Math.Max(0, x[1].Length - 2)) });
+            if (!parts.ContainsKey(d.UploadKey)) return "ERROR: upload";
+            var file = parts[d.UploadKey];
+            var md5 = string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(latin.GetBytes(file[1])).Select(b => b.ToString("x2")));
+            var good = !parts.ContainsKey("MD5") || parts["MD5"][1].Trim().ToLower().StartsWith(md5);
+            var version = file[0].Replace(".upg", "").Replace(".bin", "").Replace(".img", "");
+            var key = new Dictionary<string, string> { { "FIRMWARE", "FIRMWARE_VERSION" }, { "BOOTLOADER_FIRMWARE", "FIRMWARE_VERSION" },
+                { "ISP_IMAGE", "ISP_FIRMWARE" }, { "BOOTLOADER", "BOOTLOADER" }, { "DEVCAP", "DEVCAP" } };
+            var kind = req.Query.Replace("_SAVE", "");
+            lock (d.State)
+                if (good && key.ContainsKey(kind)) d.Pending[key[kind]] = version.Replace("ISP-U", "ISP-F");
+            d.Reboot();
+            return "OK";
+        }
+
+        static string Attr(string head, string name)
+        {
+            var i = head.IndexOf(" " + name + "=\"");
+            return i < 0 ? "" : head.Substring(i + name.Length + 3).Split('"')[0];
         }
 
         static string Block(Device d, string[][] lines)

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading.Tasks;
 
 namespace Camera
 {
@@ -38,13 +37,14 @@ namespace Camera
         {
             udp = new UdpClient(search);
             foreach (var d in Devices) d.Start();
-            Task.Run(async () =>
+            Device.Run(() =>
             {
                 while (true)
                 {
-                    UdpReceiveResult r;
-                    try { r = await udp.ReceiveAsync(); } catch (ObjectDisposedException) { return; } catch (SocketException) { continue; }
-                    Acti.Udp(this, udp, r.Buffer, r.RemoteEndPoint);
+                    var from = new IPEndPoint(IPAddress.Any, 0);
+                    byte[] data;
+                    try { data = udp.Receive(ref from); } catch (ObjectDisposedException) { return; } catch (SocketException) { if (udp.Client == null) return; continue; }
+                    Acti.Udp(this, udp, data, from);
                 }
             });
         }

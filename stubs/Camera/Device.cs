@@ -8,7 +8,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace Camera
 {
@@ -27,7 +26,7 @@ namespace Camera
             new Dictionary<string, Func<Device, Request, string>> { { "ACTi", Acti.Http } };
 
         public string Brand = "ACTi";
-        public string Ip, Lease, User = "admin", Pwd = "123456";
+        public string Ip, Lease, User = "admin", Pwd = "123456", UploadKey;
         public int Port;
         public double RebootSeconds;
         public volatile bool Down;
@@ -58,7 +57,7 @@ namespace Camera
             listener = new TcpListener(IPAddress.Parse(Ip), Port);
             listener.Start();
             var l = listener;
-            Task.Run(() => Accept(l));
+            Run(() => Accept(l));
         }
 
         public void Stop()
@@ -73,15 +72,21 @@ namespace Camera
             lock (Open) { foreach (var s in Open) s.Close(); Open.Clear(); }
         }
 
+        // own threads, so a busy thread pool in the caller's process does not slow the device
+        public static void Run(ThreadStart f)
+        {
+            new Thread(f) { IsBackground = true }.Start();
+        }
+
         // answers first, then stops answering for RebootSeconds and comes back with the pending settings
         public void Reboot()
         {
-            Task.Run(async () =>
+            Run(() =>
             {
-                await Task.Delay(200);
+                Thread.Sleep(200);
                 Down = true;
                 Close();
-                try { await Task.Delay(TimeSpan.FromSeconds(RebootSeconds), stop.Token); } catch (TaskCanceledException) { return; }
+                if (stop.Token.WaitHandle.WaitOne(TimeSpan.FromSeconds(RebootSeconds))) return;
                 lock (State)
                 {
                     foreach (var p in Pending) State[p.Key] = p.Value;
@@ -94,13 +99,13 @@ namespace Camera
             });
         }
 
-        async Task Accept(TcpListener l)
+        void Accept(TcpListener l)
         {
             while (true)
             {
                 TcpClient c;
-                try { c = await l.AcceptTcpClientAsync(); } catch (Exception) { return; }
-                var _ = Task.Run(() => Serve(c));
+                try { c = l.AcceptTcpClient(); } catch (Exception) { return; }
+                Run(() => Serve(c));
             }
         }
 
@@ -151,7 +156,9 @@ namespace Camera
                 var i = h.IndexOf(':');
                 if (i > 0) req.Headers[h.Substring(0, i).Trim()] = h.Substring(i + 1).Trim();
             }
-            string len;
+            string len, expect;
+            if (req.Headers.TryGetValue("Expect", out expect) && expect.ToLower() == "100-continue")
+                s.Write(Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n"), 0, 25);
             if (req.Headers.TryGetValue("Content-Length", out len))
             {
                 req.Body = new byte[int.Parse(len)];

@@ -10,18 +10,20 @@ using EVVADEX.FORM;
 using EVVADEX.FUNC;
 using Xunit;
 
-// The EVVADEX flows against the stand-in camera (stubs/Camera), in-process on 127.0.0.3x
+// The EVVADEX flows against the stand-in camera (stubs/Camera), in-process on 127.R.1.x
 public class EvvadexFixture : IDisposable
 {
     public const int PORT = 18080, SEARCH_PORT = 16005;
-    public readonly Cameras CAMS = new Cameras("127.0.0.1", SEARCH_PORT) { RebootSeconds = 1 };
+    // a random 127.R.1.x per run, so that runs side by side do not meet
+    public static readonly string NET = "127." + new Random().Next(1, 255) + ".1.";
+    public readonly Cameras CAMS = new Cameras(NET + "1", SEARCH_PORT) { RebootSeconds = 2 };
 
     public EvvadexFixture()
     {
-        for (int n = 30; n <= 38; n++) CAMS.Add("127.0.0." + n, PORT);
-        CAMS.Add("127.0.0.41", PORT, "WAN_TYPE=1");
-        CAMS.Add("127.0.0.42", PORT, "PLATFORM=ENR_G2");
-        CAMS.Add("127.0.0.43", PORT).RebootSeconds = 600;
+        for (int n = 30; n <= 38; n++) CAMS.Add(NET + n, PORT);
+        CAMS.Add(NET + "41", PORT, "WAN_TYPE=1");
+        CAMS.Add(NET + "42", PORT, "PLATFORM=ENR_G2");
+        CAMS.Add(NET + "43", PORT).RebootSeconds = 600;
         CAMS.Start();
     }
 
@@ -35,11 +37,13 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
 
     public EvvadexTests(EvvadexFixture f) { CAMS = f.CAMS; }
 
+    static string IP(int n) { return EvvadexFixture.NET + n; }
+
     G NEW_G()
     {
         var H = new G
         {
-            SEARCH_IP = "127.0.0.1", SEARCH_PORT = EvvadexFixture.SEARCH_PORT, SEARCH_TIMEOUT_MTIME = 300,
+            SEARCH_IP = IP(1), SEARCH_PORT = EvvadexFixture.SEARCH_PORT, SEARCH_TIMEOUT_MTIME = 300,
             URL_TIMEOUT_MTIME = 2000, BOOT_ON_WAIT_TIME = 0, BOOT_OFF_TIMEOUT = 5, BOOT_ON_TIMEOUT = 10
         };
         H.SET_STATUS_CALLBACK(IntPtr.Zero, (p, s) => OUT.Enqueue(s));
@@ -58,13 +62,13 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
         var H = NEW_G();
         MDEVICE_INFO INFO = null;
         H.SET_MDEVICE_CALLBACK(IntPtr.Zero, (p, d) => INFO = d);
-        Assert.Equal(STATUS.MDEVICE_SCAN_OK, new CONNECT(H, "127.0.0.30", EvvadexFixture.PORT).MDEVICE_GO());
+        Assert.Equal(STATUS.MDEVICE_SCAN_OK, new CONNECT(H, IP(30), EvvadexFixture.PORT).MDEVICE_GO());
         Assert.Equal("00:0F:7C:00:00:1E", INFO.SYSTEM_INFO.MAC_ADDRESS);
         Assert.Equal(PLATFORM.A1, INFO.SYSTEM_INFO.PLATFORM);
         Assert.Equal("ISP-U-0221-V1.03.07", INFO.SYSTEM_LOG.ISP_FIRMWARE);
         Assert.Equal("228.5.6.1", INFO.MULTICAST_IP);
         var UID = FUNC_DATA.CD_GET(H.UID_SCAN, "00:0F:7C:00:00:1E");
-        Assert.Equal("127.0.0.30", UID.IP);
+        Assert.Equal(IP(30), UID.IP);
         Assert.Equal("STANDIN-0030", UID.SN);
     }
 
@@ -74,7 +78,7 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
         var H = NEW_G();
         var SEEN = new ConcurrentBag<string>();
         H.SET_MDEVICE_CALLBACK(IntPtr.Zero, (p, d) => SEEN.Add(d.SYSTEM_INFO.MAC_ADDRESS));
-        new IP_ZONE { H = H, StartIp = "127.0.0.32", EndIp = "127.0.0.29", Port = EvvadexFixture.PORT }.MDEVICE_SCAN();
+        new IP_ZONE { H = H, StartIp = IP(32), EndIp = IP(29), Port = EvvadexFixture.PORT }.MDEVICE_SCAN();
         Assert.True(SpinWait.SpinUntil(() => SEEN.Count == 3, 10000));
         Assert.Equal(3, H.UID_MDEVICE.Count);
 
@@ -90,7 +94,7 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
         var H = NEW_G();
         ADVANCE_INFO INFO = null;
         H.SET_ADVANCE_INFO_CALLBACK(IntPtr.Zero, (p, d) => INFO = d);
-        Assert.Equal(STATUS.ADVANCE_INFO_SCAN_OK, CN(H, "127.0.0.31").ADVANCE_INFO_GO());
+        Assert.Equal(STATUS.ADVANCE_INFO_SCAN_OK, CN(H, IP(31)).ADVANCE_INFO_GO());
         Assert.Equal("Lobby", INFO.CAMERA_NAME);
         Assert.Equal("VIDEO_RESOLUTION=N1920x1080", INFO.VIDEO_RESOLUTION);
         Assert.Equal("VIDEO_FPS=30", INFO.VIDEO_FPS);
@@ -102,49 +106,49 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
     public void CHANGE_IP_GO_moves_the_device_by_UDP()
     {
         var H = NEW_G();
-        var MAC = CAMS["127.0.0.33"]["MAC_ADDRESS"];
-        var REQ = new IPChgReq { H = H, MAC = MAC, WanType = 2, WanIP = "127.0.0.53", WanMask = "255.0.0.0", WanGateway = "127.0.0.1" };
+        var MAC = CAMS[IP(33)]["MAC_ADDRESS"];
+        var REQ = new IPChgReq { H = H, MAC = MAC, WanType = 2, WanIP = IP(53), WanMask = "255.0.0.0", WanGateway = IP(1) };
         Assert.Equal(STATUS.CHANGE_IP_SUCCESS, REQ.CHANGE_IP_GO());
-        Assert.Equal("127.0.0.53", FUNC_DATA.CD_GET(H.UID_SCAN, MAC).IP);
-        Assert.Equal(STATUS.MDEVICE_SCAN_OK, new CONNECT(H, "127.0.0.53", EvvadexFixture.PORT).MDEVICE_GO());
+        Assert.Equal(IP(53), FUNC_DATA.CD_GET(H.UID_SCAN, MAC).IP);
+        Assert.Equal(STATUS.MDEVICE_SCAN_OK, new CONNECT(H, IP(53), EvvadexFixture.PORT).MDEVICE_GO());
     }
 
     [Fact]
     public void CHANGE_IP_RANGE_reports_each_device()
     {
         var H = NEW_G();
-        var REQS = new[] { "127.0.0.34", "127.0.0.35" }.Select((ip, i) => new IPChgReq
+        var REQS = new[] { IP(34), IP(35) }.Select((ip, i) => new IPChgReq
         {
-            H = H, MAC = CAMS[ip]["MAC_ADDRESS"], WanType = 2 - i, WanIP = "127.0.0.5" + (4 + i), WanMask = "255.0.0.0", WanGateway = "127.0.0.1"
+            H = H, MAC = CAMS[ip]["MAC_ADDRESS"], WanType = 2 - i, WanIP = IP(54 + i), WanMask = "255.0.0.0", WanGateway = IP(1)
         }).ToList();
         REQS.CHANGE_IP_RANGE();
         var END = OUT.Where(s => s.STATUS == STATUS.CHANGE_IP_SUCCESS || s.STATUS == STATUS.CHANGE_IP_OK).ToList();
         Assert.Equal(2, END.Count);
-        Assert.Contains(END, s => s.STATUS == STATUS.CHANGE_IP_SUCCESS && s.UID.IP == "127.0.0.54");
-        Assert.Equal("127.0.0.35", CAMS["127.0.0.35"].Ip);   // WanType 1: back on its DHCP lease
+        Assert.Contains(END, s => s.STATUS == STATUS.CHANGE_IP_SUCCESS && s.UID.IP == IP(54));
+        Assert.Equal(IP(35), CAMS[IP(35)].Ip);   // WanType 1: back on its DHCP lease
     }
 
     [Fact]
     public void CHANGE_IP_WITH_DHCP_fixes_the_leased_address()
     {
         var H = NEW_G();
-        Assert.Equal(STATUS.CHANGE_IP_WITH_DHCP_SUCCESS, CN(H, "127.0.0.36").CHANGE_IP_WITH_DHCP());   // static: via DHCP and back
-        Assert.Equal("2", CAMS["127.0.0.36"]["WAN_TYPE"]);
+        Assert.Equal(STATUS.CHANGE_IP_WITH_DHCP_SUCCESS, CN(H, IP(36)).CHANGE_IP_WITH_DHCP());   // static: via DHCP and back
+        Assert.Equal("2", CAMS[IP(36)]["WAN_TYPE"]);
 
-        FLOW_CHANGE_IP.CHANGE_IP_WITH_DHCP_RANGE(new[] { CN(H, "127.0.0.41") });                  // DHCP
+        FLOW_CHANGE_IP.CHANGE_IP_WITH_DHCP_RANGE(new[] { CN(H, IP(41)) });                  // DHCP
         Assert.Single(OUT, s => s.STATUS == STATUS.CHANGE_IP_WITH_DHCP_SUCCESS);
-        Assert.Equal("2", CAMS["127.0.0.41"]["WAN_TYPE"]);
-        Assert.Equal("127.0.0.41", CAMS["127.0.0.41"]["WAN_IP"]);
+        Assert.Equal("2", CAMS[IP(41)]["WAN_TYPE"]);
+        Assert.Equal(IP(41), CAMS[IP(41)]["WAN_IP"]);
     }
 
     [Fact]
     public void FACTORY_GO_and_RTC_GO_reset_the_device()
     {
         var H = NEW_G();
-        var C = CN(H, "127.0.0.37");
+        var C = CN(H, IP(37));
         Assert.Equal(STATUS.OK, C.SEND_URL(URL_CMD.VIDEO_CAMERA_NAME, "Gate").CK_URL(STATUS.NG));
         Assert.Equal(STATUS.FACTORY_DEFAULT_OK, C.FACTORY_GO());
-        Assert.Equal("Lobby", CAMS["127.0.0.37"]["VIDEO_CAMERA_NAME"]);
+        Assert.Equal("Lobby", CAMS[IP(37)]["VIDEO_CAMERA_NAME"]);
         Assert.Contains(OUT, s => s.STATUS == STATUS.BOOT_OFF);
 
         Assert.Equal(STATUS.SET_RTC_AND_FACTORY_OK, C.RTC_GO());
@@ -154,11 +158,11 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
     public void SETMAC_burns_MAC_and_serial_into_a_camera_and_an_ENR()
     {
         var H = NEW_G();
-        var C = new CONNECT(H, "127.0.0.38", EvvadexFixture.PORT) { MAC = "00:0F:7C:AA:00:38" };
+        var C = new CONNECT(H, IP(38), EvvadexFixture.PORT) { MAC = "00:0F:7C:AA:00:38" };
         Assert.Equal(STATUS.CHECK_SETMAC_OK, new SETMAC_REQ { XCONNECT = C, CK = true, SN = "SN-NEW-38" }.SETMAC());
-        Assert.Equal("00:0F:7C:AA:00:38", CAMS["127.0.0.38"]["MAC_ADDRESS"]);
+        Assert.Equal("00:0F:7C:AA:00:38", CAMS[IP(38)]["MAC_ADDRESS"]);
 
-        var E = new CONNECT(H, "127.0.0.42", EvvadexFixture.PORT) { MAC = "00:0F:7C:AA:00:42" };
+        var E = new CONNECT(H, IP(42), EvvadexFixture.PORT) { MAC = "00:0F:7C:AA:00:42" };
         Assert.Equal(STATUS.CHECK_SETMAC_OK, new SETMAC_ENR_REQ { XCONNECT = E, CK = true, SN = "SN-NEW-42" }.SETMAC());
         Assert.Equal("SN-NEW-42", FUNC_DATA.CD_GET(H.UID_SCAN, "00:0F:7C:AA:00:42").SN);
     }
@@ -169,7 +173,7 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
         var H = NEW_G();
         var REQ = new DATE_DAYLIGHT_SAVING_REQ
         {
-            XCONNECT = CN(H, "127.0.0.31"),
+            XCONNECT = CN(H, IP(31)),
             DATE_CONFIG = new DATE_CONFIG { TYPE = 2, CMD1 = "127.0.0.1", CMD2 = "3600", ZONE = "+08" },
             DAYLIGHT_SAVING_CONFIG = new DAYLIGHT_SAVING_CONFIG
             {
@@ -179,20 +183,20 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
             }
         };
         Assert.Equal(STATUS.DAY_NIGHT_SAVING_SUCCESS, REQ.DAY_NIGHT_SAVING_GO());
-        Assert.Equal("2,127.0.0.1,3600,+08", CAMS["127.0.0.31"]["DATE_CONFIG"]);
-        Assert.Equal("1,1,3,2,02:00,7,0,10,1,03:00", CAMS["127.0.0.31"]["DAYLIGHT_SAVING_CONFIG"]);
+        Assert.Equal("2,127.0.0.1,3600,+08", CAMS[IP(31)]["DATE_CONFIG"]);
+        Assert.Equal("1,1,3,2,02:00,7,0,10,1,03:00", CAMS[IP(31)]["DAYLIGHT_SAVING_CONFIG"]);
     }
 
     [Fact]
     public void MOTION_GO_with_AMTK_modify_and_OBJ_MD_GO()
     {
         var H = NEW_G();
-        var C = CN(H, "127.0.0.32");
+        var C = CN(H, IP(32));
         Func<int, MOTION_CONFIG> M = n => new MOTION_CONFIG { REGION_NO = n, ONOFF = ON_OFF.ON, START_PONIT = new Point(10, 20), END_PONIT = new Point(10, 20), SEN = 80, TIME = 1, THD = 10 };
         var REQ = new MOTION_REQ { XCONNECT = C, MOTION_CONFIG_1 = M(1).AMTK_MOTION_VALUE_MODIFY(), MOTION_CONFIG_2 = M(2), MOTION_CONFIG_3 = M(3) };
         Assert.Equal(STATUS.SET_MOTION_OK, REQ.MOTION_GO());
-        Assert.Equal("1,1,10,20,11,21,80,1,10", CAMS["127.0.0.32"]["MOTION_CONFIG1"]);
-        Assert.Equal("2,1,10,20,10,20,80,1,10", CAMS["127.0.0.32"]["MOTION_CONFIG2"]);
+        Assert.Equal("1,1,10,20,11,21,80,1,10", CAMS[IP(32)]["MOTION_CONFIG1"]);
+        Assert.Equal("2,1,10,20,10,20,80,1,10", CAMS[IP(32)]["MOTION_CONFIG2"]);
 
         Func<int, OBJ_MD_REGION> R = n => new OBJ_MD_REGION { REGION_NO = n, ONOFF = ON_OFF.ON, TIMER = 5, OBJX = 10, OBJY = 10, OBJTHD = 50, VX = 4,
             VP01 = new Point(0, 0), VP02 = new Point(100, 0), VP03 = new Point(100, 100), VP04 = new Point(0, 100) };
@@ -200,8 +204,8 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
             OBJ_MD_REGION_5 = R(5), OBJ_MD_REGION_6 = R(6), OBJ_MD_REGION_7 = R(7), OBJ_MD_REGION_8 = R(8), OBJ_MD_REGION_9 = R(9),
             OBJ_MD_EXCLUDE_REGIONS = new OBJ_MD_EXCLUDE_REGIONS { ONOFF = ON_OFF.ON, TIMER = 5, OBJX = 10, OBJY = 10, OBJTHD = 50 } };
         Assert.Equal(STATUS.SET_OBJ_MD_OK, OBJ.OBJ_MD_GO());
-        Assert.Equal("9,1,5,10,10,50,4,0,0,100,0,100,100,0,100", CAMS["127.0.0.32"]["OBJ_MD_REGION9"]);
-        Assert.Equal("1,5,10,10,50", CAMS["127.0.0.32"]["OBJ_MD_EXCLUDE_REGIONS"]);
+        Assert.Equal("9,1,5,10,10,50,4,0,0,100,0,100,100,0,100", CAMS[IP(32)]["OBJ_MD_REGION9"]);
+        Assert.Equal("1,5,10,10,50", CAMS[IP(32)]["OBJ_MD_EXCLUDE_REGIONS"]);
     }
 
     [Fact]
@@ -224,17 +228,17 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
     public void Wrong_account_and_no_answer_give_the_NG_status()
     {
         var H = NEW_G();
-        var BAD = new CONNECT(H, "127.0.0.30", EvvadexFixture.PORT, 1, "admin", "wrong");
+        var BAD = new CONNECT(H, IP(30), EvvadexFixture.PORT, 1, "admin", "wrong");
         Assert.Equal(URL_STATUS.ACCOUNT_FAIL, BAD.SEND_URL(URL_CMD.SYSTEM_INFO).STATUS);
         Assert.Equal(STATUS.GET_SYSTEM_INFO_NG, BAD.MDEVICE_GO());
         Assert.Equal(STATUS.GET_VIDEO_CAMERA_NAME_NG, BAD.ADVANCE_INFO_GO());
 
-        var NONE = new CONNECT(H, "127.0.0.39", EvvadexFixture.PORT);
+        var NONE = new CONNECT(H, IP(39), EvvadexFixture.PORT);
         Assert.Equal(URL_STATUS.CONNECT_FAIL, NONE.SEND_URL(URL_CMD.SYSTEM_INFO).STATUS);
         Assert.Equal(STATUS.V2_WAN_STATUS_NG, NONE.CHANGE_IP_WITH_DHCP());
         Assert.Equal(STATUS.SET_FACTORY_DEFAULT_NG, NONE.FACTORY_GO());
         Assert.Equal(STATUS.SET_MOTION_CONFIG_1_NG, new MOTION_REQ { XCONNECT = NONE }.MOTION_GO());
-        Assert.DoesNotContain(H.UID_SCAN.Values, u => u.IP == "127.0.0.39");
+        Assert.DoesNotContain(H.UID_SCAN.Values, u => u.IP == IP(39));
     }
 
     [Fact]
@@ -242,7 +246,7 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
     {
         var H = NEW_G();
         H.BOOT_ON_TIMEOUT = 2;
-        Assert.Equal(STATUS.BOOT_ON_TM, CN(H, "127.0.0.43").FACTORY_GO());
-        Assert.True(CAMS["127.0.0.43"].Down);
+        Assert.Equal(STATUS.BOOT_ON_TM, CN(H, IP(43)).FACTORY_GO());
+        Assert.True(CAMS[IP(43)].Down);
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Threading.Tasks;
 using EVVADEX.EXT;
 
 namespace EVVADEX.FUNC
@@ -13,10 +15,12 @@ namespace EVVADEX.FUNC
             var ARG = (value == null) ? cmd.ToString() : string.Format("{0}={1}", cmd, Uri.EscapeDataString(VALUE(value)));
             var URL = string.Format("http://{0}:{1}/cgi-bin/{2}?USER={3}&PWD={4}&{5}", xConnect.Ip, xConnect.Port, CGI(cmd),
                 Uri.EscapeDataString(xConnect.User), Uri.EscapeDataString(xConnect.Pwd), ARG);
-            return SEND_URL_DIRECT(xConnect, URL);
+            var ASYNC = value as SET_ASYNC_URL;
+            return ASYNC == null ? SEND_URL_DIRECT(xConnect, URL) : SEND_URL_DIRECT(xConnect, URL, ASYNC);
         }
 
-        public static URL_RESULT SEND_URL_DIRECT(this CONNECT xConnect, string url)
+        // ASYNC: 回覆第一行即返回, 其餘各行在背景讀取, 含 FILTER 者存入 H.COM_STATUS[ip] (閒置 URL_TIMEOUT_MTIME 結束)
+        public static URL_RESULT SEND_URL_DIRECT(this CONNECT xConnect, string url, SET_ASYNC_URL async = null)
         {
             var R = new URL_RESULT { STATUS = URL_STATUS.OK, RESULT = string.Empty };
             IPAddress ip;
@@ -26,9 +30,25 @@ namespace EVVADEX.FUNC
                 var REQ = (HttpWebRequest)WebRequest.Create(url);
                 REQ.Timeout = REQ.ReadWriteTimeout = xConnect.H.URL_TIMEOUT_MTIME;
                 REQ.KeepAlive = false;
-                using (var RESP = REQ.GetResponse())
-                using (var SR = new StreamReader(RESP.GetResponseStream()))
-                    R.RESULT = SR.ReadToEnd();
+                var RESP = REQ.GetResponse();
+                var SR = new StreamReader(RESP.GetResponseStream());
+                if (async == null)
+                    using (RESP) using (SR) R.RESULT = SR.ReadToEnd();
+                else
+                {
+                    R.RESULT = SR.ReadLine() ?? string.Empty;
+                    var HEX = FUNC_DATA.S2H(async.FILTER);
+                    Task.Run(() =>
+                    {
+                        try
+                        {
+                            for (var LINE = SR.ReadLine(); LINE != null; LINE = SR.ReadLine())
+                                if (LINE.Contains(async.FILTER) || LINE.ToUpper().Contains(HEX)) xConnect.H.COM_STATUS[xConnect.Ip] = LINE;
+                        }
+                        catch (Exception) { }
+                        finally { RESP.Close(); }
+                    });
+                }
             }
             catch (WebException ex)
             {
@@ -38,8 +58,9 @@ namespace EVVADEX.FUNC
             }
             catch (Exception) { R.STATUS = URL_STATUS.CRASH_ERROR; return R; }
 
-            if (R.RESULT.Contains("ERROR: bad account") || R.RESULT.Contains("ERROR: not authorized")) R.STATUS = URL_STATUS.ACCOUNT_FAIL;
-            else if (R.RESULT.Contains("ERROR")) R.STATUS = URL_STATUS.NG;
+            var ERR = R.RESULT.Split('\n').Select(x => x.Trim()).FirstOrDefault(x => x.StartsWith("ERROR"));
+            if (ERR == "ERROR: bad account/password" || ERR == "ERROR: not authorized") R.STATUS = URL_STATUS.ACCOUNT_FAIL;
+            else if (ERR != null) R.STATUS = URL_STATUS.NG;
             return R;
         }
 

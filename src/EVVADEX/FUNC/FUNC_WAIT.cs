@@ -1,5 +1,6 @@
 using System;
 using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace EVVADEX.FUNC
@@ -7,9 +8,12 @@ namespace EVVADEX.FUNC
     // 等待: 延遲, 重開機 (關 / 開)
     public static class FUNC_WAIT
     {
+        // 流程延遲的倍率 (測試可縮短)
+        public static double TIME_SCALE = 1;
+
         public static Task DELAY(int ms)
         {
-            return Task.Delay(ms);
+            return Task.Delay((int)(ms * TIME_SCALE));
         }
 
         // 固定等待 (sec), 每秒回報剩餘
@@ -25,7 +29,7 @@ namespace EVVADEX.FUNC
         // 等 UI 設定 FLOW_DIO.DIO_WAIT_MSG_PUSH
         public static void LOOP_WAIT(bool flag)
         {
-            while (!flag && !FLOW.FLOW_DIO.DIO_WAIT_MSG_PUSH) DELAY(50).Wait();
+            while (!flag && !FLOW.FLOW_DIO.DIO_WAIT_MSG_PUSH) Thread.Sleep(50);
         }
 
         // 裝置停止回應 (HTTP 連不上兩次)
@@ -36,10 +40,11 @@ namespace EVVADEX.FUNC
             var X = FUNC_DATA.CD_GET(H.UID_SCAN, uid.MAC);
             if (X.MAC == string.Empty) X = uid;
             var END = DateTime.Now.AddSeconds(H.BOOT_OFF_TIMEOUT);
-            for (int MISS = 0; DateTime.Now < END; DELAY(500).Wait())
+            for (int MISS = 0; DateTime.Now < END; Thread.Sleep(500))
             {
                 MISS = TCP(X.IP, X.PORT) ? 0 : MISS + 1;
                 if (MISS < 2) continue;
+                H.UID_SCAN.CD_KILL(FUNC_DATA.MAC_KEY(uid.MAC));   // 待 BOOT_ON 搜尋再找到
                 FUNC_OUTPUT.STATUS(H, new FILL_STATUS(uid, STATUS.BOOT_OFF));
                 return STATUS.BOOT_OFF;
             }
