@@ -38,7 +38,7 @@ namespace EVVADEX
             // 未給 MAC: 由掃描表以 IP 找
             this.MAC = MAC ?? string.Empty;
             if (this.MAC == string.Empty && H != null)
-                this.MAC = H.UID_SCAN.Values.Where(x => x.IP == this.IP).Select(x => x.MAC).FirstOrDefault() ?? string.Empty;
+                this.MAC = H.UID_SCAN.Values.Where(x => x.IP == this.IP && (PORT == 0 || x.PORT == PORT)).Select(x => x.MAC).FirstOrDefault() ?? string.Empty;
         }
 
         public static explicit operator CONNECT(UID uid)

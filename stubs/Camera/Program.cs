@@ -1,5 +1,5 @@
 // Stand-in for the IP cameras: starts simulated devices on 127.0.0.x until killed.
-//   mono Camera.exe [--port=8080] [--search=127.0.0.1:6005] [--reboot=3] [IP[:PORT] [KEY=value ...] ...]
+//   mono Camera.exe [--port=8080] [--search=127.0.0.1:6005] [--reboot=3] [IP[:PORT][,KEY=value...] [KEY=value ...] ...]
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +17,7 @@ namespace Camera
             // a KEY=value argument sets the device before it
             var specs = args.Where(a => !a.StartsWith("--")).Aggregate(new List<List<string>>(), (l, a) =>
             {
-                if (a.Contains("=") && l.Count > 0) l.Last().Add(a); else l.Add(new List<string> { a });
+                if (a.Contains("=") && l.Count > 0) l.Last().Add(a); else l.Add(a.Split(',').ToList());   // or IP,KEY=value,...
                 return l;
             });
             if (specs.Count == 0) specs.Add(new List<string> { "127.0.0.2" });
