@@ -6,6 +6,7 @@ using IP_Utility.Design;
 using IP_Utility.Function;
 using IP_Utility.Parameter;
 using IP_Utility.Properties;
+using IP_Utility.XForm;
 
 namespace IP_Utility
 {
@@ -99,6 +100,12 @@ namespace IP_Utility
             }
             CPictureBox.Add.Click += MDevice.Add;
             CPictureBox.Remove.Click += MDevice.Remove;
+            CButon.OpenXScan.Click += (s, e) => OpenForm(new XScan());     //XScan 自己登錄 CForm.XScan
+            CButon.OpenConfigGet.Click += (s, e) => { CForm.ConfigGet = new ConfigGet(); OpenForm(CForm.ConfigGet); };
+            CButon.OpenConfigReset.Click += (s, e) => { CForm.ConfigReset = new ConfigReset(); OpenForm(CForm.ConfigReset); };
+            CButon.OpenSaveReboot.Click += (s, e) => { CForm.SaveReboot = new SaveReboot(); OpenForm(CForm.SaveReboot); };
+            CButon.OpenTroubleShooting.Click += (s, e) => { CForm.DeBug = new TroubleShooting(); OpenForm(CForm.DeBug); };
+            CButon.OpenUpdate.Click += (s, e) => { CForm.Update = new FirmwareUpdate(); OpenForm(CForm.Update); };
 
             G.M1.Click += (s, e) => SelectedIps().ForEach(ip => Data.QCheckSelect(ip, true));
             G.M2.Click += (s, e) => SelectedIps().ForEach(ip => Data.QCheckSelect(ip, false));

@@ -5,8 +5,10 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using IP_Utility.Function;
 using IP_Utility.Parameter;
 using IP_Utility.Properties;
+using IP_Utility.XForm;
 
 namespace IP_Utility.Design
 {
@@ -129,6 +131,17 @@ namespace IP_Utility.Design
         {
             var dgv = sender as DataGridView;
             if (dgv == null || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            if (dgv == CDataGridView.XScan && dgv.Columns[e.ColumnIndex].Name == XScan.XScanVCol.Remove)
+            {
+                //XScan 移除範圍: 列, 設定檔, 重編順位, 視窗大小
+                var zone = dgv.Rows[e.RowIndex];
+                LoadSave.XScanZoneDelete(new XScan.XScanRow { IpStart = (string)zone.Cells[XScan.XScanVCol.IpStart].Value,
+                    IpEnd = (string)zone.Cells[XScan.XScanVCol.IpEnd].Value, Port = (int)zone.Cells[XScan.XScanVCol.Port].Value });
+                dgv.Rows.RemoveAt(e.RowIndex);
+                foreach (DataGridViewRow r in dgv.Rows) r.Cells[XScan.XScanVCol.No].Value = r.Index + 1;
+                XScan.NewSize();
+                return;
+            }
             if (dgv.Columns[e.ColumnIndex].Name != VCol.SPic) return;
             var row = dgv.Rows[e.RowIndex];
             var check = !((bool?)row.Cells[VCol.Select].Value ?? false);

@@ -67,6 +67,56 @@ namespace IP_Utility.Function
             }
         }
 
+        //上次選的路徑: <PATH Key=".." Folder=".." File=".."/>
+        public static void PathFileSave(string folder, string file, string key)
+        {
+            if (G.SettingXml == null) OpenXml();
+            G.SettingXml.Elements("PATH").Where(x => (string)x.Attribute("Key") == key).Remove();
+            G.SettingXml.Add(new XElement("PATH", new XAttribute("Key", key), new XAttribute("Folder", folder), new XAttribute("File", file)));
+            SaveXml();
+        }
+
+        //[0] 資料夾, [1] 檔案; 沒有則 null
+        public static string[] PathFileLoad(string key)
+        {
+            if (G.SettingXml == null) OpenXml();
+            var x = G.SettingXml.Elements("PATH").FirstOrDefault(o => (string)o.Attribute("Key") == key);
+            return x == null ? null : new[] { (string)x.Attribute("Folder") ?? "", (string)x.Attribute("File") ?? "" };
+        }
+
+        //XScan 範圍: <XSCAN><ZONE IpStart IpEnd Port Qty/></XSCAN>, 關閉 XScan 時 SaveXml
+        internal static void XScanZoneSave(XForm.XScan.XScanRow row)
+        {
+            if (G.SettingXml == null) OpenXml();
+            var zones = G.SettingXml.Element("XSCAN");
+            if (zones == null) G.SettingXml.Add(zones = new XElement("XSCAN"));
+            if (XScanZone(row) != null) return;     //載入時 AddRow 會再存一次
+            zones.Add(new XElement("ZONE", new XAttribute("IpStart", row.IpStart), new XAttribute("IpEnd", row.IpEnd),
+                new XAttribute("Port", row.Port), new XAttribute("Qty", row.Qty)));
+        }
+
+        internal static void XScanZoneDelete(XForm.XScan.XScanRow row)
+        {
+            var x = XScanZone(row);
+            if (x != null) x.Remove();
+        }
+
+        static XElement XScanZone(XForm.XScan.XScanRow row)
+        {
+            return G.SettingXml?.Element("XSCAN")?.Elements("ZONE").FirstOrDefault(x => (string)x.Attribute("IpStart") == row.IpStart &&
+                (string)x.Attribute("IpEnd") == row.IpEnd && (int?)x.Attribute("Port") == row.Port);
+        }
+
+        public static void XScanZoneLoad()
+        {
+            if (G.SettingXml == null) OpenXml();
+            var zones = G.SettingXml.Element("XSCAN");
+            if (zones == null) return;
+            foreach (var x in zones.Elements("ZONE").ToList())
+                XForm.XScan.AddRow(new XForm.XScan.XScanRow { IpStart = (string)x.Attribute("IpStart"), IpEnd = (string)x.Attribute("IpEnd"),
+                    Port = (int?)x.Attribute("Port") ?? 0, Qty = (int?)x.Attribute("Qty") ?? 1 });
+        }
+
         public static void ManualDeviceSave(MFormat fm)
         {
             lock (Lock)
