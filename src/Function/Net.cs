@@ -3,7 +3,8 @@ using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using System.Text;
+using EVVADEX;
+using EVVADEX.FUNC;
 using IP_Utility.Parameter;
 
 namespace IP_Utility.Function
@@ -30,44 +31,19 @@ namespace IP_Utility.Function
     // 自家設備 UDP 指令 (UdpPack.DevIpChgPattern)
     static class UdpSend
     {
-        // 送出的目標: 預設廣播; 執行/測試時以環境變數 IPU_TARGET 指到本機 (127.0.0.1)
-        public static IPAddress Target = IPAddress.Parse(System.Environment.GetEnvironmentVariable("IPU_TARGET") ?? "255.255.255.255");
-        public const int Port = 10000;         // 設備的搜尋/設定埠
-        const int MsgIpChg = 2;                // msgType: 變更 IP
-
-        static byte[] Field(string s, int size)
-        {
-            byte[] b = new byte[size];
-            Encoding.ASCII.GetBytes(s ?? "", 0, System.Math.Min((s ?? "").Length, size), b, 0);
-            return b;
-        }
-
-        // 依 MAC 變更設備的 IP: 成功送出回傳 Code.UdpOkSend, 失敗 Code.UdpNgSend
+        // 依 MAC 變更設備的 IP: 以 EVVADEX FUNC_SCAN.CHG_IP_SEND 送到設定檔自家設備的搜尋位址 (Search.Own);
+        // 成功送出回傳 Code.UdpOkSend, 失敗 Code.UdpNgSend
         public static int SendIpChg(string mac, string newIp, string cmdReturnCode)
         {
-            UdpPack.DevIpChgPattern p = new UdpPack.DevIpChgPattern
-            {
-                header = Encoding.ASCII.GetBytes("ACTi"),
-                msgType = System.BitConverter.GetBytes(MsgIpChg),
-                length = System.BitConverter.GetBytes(224),
-                mac = Field(mac, 32),
-                username = Field(Default.CUser, 32),
-                password = Field(Default.CPwd, 64),
-                wanType = System.BitConverter.GetBytes(Default.WanType),
-                wanIp = Field(newIp, 16),
-                wanMask = Field(Default.Mask, 16),
-                wanGw = Field(Default.Getway, 16),
-                lanIp = new byte[16],
-                lanMask = new byte[16]
-            };
             try
             {
-                byte[] data = UdpPack.StructToBytes(p);
-                using (UdpClient udp = new UdpClient())
-                {
-                    udp.EnableBroadcast = true;
-                    udp.Send(data, data.Length, new IPEndPoint(Target, Port));
-                }
+                foreach (IPEndPoint to in Search.Own())
+                    FUNC_SCAN.CHG_IP_SEND(new IPChgReq
+                    {
+                        H = new EVVADEX.G { SEARCH_IP = to.Address.ToString(), SEARCH_PORT = to.Port },
+                        MAC = mac, User = Default.CUser, Pwd = Default.CPwd,
+                        WanType = Default.WanType, WanIP = newIp, WanMask = Default.Mask, WanGateway = Default.Getway
+                    });
                 return Code.UdpOkSend;
             }
             catch (SocketException ex)

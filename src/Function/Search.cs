@@ -32,8 +32,8 @@ namespace IP_Utility.Function
         //預設: 網路廣播與各協定的多播群組; 設定檔 <SEARCH><PROBE Name Ip Port/></SEARCH> 可改
         static readonly Probe[] Probes =
         {
-            //自家設備與 ENR: 同一個請求 (XData.UdpDataReviceEnr 會丟掉含 80503736 的自己的請求)
-            new Probe { Name = "ZalvaRel", Ip = "255.255.255.255", Port = 10001, Request = () => Encoding.ASCII.GetBytes("80503736"),
+            //自家設備與 ENR: 同一個請求 "ACTi" + 訊息類型 1 (搜尋) + 長度, 同 EVVADEX FUNC_SCAN.SEARCH
+            new Probe { Name = "ZalvaRel", Ip = "255.255.255.255", Port = 6005, Request = () => Encoding.ASCII.GetBytes("ACTi").Concat(BitConverter.GetBytes(1)).Concat(BitConverter.GetBytes(12)).ToArray(),
                 Parse = new Func<byte[], object>[] { b => b.Length < Marshal.SizeOf(typeof(UdpPack.DevSearchResp2Pkt)) ? null : XData.UdpDataRevice(b), XData.UdpDataReviceEnr } },
             //ONVIF WS-Discovery Probe
             new Probe { Name = "Onvif", Ip = "239.255.255.250", Port = 3702, Request = () => Encoding.UTF8.GetBytes(
@@ -98,6 +98,12 @@ namespace IP_Utility.Function
             }
             catch (Exception e) { Console.WriteLine(e.Message); }
             sadpCallBack = null;
+        }
+
+        //自家設備的位址: UdpSend 的改 IP 也送到這裡
+        public static IPEndPoint[] Own()
+        {
+            return Targets().First(t => t.Item1.Name == "ZalvaRel").Item2;
         }
 
         //設定檔的搜尋位址; 沒有時寫入預設值

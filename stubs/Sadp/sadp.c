@@ -9,7 +9,7 @@
  *   activate: <Probe><Uuid>u</Uuid><Types>activate</Types><DeviceSN>..</DeviceSN><Password>..</Password></Probe>
  *   reply to update/activate: <ProbeMatch><Uuid>u</Uuid><Result>success|locked|not activated|risk password|
  *             has activated|password error|denied</Result></ProbeMatch>
- * Target: environment IPU_TARGET (default the SADP group 239.255.255.250; runs and tests: 127.0.0.1),
+ * Target: environment IPU_TARGET (default 127.0.0.1: a stand-in never sends elsewhere by default),
  * port IPU_SADP_PORT (default 37020). */
 #include <arpa/inet.h>
 #include <netinet/in.h>
@@ -91,7 +91,7 @@ static struct sockaddr_in target(void)
     memset(&a, 0, sizeof a);
     a.sin_family = AF_INET;
     a.sin_port = htons(port ? atoi(port) : 37020);
-    inet_pton(AF_INET, ip ? ip : "239.255.255.250", &a.sin_addr);
+    inet_pton(AF_INET, ip ? ip : "127.0.0.1", &a.sin_addr);
     return a;
 }
 
