@@ -192,8 +192,9 @@ namespace IP_Utility.Function
             if (G.ListManualDevice == null)
             {
                 G.ListManualDevice = new List<MFormat>();
-                if (File.Exists(G.MDeviceName))
-                    foreach (string[] s in File.ReadAllLines(G.MDeviceName).Select(o => o.Split(',')).Where(o => o.Length >= 3))
+                string csv = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, G.MDeviceName);     //LoadSave 存在程式旁邊
+                if (File.Exists(csv))
+                    foreach (string[] s in File.ReadAllLines(csv).Select(o => o.Split(',')).Where(o => o.Length >= 3))
                         if (IPAddress.TryParse(s[0].Trim(), out IPAddress ip) && int.TryParse(s[2].Trim(), out int port))
                             G.ListManualDevice.Add(new MFormat { Ok = true, Ip = ip, Mac = s[1].Trim(), Port = port });
             }
