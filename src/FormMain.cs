@@ -26,6 +26,8 @@ namespace IP_Utility
             SetEvent();
 
             LoadSave.OpenXml();
+            Load += (s, e) => Search.Run();     //搜尋與匯入設備: 列表要有視窗 handle 才能由其他執行緒填入
+            FormClosed += (s, e) => Search.Stop();
             var name = LoadSave.LoadLanguage().Name;
             comboBoxLanguage.SelectedIndex = Enumerable.Range(0, comboBoxLanguage.Items.Count).Where(i => DoEvent.IdexToCultureInfo(i).Name == name).DefaultIfEmpty(2).First();   //ChangeLanguage
             CMD.Listen();
@@ -100,6 +102,7 @@ namespace IP_Utility
             }
             CPictureBox.Add.Click += MDevice.Add;
             CPictureBox.Remove.Click += MDevice.Remove;
+            CButon.Reset.Click += (s, e) => Search.Run();
             CButon.OpenXScan.Click += (s, e) => OpenForm(new XScan());     //XScan 自己登錄 CForm.XScan
             CButon.OpenConfigGet.Click += (s, e) => { CForm.ConfigGet = new ConfigGet(); OpenForm(CForm.ConfigGet); };
             CButon.OpenConfigReset.Click += (s, e) => { CForm.ConfigReset = new ConfigReset(); OpenForm(CForm.ConfigReset); };
@@ -116,7 +119,6 @@ namespace IP_Utility
                     Data.QDelete(ip);
                     lock (G.Lip) G.Lip.Remove(ip);
                 });
-                Data.DCount(CDataGridView.View.Rows.Count);
             };
 
             //選語言: 套用並存檔 (ChangeLanguage 內 SaveLanguage)

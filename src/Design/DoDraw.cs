@@ -75,9 +75,10 @@ namespace IP_Utility.Design
             panel.Height = height;
         }
 
-        //主頁列數變動後: 重算表格高度, 重放表頭勾選框
+        //主頁列數變動後: 重算表格高度, 重放表頭勾選框, 設備數
         public static void RePageLoction()
         {
+            Function.Data.DCount(CDataGridView.View.Rows.Count);
             CDataGridView.Height = DgvHeight(CDataGridView.View);
             PlaceHeader(CDataGridView.View, EventArgs.Empty);
         }

@@ -32,8 +32,8 @@ namespace IP_Utility.Function
         //預設: 網路廣播與各協定的多播群組; 設定檔 <SEARCH><PROBE Name Ip Port/></SEARCH> 可改
         static readonly Probe[] Probes =
         {
-            //自家設備與 ENR: 同一個請求 "ACTi" + 訊息類型 1 (搜尋) + 長度, 同 EVVADEX FUNC_SCAN.SEARCH
-            new Probe { Name = "ZalvaRel", Ip = "255.255.255.255", Port = 6005, Request = () => Encoding.ASCII.GetBytes("ACTi").Concat(BitConverter.GetBytes(1)).Concat(BitConverter.GetBytes(12)).ToArray(),
+            //自家設備與 ENR: 同一個請求, EVVADEX FUNC_SCAN 的搜尋請求
+            new Probe { Name = "ZalvaRel", Ip = "255.255.255.255", Port = 6005, Request = EVVADEX.FUNC.FUNC_SCAN.SEARCH_REQ,
                 Parse = new Func<byte[], object>[] { b => b.Length < Marshal.SizeOf(typeof(UdpPack.DevSearchResp2Pkt)) ? null : XData.UdpDataRevice(b), XData.UdpDataReviceEnr } },
             //ONVIF WS-Discovery Probe
             new Probe { Name = "Onvif", Ip = "239.255.255.250", Port = 3702, Request = () => Encoding.UTF8.GetBytes(
@@ -77,12 +77,12 @@ namespace IP_Utility.Function
         }
 
         /// <summary>
-        /// Wait.AutoScan 等: 不清列表再搜尋一次, 等到收完回覆
+        /// Wait.AutoScan 等: 不清列表, 以該協定 (ZalvaRel / Onvif / Hikvision) 再搜尋一次, 等到收完回覆
         /// </summary>
-        public static void Again()
+        public static void Again(string name)
         {
-            Sadp(false);
-            Task.WaitAll(Targets().Select(p => Task.Factory.StartNew(() => Send(p.Item1, p.Item2))).ToArray());
+            if (name == "Hikvision") Sadp(false);
+            Task.WaitAll(Targets().Where(p => p.Item1.Name == name).Select(p => Task.Factory.StartNew(() => Send(p.Item1, p.Item2))).ToArray());
         }
 
         /// <summary>

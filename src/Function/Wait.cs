@@ -47,7 +47,7 @@ namespace IP_Utility.Function
 
         public static void AutoScan(string mac, string status) => Scan(mac, status, "ZalvaRel", MDevice.GetDeviceForAuto);
 
-        public static void UniViewAutoScan(string mac, string status) => Scan(mac, status, "UniView_IPC", m => Manual(m, MDevice.GetOnvifDevice));
+        public static void UniViewAutoScan(string mac, string status) => Scan(mac, status, "Onvif", m => Manual(m, MDevice.GetOnvifDevice));
 
         public static void HikvisionAutoScan(string mac, string status) => Scan(mac, status, "Hikvision", m => Manual(m, MDevice.GetHikvisionDevice));
 
@@ -64,7 +64,7 @@ namespace IP_Utility.Function
         static void Scan(string mac, string status, string brand, Action<string> manual)
         {
             Data.QUpdate(mac, "DEVICE_STATUS_REPORT", (string)Data.QGet(mac, "DEVICE_STATUS_REPORT"), Code.AutoUpdate);
-            for (int i = 0; i < Default.AutoScanTimes && Data.QGet(mac, "CMD_RETURN", true).Equals(Code.AutoUpdate); i++)
+            for (int i = 0; i == 0 || i < Default.AutoScanTimes && Data.QGet(mac, "CMD_RETURN", true).Equals(Code.AutoUpdate); i++)
             {
                 Search(brand);
                 manual(mac);
@@ -73,9 +73,7 @@ namespace IP_Utility.Function
             Data.QUpdate(mac, "DEVICE_STATUS_REPORT", status, Code.AutoUpdateOk);
         }
 
-        // 設備搜尋 (自家/ENR UDP, WS-Discovery, SADP): 由搜尋功能提供
-        static void Search(string brand)
-        {
-        }
+        // 設備搜尋 (自家/ENR UDP, WS-Discovery, SADP)
+        static void Search(string brand) => Function.Search.Again(brand);
     }
 }

@@ -268,6 +268,10 @@ namespace Camera
             }
         }
 
+        // PLATFORM letter -> the platform byte of the search reply (unknown: 0)
+        static readonly Dictionary<string, byte> PlatformId = new Dictionary<string, byte> { { "W", 1 }, { "A", 2 }, { "T", 3 }, { "K", 4 },
+            { "E", 5 }, { "D", 5 }, { "B", 5 }, { "I", 5 }, { "AS", 6 }, { "AB", 7 }, { "V", 0x0A }, { "V2", 0x0D }, { "AB2L", 0x0E }, { "C", 0x0F }, { "AH1", 0x10 } };
+
         // DevSearchResp2Pkt, 268 bytes (UdpPack.struct.cs)
         static byte[] Search(Device d)
         {
@@ -278,6 +282,7 @@ namespace Camera
             Put(p, 44, 16, d.Ip);
             Put(p, 76, 16, d["V2_MULTICAST_IP"]);
             Put(p, 92, 32, d["MAC_ADDRESS"]);
+            PlatformId.TryGetValue(d["PLATFORM"] ?? "", out p[124]);
             p[126] = 1;
             Put(p, 128, 32, d["FIRMWARE_VERSION"]);
             p[160] = (byte)d.Port; p[161] = (byte)(d.Port >> 8);

@@ -14,37 +14,9 @@ using Xunit;
 
 namespace IP_Utility.Tests
 {
-    // The main window under Mono WinForms; the settings file beside the program is restored afterwards.
-    public class FormMainTests : IDisposable
+    // The main window under Mono WinForms; the files beside the program are restored afterwards.
+    public class FormMainTests : ProgramDir
     {
-        static readonly string SettingPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, G.SettingName);
-        readonly byte[] saved = File.Exists(SettingPath) ? File.ReadAllBytes(SettingPath) : null;
-
-        public FormMainTests()
-        {
-            File.Delete(SettingPath);
-        }
-
-        public void Dispose()
-        {
-            if (saved != null) File.WriteAllBytes(SettingPath, saved);
-            else File.Delete(SettingPath);
-        }
-
-        static void OnSta(Action action)
-        {
-            Exception error = null;
-            var t = new Thread(() =>
-            {
-                try { action(); }
-                catch (Exception e) { error = e; }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(60000), "UI thread hung");
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
         [Fact]
         public void LanguageChoiceChangesCaptionsAndIsBackAtNextStart()
         {

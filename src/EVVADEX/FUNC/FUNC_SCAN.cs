@@ -36,10 +36,16 @@ namespace EVVADEX.FUNC
                 U.Send(UdpPack.StructToBytes(P), IPCHG_SIZE, H.SEARCH_IP, H.SEARCH_PORT);
         }
 
+        // 搜尋請求: "ACTi" + 訊息類型 + 長度 (IP_Utility 的搜尋也用)
+        public static byte[] SEARCH_REQ()
+        {
+            return B(HEAD, 4).Concat(BitConverter.GetBytes(MSG_SEARCH)).Concat(BitConverter.GetBytes(12)).ToArray();
+        }
+
         // 搜尋: 回覆 (DevSearchResp2Pkt) 存入 UID_SCAN
         public static void SEARCH(G H)
         {
-            var REQ = B(HEAD, 4).Concat(BitConverter.GetBytes(MSG_SEARCH)).Concat(BitConverter.GetBytes(12)).ToArray();
+            var REQ = SEARCH_REQ();
             using (var U = new UdpClient(0) { EnableBroadcast = true })
             {
                 U.Send(REQ, REQ.Length, H.SEARCH_IP, H.SEARCH_PORT);

@@ -1,0 +1,197 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Camera;
+using IP_Utility.Function;
+using IP_Utility.Parameter;
+using IP_Utility.XForm;
+using Xunit;
+
+namespace IP_Utility.Tests
+{
+    // The main window's device list, driven through FormMain against the stand-in camera on this test's 127.R.S.x:
+    // the search at start and on Refresh, adding and removing by IP, the range scan, and the rules of the list.
+    public class DeviceListTests : ProgramDir
+    {
+        static readonly MethodInfo Click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        static DataGridViewRow[] Rows => CDataGridView.View.Rows.Cast<DataGridViewRow>().ToArray();
+
+        static DataGridViewRow Row(string ip) => Rows.FirstOrDefault(r => (string)r.Cells[VCol.Ip].Value == ip);
+
+        static string[] Ips => Rows.Select(r => (string)r.Cells[VCol.Ip].Value).OrderBy(ip => ip).ToArray();
+
+        Cameras StandIn(params int[] devices)
+        {
+            var cams = new Cameras(Net + "1", SearchPort) { RebootSeconds = 0.5 };
+            foreach (var n in devices) cams.Add(Net + n, 8080);
+            cams.Start();
+            return cams;
+        }
+
+        static FormMain Start(string pwd)
+        {
+            var f = new FormMain();
+            CTextBox.Pwd.Text = pwd;
+            f.Show();   //Load: the search
+            return f;
+        }
+
+        static void AddRemoveIp(string ip, int port)
+        {
+            var o = ip.Split('.');
+            CTextBox.Ip1.Text = o[0]; CTextBox.Ip2.Text = o[1]; CTextBox.Ip3.Text = o[2]; CTextBox.Ip4.Text = o[3];
+            CTextBox.Port.Text = port.ToString();
+        }
+
+        [Fact]
+        public void StartAndRefreshListTheStandInDevices()
+        {
+            using (var cams = StandIn(2, 3))
+                OnSta(() =>
+                {
+                    using (var f = Start(cams.Devices[0].Pwd))
+                    {
+                        Assert.True(Until(() => Ips.Length == 2));
+                        Assert.Equal(new[] { Net + "2", Net + "3" }, Ips);
+                        Assert.Equal(cams.Devices[0]["MAC_ADDRESS"], Row(Net + "2").Cells[VCol.Mac].Value);
+                        Assert.EndsWith(" 2", CLabel.DeviceTotal.Text);
+                        // the advanced information of the own brand, read from the device
+                        Assert.True(Until(() => Row(Net + "2").Cells[VCol.APic].ToolTipText.Contains("Lobby")));
+
+                        // one device gone, one new: Refresh empties the list and searches again
+                        cams.Devices[1].Stop();
+                        cams.Devices.RemoveAt(1);
+                        cams.Add(Net + "4", 8080).Start();
+                        CButon.Reset.PerformClick();
+                        Assert.True(Until(() => Ips.Length == 2 && Ips.Last() == Net + "4"));
+                        Assert.Equal(new[] { Net + "2", Net + "4" }, Ips);
+                    }
+                });
+        }
+
+        [Fact]
+        public void DeviceAddedByIpAndRemovedLastsOverARestart()
+        {
+            using (var cams = new Cameras(Net + "1", SearchPort + 10))     //answers no search: found by its IP only
+            {
+                var d = cams.Add(Net + "9", 8081);
+                cams.Start();
+                OnSta(() =>
+                {
+                    using (var f = Start(d.Pwd))
+                    {
+                        AddRemoveIp(d.Ip, d.Port);
+                        Click.Invoke(CPictureBox.Add, new object[] { EventArgs.Empty });
+                        Assert.True(Until(() => Row(d.Ip) != null));
+                        Assert.Equal(d["MAC_ADDRESS"], Row(d.Ip).Cells[VCol.Mac].Value);
+                        Assert.Equal(31, Row(d.Ip).Cells[VCol.Code].Value);
+                    }
+                    G.ListManualDevice = null;      //as in a new process
+                    using (var f = Start(d.Pwd))
+                    {
+                        Assert.True(Until(() => Row(d.Ip) != null));
+                        AddRemoveIp(d.Ip, d.Port);
+                        Click.Invoke(CPictureBox.Remove, new object[] { EventArgs.Empty });
+                        Assert.Null(Row(d.Ip));
+                        Assert.EndsWith(" 0", CLabel.DeviceTotal.Text);
+                    }
+                    G.ListManualDevice = null;
+                    using (var f = Start(d.Pwd))
+                    {
+                        Assert.False(Until(() => Row(d.Ip) != null, 1500));
+                    }
+                });
+                Assert.Empty(File.ReadAllLines(Path(G.MDeviceName)));
+            }
+        }
+
+        [Fact]
+        public void RangeScanFindsTheDevicesOfTheRange()
+        {
+            using (var cams = new Cameras(Net + "1", SearchPort + 10))     //answers no search
+            {
+                cams.Add(Net + "3", 8082);
+                cams.Add(Net + "7", 8082);
+                cams.Add(Net + "12", 8082);     //out of the range
+                cams.Start();
+                OnSta(() =>
+                {
+                    using (var f = Start(cams.Devices[0].Pwd))
+                    {
+                        CButon.OpenXScan.PerformClick();
+                        var x = (XScan)CForm.XScan;
+                        CTextBox.SIp1.Text = "127"; CTextBox.SIp2.Text = Net.Split('.')[1]; CTextBox.SIp3.Text = Net.Split('.')[2]; CTextBox.SIp4.Text = "1";
+                        CTextBox.EIp1.Text = "127"; CTextBox.EIp2.Text = Net.Split('.')[1]; CTextBox.EIp3.Text = Net.Split('.')[2]; CTextBox.EIp4.Text = "10";
+                        CTextBox.SPort.Text = "8082";
+                        Click.Invoke(CPictureBox.MScanAdd, new object[] { EventArgs.Empty });
+                        Assert.Equal(10, CDataGridView.XScan.Rows[0].Cells[XScan.XScanVCol.Qty].Value);
+                        Click.Invoke(CPictureBox.MScanGo, new object[] { EventArgs.Empty });
+                        Assert.True(Until(() => Ips.Length == 2, 20000));
+                        Assert.Equal(new[] { Net + "3", Net + "7" }, Ips);
+                        x.Close();
+                    }
+                });
+            }
+        }
+
+        [Fact]
+        public void TwoDevicesOnOneIpMarkTheSecondAsIpConflict()
+        {
+            using (var cams = StandIn(5))
+            {
+                cams.Add(Net + "5", 8081, "MAC_ADDRESS=00:0F:7C:00:01:05").Start();
+                OnSta(() =>
+                {
+                    using (var f = Start(""))
+                    {
+                        Assert.True(Until(() => Rows.Length == 2));
+                        Assert.Equal(new object[] { 0, 0x25 }, Rows.Select(r => r.Cells[VCol.Code].Value).OrderBy(c => c));
+                        Assert.Contains(Rows, r => (string)r.Cells[VCol.Status].Value == CText.IDS_ST_IPCONFLICT);
+                    }
+                });
+            }
+        }
+
+        [Fact]
+        public void SearchAgainAfterADeviceActionUpdatesOnlyItsRow()
+        {
+            using (var cams = StandIn(2, 3))
+                OnSta(() =>
+                {
+                    using (var f = Start(""))
+                    {
+                        Assert.True(Until(() => Ips.Length == 2));
+                        foreach (var d in cams.Devices) d["FIRMWARE_VERSION"] = "A1D-500-V6.12.01-AC";
+                        string mac = cams.Devices[0]["MAC_ADDRESS"];
+                        var scan = Task.Run(() => Wait.AutoScan(mac, "done"));     //as after a reboot: row at 11, search until 12
+                        Assert.True(Until(() => scan.IsCompleted && (string)Row(Net + "2").Cells[VCol.Status].Value == "done", 30000));
+                        Assert.Equal("A1D-500-V6.12.01-AC", Row(Net + "2").Cells[VCol.Fw].Value);
+                        Assert.Equal(Code.AutoUpdateOk, Row(Net + "2").Cells[VCol.Code].Value);
+                        Assert.Equal("A1D-500-V6.11.31-AC", Row(Net + "3").Cells[VCol.Fw].Value);
+                    }
+                });
+        }
+
+        [Fact]
+        public void NoAdvancedInformationForThePlatformsOfNoAdvInfo()
+        {
+            using (var cams = StandIn(2))
+            {
+                cams.Add(Net + "6", 8080, "PLATFORM=X").Start();      //platform 00
+                OnSta(() =>
+                {
+                    using (var f = Start(cams.Devices[0].Pwd))
+                    {
+                        Assert.True(Until(() => Rows.Length == 2 && Row(Net + "2").Cells[VCol.APic].ToolTipText != ""));
+                        Assert.Equal("00", Row(Net + "6").Cells[VCol.Platform].Value);
+                        Assert.Equal("", Row(Net + "6").Cells[VCol.APic].ToolTipText);
+                    }
+                });
+            }
+        }
+    }
+}
