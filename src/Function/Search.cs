@@ -90,14 +90,17 @@ namespace IP_Utility.Function
         /// </summary>
         public static void Stop()
         {
-            if (sadpCallBack == null) return;
-            try
+            lock (Probes)
             {
-                SadpHelper.SADP_Stop();
-                SadpHelper.SADP_Clearup();
+                if (sadpCallBack == null) return;
+                try
+                {
+                    SadpHelper.SADP_Stop();
+                    SadpHelper.SADP_Clearup();
+                }
+                catch (Exception e) { Console.WriteLine(e.Message); }
+                sadpCallBack = null;
             }
-            catch (Exception e) { Console.WriteLine(e.Message); }
-            sadpCallBack = null;
         }
 
         //自家設備的位址: UdpSend 的改 IP 也送到這裡
@@ -162,6 +165,7 @@ namespace IP_Utility.Function
         //Hikvision SADP SDK: 開始(重新開始)搜尋, 或再詢問一次
         static void Sadp(bool restart)
         {
+            lock (Probes)
             try
             {
                 if (restart && sadpCallBack != null)

@@ -141,7 +141,7 @@ static void *search_loop(void *arg)
     char buf[4096], v[64];
     ssize_t n;
     (void)arg;
-    while ((n = recv(search_sock, buf, sizeof buf - 1, 0)) >= 0) {
+    while ((n = recv(search_sock, buf, sizeof buf - 1, 0)) > 0) {
         SADP_DEVICE_INFO_V40 info;
         SADP_DEVICE_INFO *d = &info.struSadpDeviceInfo;
         buf[n] = 0;
@@ -187,8 +187,8 @@ int SADP_Stop(void)
 {
     if (search_sock < 0) return 1;
     shutdown(search_sock, SHUT_RDWR);
+    pthread_join(search_thread, NULL);     /* before close: the fd may be reused at once */
     close(search_sock);
-    pthread_join(search_thread, NULL);
     search_sock = -1;
     return 1;
 }
