@@ -139,7 +139,7 @@ namespace IP_Utility.Function
         }
 
         //csv: Ip,Mac,Port
-        static List<MFormat> ManualDeviceList()
+        internal static List<MFormat> ManualDeviceList()
         {
             if (G.ListManualDevice != null) return G.ListManualDevice;
             G.ListManualDevice = new List<MFormat>();

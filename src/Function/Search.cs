@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -193,18 +192,8 @@ namespace IP_Utility.Function
         //匯入設備: ManualDeviceList.csv (Ip,Mac,Port) 的設備逐一探測
         static void ManualDevice()
         {
-            if (G.ListManualDevice == null)
-            {
-                G.ListManualDevice = new List<MFormat>();
-                string csv = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, G.MDeviceName);     //LoadSave 存在程式旁邊
-                if (File.Exists(csv))
-                    foreach (string[] s in File.ReadAllLines(csv).Select(o => o.Split(',')).Where(o => o.Length >= 3))
-                        if (IPAddress.TryParse(s[0].Trim(), out IPAddress ip) && int.TryParse(s[2].Trim(), out int port))
-                            G.ListManualDevice.Add(new MFormat { Ok = true, Ip = ip, Mac = s[1].Trim(), Port = port });
-            }
-
             G.OnLoadManualDevice = true;
-            Parallel.ForEach(G.ListManualDevice.ToList(), Default.ParallelMax, fm =>
+            Parallel.ForEach(LoadSave.ManualDeviceList().ToList(), Default.ParallelMax, fm =>
             {
                 RowViewFormat o = new RowViewFormat
                 {

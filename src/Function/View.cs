@@ -372,7 +372,7 @@ namespace IP_Utility.Function
             //ハードコードすまん
             if (Platform == "00")
             {
-                if (SN.Length == 19)
+                if (SN?.Length == 19)
                 {
                     if (SN.Substring(0,3) == "KCM")
                     {

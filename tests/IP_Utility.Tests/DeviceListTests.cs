@@ -90,10 +90,11 @@ namespace IP_Utility.Tests
                         Assert.Equal(d["MAC_ADDRESS"], Row(d.Ip).Cells[VCol.Mac].Value);
                         Assert.Equal(31, Row(d.Ip).Cells[VCol.Code].Value);
                     }
-                    G.ListManualDevice = null;      //as in a new process
-                    using (var f = Start(d.Pwd))
+                    G.ListManualDevice = null;      //as in a new process; no password yet: listed, the account refused
+                    using (var f = Start(""))
                     {
                         Assert.True(Until(() => Row(d.Ip) != null));
+                        Assert.Equal(6, Row(d.Ip).Cells[VCol.Code].Value);
                         AddRemoveIp(d.Ip, d.Port);
                         Click.Invoke(CPictureBox.Remove, new object[] { EventArgs.Empty });
                         Assert.Null(Row(d.Ip));
