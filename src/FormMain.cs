@@ -99,6 +99,7 @@ namespace IP_Utility
             }
             CPictureBox.Add.Click += MDevice.Add;
             CPictureBox.Remove.Click += MDevice.Remove;
+            CButon.OpenSetting.Click += (s, e) => { CForm.Setting = new XForm.Setting(); OpenForm(CForm.Setting); };
 
             G.M1.Click += (s, e) => SelectedIps().ForEach(ip => Data.QCheckSelect(ip, true));
             G.M2.Click += (s, e) => SelectedIps().ForEach(ip => Data.QCheckSelect(ip, false));

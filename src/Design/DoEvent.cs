@@ -129,6 +129,12 @@ namespace IP_Utility.Design
         {
             var dgv = sender as DataGridView;
             if (dgv == null || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            if (dgv == CDataGridView.XUrl && dgv.Columns[e.ColumnIndex].Name == "URL_FILE") Function.SettingURLCommand.UpdateFile(e.RowIndex);
+            if (dgv == CDataGridView.XUrl && dgv.Columns[e.ColumnIndex].Name == "URL_REMOVE")
+            {
+                Function.SettingURLCommand.UrlDelete(e.RowIndex);
+                dgv.Rows.RemoveAt(e.RowIndex);
+            }
             if (dgv.Columns[e.ColumnIndex].Name != VCol.SPic) return;
             var row = dgv.Rows[e.RowIndex];
             var check = !((bool?)row.Cells[VCol.Select].Value ?? false);

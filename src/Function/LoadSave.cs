@@ -108,5 +108,105 @@ namespace IP_Utility.Function
         {
             File.WriteAllLines(PathOf(G.MDeviceName), list.Select(x => string.Format("{0},{1},{2}", x.Ip, x.Mac, x.Port)));
         }
+
+        //Setting 視窗的選擇: 物件的屬性存成同名的 attribute
+        static XElement ToXml(string name, object o)
+        {
+            return new XElement(name, o.GetType().GetProperties().Select(p => new XAttribute(p.Name, p.GetValue(o) ?? "")));
+        }
+
+        static T FromXml<T>(XElement x) where T : class, new()
+        {
+            if (x == null) return null;
+            var o = new T();
+            foreach (var p in typeof(T).GetProperties().Where(p => x.Attribute(p.Name) != null))
+                p.SetValue(o, Convert.ChangeType(x.Attribute(p.Name).Value, p.PropertyType, CultureInfo.InvariantCulture));
+            return o;
+        }
+
+        static void Put(params XElement[] x)
+        {
+            if (G.SettingXml == null) OpenXml();
+            foreach (var e in x) G.SettingXml.Elements(e.Name).Remove();
+            G.SettingXml.Add(x);
+            SaveXml();
+        }
+
+        //日光節約 "type,t1,mon,wk,time[,day],t2,mon,wk,time[,day]" 與日期 "1,MMdd0000yyyy,HH:mm:ss,zone" 或 "2,ip,sec,zone" (SettingDateTime.Load)
+        public static void SaveSetting1(DateTimeSetting s)
+        {
+            Put(new XElement("DATE_TIME", new XAttribute("Saving", s.Savingcmd ?? ""), new XAttribute("Date", s.Datecmd ?? "")));
+        }
+
+        public static DateTimeSavingFormat LoadSetting1()
+        {
+            var x = G.SettingXml?.Element("DATE_TIME");
+            if (x == null) return null;
+            var s = ((string)x.Attribute("Saving")).Split(',');
+            var d = ((string)x.Attribute("Date")).Split(',');
+            var i = 1;
+            Func<int> next = () => int.Parse(s[i++]);
+            Func<int, int> day = t => t == 1 ? next() % 7 : 0;   //星期日 = 7 => 0
+            var f = new DateTimeSavingFormat { A = s[0] == "1", Ta = d[0] == "2", Tb = d[0] == "2" ? d[1] : d[1].Remove(4, 4), Tc = d[2], Td = d[3] };
+            f.B1 = next() - 1; f.C1 = next() - 1; f.D1 = next() - 1; f.E1 = s[i++]; f.F1 = day(f.B1 + 1);
+            f.B2 = next() - 1; f.C2 = next() - 1; f.D2 = next() - 1; f.E2 = s[i++]; f.F2 = day(f.B2 + 1);
+            return f;
+        }
+
+        public static void SaveSetting2(ListMotionFormat o)
+        {
+            Put(new XElement("MOTION", ToXml("REGION", o.Region1), ToXml("REGION", o.Region2), ToXml("REGION", o.Region3)));
+        }
+
+        public static ListMotionFormat LoadSetting2()
+        {
+            var r = G.SettingXml?.Element("MOTION")?.Elements("REGION").Select(FromXml<MotionFormat>).ToList();
+            return r == null || r.Count < 3 ? null : new ListMotionFormat { Region1 = r[0], Region2 = r[1], Region3 = r[2] };
+        }
+
+        public static void SaveSetting3(VideoFormat s1, VideoFormat s2, VideoFormat s3)
+        {
+            Put(new XElement("VIDEO", ToXml("STREAM", s1), ToXml("STREAM", s2), ToXml("STREAM", s3)));
+        }
+
+        //streamNo 1..3
+        public static VideoFormat LoadSetting3(int streamNo)
+        {
+            return FromXml<VideoFormat>(G.SettingXml?.Element("VIDEO")?.Elements("STREAM").ElementAtOrDefault(streamNo - 1));
+        }
+
+        public static void SaveSetting3_1(AudioFormat o)
+        {
+            Put(ToXml("AUDIO", o));
+        }
+
+        public static AudioFormat LoadSetting3_1()
+        {
+            return FromXml<AudioFormat>(G.SettingXml?.Element("AUDIO"));
+        }
+
+        //URL 命令: <URL_CMD><SEND Cgi Cmd FilePath/>..., 順序同 CDataGridView.XUrl 的列
+        public static void XUrlCmdSave(XUrlFormat fm)
+        {
+            if (G.SettingXml == null) OpenXml();
+            var urlSet = G.SettingXml.Element("URL_CMD");
+            if (urlSet == null) G.SettingXml.Add(urlSet = new XElement("URL_CMD"));
+            urlSet.Add(ToXml("SEND", fm));
+            SaveXml();
+        }
+
+        public static void XUrlCmdDelete(int rowIndex)
+        {
+            var send = G.SettingXml?.Element("URL_CMD")?.Elements("SEND").ElementAtOrDefault(rowIndex);
+            if (send == null) return;
+            send.Remove();
+            SaveXml();
+        }
+
+        public static void XUrlCmdLoad()
+        {
+            foreach (var send in G.SettingXml?.Element("URL_CMD")?.Elements("SEND") ?? Enumerable.Empty<XElement>())
+                SettingURLCommand.AddUrlRow(FromXml<XUrlFormat>(send));
+        }
     }
 }
