@@ -2833,6 +2833,7 @@ namespace IP_Utility.XForm
             ((System.ComponentModel.ISupportInitialize)pictureBox_url_add).EndInit();
             ((System.ComponentModel.ISupportInitialize)dataGridView_url).EndInit();
             ((System.ComponentModel.ISupportInitialize)SettingConfirm).EndInit();
+            radioButton_page3_stream1.Checked = true;   //after every page-3 control exists (its handler uses them)
             ResumeLayout(false);
             PerformLayout();
         }

@@ -23,7 +23,7 @@ namespace Camera
             new[] { "Unit Type", "UNIT_TYPE" }, new[] { "SERIAL_PORT", "SERIAL_PORTS" }, new[] { "DI", "DI" }, new[] { "DO", "DO" },
             new[] { "MAX_VIDEO_STREAMS", "MAX_VIDEO_STREAMS" }, new[] { "ENCODER_CAP", "ENCODER_CAP" },
             new[] { "VIDEO_RESOLUTION_CURRENT", "VIDEO_RESOLUTION_CURRENT" }, new[] { "ENCODER_CURRENT", "ENCODER_CURRENT" },
-            new[] { "VIDEO_FPS_CURRENT", "VIDEO_FPS_CURRENT" }
+            new[] { "VIDEO_FPS_CURRENT", "VIDEO_FPS_CURRENT" }, new[] { "AUDIO_IN_LEVEL_OPTION", "AUDIO_IN_LEVEL_OPTION" }
         };
         static readonly string[][] SystemLog =
         {
@@ -53,7 +53,12 @@ namespace Camera
                 { "OBJ_MD_REGION1", "1,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION2", "2,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION3", "3,0,0,0,0,0,3,0,0,0,0,0,0" },
                 { "OBJ_MD_REGION4", "4,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION5", "5,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION6", "6,0,0,0,0,0,3,0,0,0,0,0,0" },
                 { "OBJ_MD_REGION7", "7,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION8", "8,0,0,0,0,0,3,0,0,0,0,0,0" }, { "OBJ_MD_REGION9", "9,0,0,0,0,0,3,0,0,0,0,0,0" },
-                { "OBJ_MD_EXCLUDE_REGIONS", "0,0,0,0,0" }
+                { "OBJ_MD_EXCLUDE_REGIONS", "0,0,0,0,0" },
+                // the Setting window's video and audio
+                { "V2_VIDEO_RESOLUTION", "1920x1080" }, { "VIDEO_RESOLUTION_CAP", "N1920x1080,N1280x720,N640x480" }, { "VIDEO_FPS_CAP", "1,5,10,15,30;1,5,10,15" },
+                { "VIDEO_ENCODER", "H264" }, { "VIDEO_RESOLUTION", "N1920x1080" }, { "VIDEO_FPS_NUM", "30" }, { "VIDEO_MAX_BITRATE", "UNLIMITED" }, { "VIDEO_BITRATE", "2M" },
+                { "VIDEO_H264_QUALITY", "NONE" }, { "VIDEO_MJPEG_QUALITY", "HIGH" }, { "VIDEO_GOP_LENGTH", "1" },
+                { "AUDIO_OUT_VOLUME", "50" }, { "AUDIO_IN_LEVEL_OPTION", "MICBOOST" }, { "AUDIO_IN_SENSITIVITY", "LOW" }
             };
         }
 

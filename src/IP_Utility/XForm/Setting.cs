@@ -104,7 +104,7 @@ namespace IP_Utility.XForm
                 comboBox_saving_e_day.SelectedIndex = temp1.F2;
 
                 pictureBox_page1_timesaving.Image = temp1.A ? Resources.Check : Resources.UnCheck;
-                tableLayoutPanel_timesaving.Visible = temp1.A;
+                tableLayoutPanel_timesaving.Visible = CStatus.TimeSaving = temp1.A;
 
                 if (temp1.Ta)
                 {
@@ -435,9 +435,9 @@ namespace IP_Utility.XForm
                 comboBox_page3_quality2.Text = temp8.VideoQuality;
                 comboBox_page3_quality3.Text = temp8d.VideoQuality;
 
-                comboBox_page3_gop1.SelectedIndex = temp7.VideoGop;
-                comboBox_page3_gop2.SelectedIndex = temp8.VideoGop;
-                comboBox_page3_gop3.SelectedIndex = temp8d.VideoGop;
+                comboBox_page3_gop1.SelectedIndex = temp7.VideoGop - 1;
+                comboBox_page3_gop2.SelectedIndex = temp8.VideoGop - 1;
+                comboBox_page3_gop3.SelectedIndex = temp8d.VideoGop - 1;
             }
             if (temp8a != null)
             {

@@ -169,7 +169,6 @@ namespace IP_Utility.Function
                     if (CUrl.CheckError(ip, stream)) return;
                 }
             }
-            x.Encoder = resEncoder;
 
             string resResolution = GetResolution(ip, port,x.Resolution, x.StreamNum);
             if (resResolution != null)
@@ -179,7 +178,6 @@ namespace IP_Utility.Function
                     if (CUrl.CheckError(ip, stream)) return;
                 }
             }
-            x.Resolution = resResolution;
 
             CONNECT conn = new CONNECT(FormMain.H, ip.ToString(), port, x.StreamNum, Parameter.Default.CUser, Parameter.Default.CPwd);            
             URL_RESULT res = FUNC.FUNC_URL.SEND_URL(conn, URL_CMD.VIDEO_FPS_CAP, null);
@@ -208,9 +206,9 @@ namespace IP_Utility.Function
             }
 
 
-            if (x.Encoder == "MJPEG" )
+            if (resEncoder == "MJPEG" )
             {                
-                using (var stream = CUrl.VIDEO_QUALITY(ip, port, x.Encoder, x.VideoQuality, x.StreamNum))
+                using (var stream = CUrl.VIDEO_QUALITY(ip, port, resEncoder, x.VideoQuality, x.StreamNum))
                 {
                     if (CUrl.CheckError(ip, stream)) return;
                 }
@@ -222,7 +220,7 @@ namespace IP_Utility.Function
             if (x.VideoMode.Equals("MODE1"))
             {
                 // 修改 Quality 為 None
-                using (var stream = CUrl.VIDEO_QUALITY(ip, port, x.Encoder, "NONE", x.StreamNum))
+                using (var stream = CUrl.VIDEO_QUALITY(ip, port, resEncoder, "NONE", x.StreamNum))
                 {
                     if (CUrl.CheckError(ip, stream)) return;
                 }                
@@ -247,7 +245,7 @@ namespace IP_Utility.Function
 
             else
             {                
-                using (var stream = CUrl.VIDEO_QUALITY(ip, port, x.Encoder, x.VideoQuality, x.StreamNum))
+                using (var stream = CUrl.VIDEO_QUALITY(ip, port, resEncoder, x.VideoQuality, x.StreamNum))
                 {
                     if (CUrl.CheckError(ip, stream)) return;
                 }

@@ -1,0 +1,273 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Camera;
+using IP_Utility.Function;
+using IP_Utility.Parameter;
+using IP_Utility.XForm;
+using Xunit;
+
+namespace IP_Utility.Tests
+{
+    // The Setting window opened from the main window, its jobs run on the chosen rows against the stand-in camera.
+    public class SettingTests : IDisposable
+    {
+        static readonly string SettingPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, G.SettingName);
+        readonly byte[] saved = File.Exists(SettingPath) ? File.ReadAllBytes(SettingPath) : null;
+        readonly string tz = Environment.GetEnvironmentVariable("TZ");
+        readonly Cameras cams = new Cameras("127.0.0.1", 16005);
+        static readonly string[] Chosen = { "127.0.0.61", "127.0.0.62" };
+        const string Other = "127.0.0.63";
+
+        public SettingTests()
+        {
+            File.Delete(SettingPath);
+            // the window starts on the machine's zone among the listed ones; Mono lists only zone.tab's zones (no Etc/UTC)
+            Environment.SetEnvironmentVariable("TZ", "Europe/London");
+            TimeZoneInfo.ClearCachedData();
+            CStatus.Montion1 = CStatus.Montion2 = CStatus.Montion3 = false;   // a static registry, kept from the last window
+            foreach (var ip in Chosen.Concat(new[] { Other }))
+                cams.Add(ip, 8080, "MOTION_CONFIG3=3,1,5,6,7,8,80,1,10", "V2_AUDIO_ENABLED=0");
+            cams.Start();
+        }
+
+        public void Dispose()
+        {
+            cams.Dispose();
+            Environment.SetEnvironmentVariable("TZ", tz);
+            TimeZoneInfo.ClearCachedData();
+            if (saved != null) File.WriteAllBytes(SettingPath, saved);
+            else File.Delete(SettingPath);
+        }
+
+        static void OnSta(Action action)
+        {
+            Exception error = null;
+            var t = new Thread(() =>
+            {
+                try { action(); }
+                catch (Exception e) { error = e; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            Assert.True(t.Join(90000), "UI thread hung");
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        // the main window with the stand-in's devices listed, two of them chosen; then the Setting window from its button
+        void WithMain(Action<FormMain> run)
+        {
+            OnSta(() =>
+            {
+                using (var f = new FormMain())
+                {
+                    f.Show();
+                    CTextBox.Pwd.Text = "123456";
+                    foreach (var d in cams.Devices)
+                        Data.RowAdd(new RowViewFormat { Ip = d.Ip, Mac = d["MAC_ADDRESS"], Sn = d["PRODUCTION_ID"], Name = "E32", Port = d.Port, Platform = "01", Status = "", Code = 0 });
+                    foreach (var ip in Chosen) Data.QCheckSelect(ip, true);
+                    run(f);
+                }
+            });
+        }
+
+        static Setting Open()
+        {
+            CButon.OpenSetting.PerformClick();
+            return (Setting)CForm.Setting;
+        }
+
+        static T C<T>(Setting w, string name)
+        {
+            return (T)typeof(Setting).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(w);
+        }
+
+        static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        // Apply; the jobs run while the wait box has its own message loop: the test's loop waits for it to close
+        // (Mono's X11 driver is not safe with two threads pumping), then takes in the rows' status updates
+        static void Apply(Setting w)
+        {
+            CForm.SimpleWait = null;
+            Click(C<PictureBox>(w, "SettingConfirm"));
+            var until = DateTime.Now.AddSeconds(60);
+            while (DateTime.Now < until && !(CForm.SimpleWait != null && CForm.SimpleWait.IsDisposed)) Thread.Sleep(20);
+            Application.DoEvents();
+            Assert.True(w.IsDisposed, "the window closes on Apply");
+            Assert.All(Chosen, ip => Assert.Equal(33, Data.QGet(ip, "CMD_RETURN", true)));
+        }
+
+        [Fact]
+        public void DateTimeWithDaylightSavingReachesTheChosenDevices()
+        {
+            var old = cams[Other]["DATE_CONFIG"];
+            WithMain(f =>
+            {
+                var w = Open();
+                Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
+                C<TextBox>(w, "textBox_ip").Text = "127.0.0.1";
+                C<ComboBox>(w, "comboBox_cycle").SelectedIndex = 2;
+                Click(C<PictureBox>(w, "pictureBox_page1_timesaving"));
+                C<ComboBox>(w, "comboBox_saving_s_mon").SelectedIndex = 3;
+                C<ComboBox>(w, "comboBox_saving_s_day").SelectedIndex = 1;
+                Apply(w);
+            });
+            foreach (var ip in Chosen)
+            {
+                Assert.Equal("1,1,4,2,02:00,1,1,10,1,03:00,7", cams[ip]["DAYLIGHT_SAVING_CONFIG"]);
+                Assert.Equal("2,127.0.0.1,21600,+00", cams[ip]["DATE_CONFIG"]);
+            }
+            Assert.Equal(old, cams[Other]["DATE_CONFIG"]);
+        }
+
+        [Fact]
+        public void MotionRegionsCustomFullViewAndKeptSize()
+        {
+            WithMain(f =>
+            {
+                var w = Open();
+                Click(C<PictureBox>(w, "pictureBox_page2_checkbox"));
+                // region 1 drawn, region 2 the whole view, region 3 keeps its size and is turned off
+                C<RadioButton>(w, "radioButtonMontionC1").Checked = true;
+                C<TextBox>(w, "textBoxMotionSX1").Text = "10";
+                C<TextBox>(w, "textBoxMotionSY1").Text = "20";
+                C<TextBox>(w, "textBoxMotionEX1").Text = "300";
+                C<TextBox>(w, "textBoxMotionEY1").Text = "200";
+                C<ComboBox>(w, "comboBox_montionSen1").SelectedIndex = 50;
+                Click(C<PictureBox>(w, "pictureBoxMotionC1"));
+                Click(C<PictureBox>(w, "pictureBoxMotionC2"));
+                C<RadioButton>(w, "radioButtonMontionB3").Checked = true;
+                Apply(w);
+            });
+            foreach (var ip in Chosen)
+            {
+                Assert.Equal("1,1,10,20,300,200,50,1,10", cams[ip]["MOTION_CONFIG1"]);
+                Assert.Equal("2,1,0,0,1919,1079,70,1,10", cams[ip]["MOTION_CONFIG2"]);
+                Assert.Equal("3,0,5,6,7,8,70,1,10", cams[ip]["MOTION_CONFIG3"]);
+            }
+            Assert.Equal("1,0,0,0,0,0,80,1,10", cams[Other]["MOTION_CONFIG1"]);
+        }
+
+        // one device without H265: it falls back to H264; the devices, one after another, each get the resolution chosen
+        [Fact]
+        public void VideoStreamAndAudio()
+        {
+            cams[Chosen[1]]["ENCODER_CAP"] = "H264,H265,MJPEG";
+            cams[Chosen[1]]["VIDEO_H265_QUALITY"] = "NONE";
+            var parallel = Default.ParallelMax.MaxDegreeOfParallelism;
+            Default.ParallelMax.MaxDegreeOfParallelism = 1;
+            try
+            {
+                WithMain(f =>
+                {
+                    var w = Open();
+                    Click(C<PictureBox>(w, "pictureBox_page3_checkbox"));
+                    C<ComboBox>(w, "comboBox_page3_encoder1").Text = "H265";
+                    C<ComboBox>(w, "comboBox_page3_resolution1").Text = "720P";
+                    C<ComboBox>(w, "comboBox_page3_fps1").SelectedIndex = 1;   // half the device's maximum
+                    C<ComboBox>(w, "comboBox_page3_datamode1").SelectedIndex = 1;   // variable: quality and GOP
+                    C<ComboBox>(w, "comboBox_page3_quality1").Text = "MIDDLE";
+                    C<ComboBox>(w, "comboBox_page3_gop1").Text = "4";
+                    C<RadioButton>(w, "radioButton_page3_audio_e").Checked = true;
+                    C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 29;
+                    Apply(w);
+                });
+            }
+            finally { Default.ParallelMax.MaxDegreeOfParallelism = parallel; }
+            foreach (var enc in new[] { "H264", "H265" })
+            {
+                var d = cams[Chosen[enc == "H264" ? 0 : 1]];
+                Assert.Equal(new[] { enc, "N1280x720", "15", "MIDDLE", "4" }, new[] { d["VIDEO_ENCODER"], d["VIDEO_RESOLUTION"], d["VIDEO_FPS_NUM"], d["VIDEO_" + enc + "_QUALITY"], d["VIDEO_GOP_LENGTH"] });
+                Assert.Equal(new[] { "1", "30", "HIGH" }, new[] { d["V2_AUDIO_ENABLED"], d["AUDIO_OUT_VOLUME"], d["AUDIO_IN_SENSITIVITY"] });
+            }
+            Assert.Equal("0", cams[Other]["V2_AUDIO_ENABLED"]);
+        }
+
+        [Fact]
+        public void UrlCommandsAddedRemovedSentAndListedAgain()
+        {
+            WithMain(f =>
+            {
+                var w = Open();
+                Click(C<PictureBox>(w, "pictureBox_page4_checkbox"));
+                var cgi = C<ComboBox>(w, "comboBox_page4_cgi");
+                var cmd = C<TextBox>(w, "textBox_page4_url");
+                var add = C<PictureBox>(w, "pictureBox_url_add");
+                foreach (var c in new[] { "SYSTEM|VIDEO_CAMERA_NAME=Hall", "ENCODER|V2_AUDIO_ENABLED=1", "ENCODER|AUDIO_OUT_VOLUME=12" })
+                {
+                    cgi.Text = c.Split('|')[0];
+                    cmd.Text = c.Split('|')[1];
+                    Click(add);
+                }
+                var grid = CDataGridView.XUrl;
+                Assert.Equal(3, grid.Rows.Count);
+                // the second is removed from the list and the file, the third is not chosen
+                var cellClick = typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                cellClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["URL_REMOVE"].Index, 1) });
+                cellClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["DEVICE_SELECT_PIC"].Index, 1) });
+                Assert.Equal(new[] { "VIDEO_CAMERA_NAME=Hall", "AUDIO_OUT_VOLUME=12" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["URL_CMD"].Value));
+                Apply(w);
+
+                w = Open();
+                Assert.Equal(new[] { "VIDEO_CAMERA_NAME=Hall", "AUDIO_OUT_VOLUME=12" }, CDataGridView.XUrl.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["URL_CMD"].Value));
+                w.Close();
+            });
+            foreach (var ip in Chosen)
+                Assert.Equal(new[] { "Hall", "0", "50" }, new[] { cams[ip]["VIDEO_CAMERA_NAME"], cams[ip]["V2_AUDIO_ENABLED"], cams[ip]["AUDIO_OUT_VOLUME"] });
+            Assert.Equal("Lobby", cams[Other]["VIDEO_CAMERA_NAME"]);
+        }
+
+        // the choices of pages 1-3 come back at the next opening: daylight saving still on, the GOP as chosen
+        [Fact]
+        public void ChoicesAreBackAtTheNextOpening()
+        {
+            WithMain(f =>
+            {
+                    var w = Open();
+                    Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
+                    C<TextBox>(w, "textBox_ip").Text = "127.0.0.1";
+                        Click(C<PictureBox>(w, "pictureBox_page1_timesaving"));
+                    C<ComboBox>(w, "comboBox_saving_e_mon").SelectedIndex = 10;
+                    Click(C<PictureBox>(w, "pictureBox_page2_checkbox"));
+                    C<RadioButton>(w, "radioButtonMontionC2").Checked = true;
+                    C<TextBox>(w, "textBoxMotionEX2").Text = "640";
+                    Click(C<PictureBox>(w, "pictureBoxMotionC2"));
+                    Click(C<PictureBox>(w, "pictureBox_page3_checkbox"));
+                    C<RadioButton>(w, "radioButton_page3_stream2").Checked = true;
+                    C<ComboBox>(w, "comboBox_page3_datamode2").SelectedIndex = 1;
+                    C<ComboBox>(w, "comboBox_page3_gop2").Text = "4";
+                    C<RadioButton>(w, "radioButton_page3_audio_e").Checked = true;
+                    C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 29;
+                    Apply(w);
+
+                    w = Open();
+                    Assert.Equal("127.0.0.1", C<TextBox>(w, "textBox_ip").Text);
+                    Assert.True(CStatus.TimeSaving);   // so Apply sends it on again
+                    Assert.Equal(10, C<ComboBox>(w, "comboBox_saving_e_mon").SelectedIndex);
+                    Assert.True(CStatus.Montion2 && C<RadioButton>(w, "radioButtonMontionC2").Checked);
+                    Assert.Equal("640", C<TextBox>(w, "textBoxMotionEX2").Text);
+                    Assert.True(C<RadioButton>(w, "radioButton_page3_stream2").Checked);
+                    Assert.Equal(1, C<ComboBox>(w, "comboBox_page3_datamode2").SelectedIndex);
+                    Assert.Equal("4", C<ComboBox>(w, "comboBox_page3_gop2").Text);
+                    Assert.True(C<RadioButton>(w, "radioButton_page3_audio_e").Checked);
+                    Assert.Equal(30, C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedItem);
+                    w.Close();
+
+                    // a manual date as the device takes it (MMdd0000yyyy) is shown again as that date
+                    LoadSave.SaveSetting1(new DateTimeSetting { Savingcmd = "0,1,3,2,02:00,7,1,10,1,03:00,7", Datecmd = "1,031500002024,13:45:00,+00" });
+                    w = Open();
+                    Assert.True(C<RadioButton>(w, "radioButtonTimeManual").Checked);
+                    Assert.Equal(new DateTime(2024, 3, 15), C<DateTimePicker>(w, "dateTimePicker1").Value.Date);
+                    Assert.Equal(new TimeSpan(13, 45, 0), C<DateTimePicker>(w, "dateTimePicker2").Value.TimeOfDay);
+                    w.Close();
+            });
+        }
+    }
+}
