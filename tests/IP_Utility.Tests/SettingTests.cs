@@ -19,7 +19,7 @@ namespace IP_Utility.Tests
         static readonly string SettingPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, G.SettingName);
         readonly byte[] saved = File.Exists(SettingPath) ? File.ReadAllBytes(SettingPath) : null;
         readonly string tz = Environment.GetEnvironmentVariable("TZ");
-        readonly Cameras cams = new Cameras("127.0.0.1", 16005);
+        readonly Cameras cams = new Cameras("127.0.0.1", 16005) { RebootSeconds = 0.3 };
         static readonly string[] Chosen = { "127.0.0.61", "127.0.0.62" };
         const string Other = "127.0.0.63";
 
@@ -193,6 +193,8 @@ namespace IP_Utility.Tests
         [Fact]
         public void UrlCommandsAddedRemovedSentAndListedAgain()
         {
+            var fw = Path.Combine(Path.GetTempPath(), "A1D-500-V6.12.01-AC.upg");
+            File.WriteAllText(fw, "firmware");
             WithMain(f =>
             {
                 var w = Open();
@@ -213,14 +215,24 @@ namespace IP_Utility.Tests
                 cellClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["URL_REMOVE"].Index, 1) });
                 cellClick.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["DEVICE_SELECT_PIC"].Index, 1) });
                 Assert.Equal(new[] { "VIDEO_CAMERA_NAME=Hall", "AUDIO_OUT_VOLUME=12" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["URL_CMD"].Value));
+                // an UPDATE command uploads its file (the path as Browse fills it in)
+                cgi.Text = "UPDATE";
+                cmd.Text = "FIRMWARE";
+                Click(add);
+                grid.Rows[2].Cells["URL_FILEPATH"].Value = fw;
                 Apply(w);
 
                 w = Open();
-                Assert.Equal(new[] { "VIDEO_CAMERA_NAME=Hall", "AUDIO_OUT_VOLUME=12" }, CDataGridView.XUrl.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["URL_CMD"].Value));
+                Assert.Equal(new[] { "VIDEO_CAMERA_NAME=Hall", "AUDIO_OUT_VOLUME=12", "FIRMWARE" }, CDataGridView.XUrl.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["URL_CMD"].Value));
                 w.Close();
             });
+            File.Delete(fw);
+            Thread.Sleep(1000);   // the upload's reboot
             foreach (var ip in Chosen)
+            {
                 Assert.Equal(new[] { "Hall", "0", "50" }, new[] { cams[ip]["VIDEO_CAMERA_NAME"], cams[ip]["V2_AUDIO_ENABLED"], cams[ip]["AUDIO_OUT_VOLUME"] });
+                Assert.EndsWith("A1D-500-V6.12.01-AC", cams[ip]["FIRMWARE_VERSION"]);   // the program sends the file's whole path as its name
+            }
             Assert.Equal("Lobby", cams[Other]["VIDEO_CAMERA_NAME"]);
         }
 
