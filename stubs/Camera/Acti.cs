@@ -10,7 +10,7 @@ using System.Text;
 
 namespace Camera
 {
-    public static class Acti
+    public static partial class Acti
     {
         public const string Head = "ACTi";
         const int MsgSearch = 1, MsgIpChg = 2;
@@ -69,7 +69,7 @@ namespace Camera
                 return "ERROR: bad account/password";
             var reply = new StringBuilder();
             foreach (var t in tokens.Where(t => t[0] != "USER" && t[0] != "PWD" && t[0] != "CHANNEL" && t[0] != "STREAM"))
-                reply.Append(t.Length == 1 && !Actions.Contains(t[0]) ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t.Last())));
+                reply.Append(Url(d, t, tokens) ?? (t.Length == 1 && !Actions.Contains(t[0]) ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t.Last()))));
             return reply.ToString();
         }
 

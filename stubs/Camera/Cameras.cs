@@ -15,6 +15,15 @@ namespace Camera
         public double RebootSeconds = 3;
         readonly IPEndPoint search;
         UdpClient udp;
+        // the other brands' UDP search ports (on the search address) and who answers there
+        public readonly Dictionary<string, int> Ports = new Dictionary<string, int> { { "onvif", 3702 }, { "sadp", 37020 }, { "nexcom", 10002 }, { "dynacolor", 10003 } };
+        static readonly Dictionary<string, Action<Cameras, UdpClient, byte[], IPEndPoint>> Answers = new Dictionary<string, Action<Cameras, UdpClient, byte[], IPEndPoint>>
+            { { "search", Enr.Udp }, { "onvif", Onvif.Udp }, { "sadp", Hikvision.Udp }, { "nexcom", Nexcom.Udp }, { "dynacolor", DynaColor.Udp } };
+        // brand => its default state
+        public static readonly Dictionary<string, Func<string, int, Dictionary<string, string>>> Brands = new Dictionary<string, Func<string, int, Dictionary<string, string>>>
+            { { "ACTi", Acti.UrlDefaults }, { "Onvif", Onvif.Defaults }, { "Uniview", Uniview.Defaults }, { "Hikvision", Hikvision.Defaults },
+              { "ENR", Enr.Defaults }, { "Android", Android.Defaults }, { "Nexcom", Nexcom.Defaults }, { "DynaColor", DynaColor.Defaults } };
+        readonly List<UdpClient> listeners = new List<UdpClient>();
 
         public Cameras(string searchIp, int searchPort)
         {
@@ -22,12 +31,13 @@ namespace Camera
             search = new IPEndPoint(IPAddress.Parse(searchIp), searchPort);
         }
 
-        // settings: "KEY=value" over the brand's defaults (e.g. PLATFORM=V, MAC_ADDRESS=...)
+        // settings: "KEY=value" over the brand's defaults (e.g. PLATFORM=V, MAC_ADDRESS=...); BRAND=Hikvision... (default ACTi)
         public Device Add(string ip, int port, params string[] settings)
         {
-            var state = Acti.Defaults(ip, port);
-            foreach (var kv in settings.Select(s => s.Split(new[] { '=' }, 2))) state[kv[0]] = kv[1];
-            var d = new Device(ip, port, RebootSeconds, state);
+            var brand = settings.Where(s => s.StartsWith("BRAND=")).Select(s => s.Substring(6)).LastOrDefault() ?? "ACTi";
+            var state = Brands[brand](ip, port);
+            foreach (var kv in settings.Select(s => s.Split(new[] { '=' }, 2)).Where(kv => kv[0] != "BRAND")) state[kv[0]] = kv[1];
+            var d = new Device(ip, port, RebootSeconds, state) { Brand = brand };
             Devices.Add(d);
             return d;
         }
@@ -38,20 +48,27 @@ namespace Camera
         {
             udp = new UdpClient(search);
             foreach (var d in Devices) d.Start();
+            Listen(udp, (c, u, b, f) => { Acti.Udp(c, u, b, f); Answers["search"](c, u, b, f); });
+            foreach (var p in Ports) Listen(new UdpClient(new IPEndPoint(search.Address, p.Value)), Answers[p.Key]);
+        }
+
+        void Listen(UdpClient u, Action<Cameras, UdpClient, byte[], IPEndPoint> answer)
+        {
+            listeners.Add(u);
             Task.Run(async () =>
             {
                 while (true)
                 {
                     UdpReceiveResult r;
-                    try { r = await udp.ReceiveAsync(); } catch (ObjectDisposedException) { return; } catch (SocketException) { continue; }
-                    Acti.Udp(this, udp, r.Buffer, r.RemoteEndPoint);
+                    try { r = await u.ReceiveAsync(); } catch (ObjectDisposedException) { return; } catch (SocketException) { continue; }
+                    try { answer(this, u, r.Buffer, r.RemoteEndPoint); } catch (Exception e) { Console.WriteLine(e.Message); }
                 }
             });
         }
 
         public void Dispose()
         {
-            if (udp != null) udp.Close();
+            foreach (var u in listeners) u.Close();
             foreach (var d in Devices) d.Stop();
         }
     }

@@ -24,7 +24,8 @@ namespace Camera
     {
         // brand => protocol handler; the reply body, or null when the handler answers on req.Stream itself
         public static readonly Dictionary<string, Func<Device, Request, string>> Protocols =
-            new Dictionary<string, Func<Device, Request, string>> { { "ACTi", Acti.Http } };
+            new Dictionary<string, Func<Device, Request, string>> { { "ACTi", Acti.Http }, { "Onvif", Onvif.Http }, { "Uniview", Uniview.Http },
+                { "Hikvision", Hikvision.Http }, { "ENR", Enr.Http }, { "Android", Android.Http }, { "Nexcom", Nexcom.Http }, { "DynaColor", DynaColor.Http } };
 
         public string Brand = "ACTi";
         public string Ip, Lease, User = "admin", Pwd = "123456";

@@ -1,5 +1,6 @@
 // Stand-in for the IP cameras: starts simulated devices on 127.0.0.x until killed.
-//   mono Camera.exe [--port=8080] [--search=127.0.0.1:6005] [--reboot=3] [IP[:PORT][,KEY=value...] ...]
+//   mono Camera.exe [--port=8080] [--search=127.0.0.1:6005] [--reboot=3] [--onvif=3702] [--sadp=37020] [--nexcom=10002] [--dynacolor=10003]
+//                   [IP[:PORT][,BRAND=ACTi|Onvif|Uniview|Hikvision|ENR|Android|Nexcom|DynaColor][,KEY=value...] ...]
 using System;
 using System.Linq;
 using System.Threading;
@@ -16,6 +17,7 @@ namespace Camera
             var specs = args.Where(a => !a.StartsWith("--")).DefaultIfEmpty("127.0.0.2");
             using (var cams = new Cameras(search[0], int.Parse(search[1])) { RebootSeconds = double.Parse(Opt("reboot", "3")) })
             {
+                foreach (var k in cams.Ports.Keys.ToList()) cams.Ports[k] = int.Parse(Opt(k, cams.Ports[k].ToString()));
                 foreach (var spec in specs)
                 {
                     var parts = spec.Split(',');
@@ -24,7 +26,7 @@ namespace Camera
                     Console.WriteLine("{0} {1}:{2} MAC {3} user {4}/{5}", d.Brand, d.Ip, d.Port, d["MAC_ADDRESS"], d.User, d.Pwd);
                 }
                 cams.Start();
-                Console.WriteLine("UDP search on {0}:{1}; Ctrl-C to stop", search[0], search[1]);
+                Console.WriteLine("UDP search on {0}:{1}, {2}; Ctrl-C to stop", search[0], search[1], string.Join(", ", cams.Ports.Select(p => p.Key + " " + p.Value)));
                 Thread.Sleep(Timeout.Infinite);
             }
         }
