@@ -165,6 +165,7 @@ namespace Camera
             Put(p, 44, 16, d.Ip);
             Put(p, 76, 16, d["V2_MULTICAST_IP"]);
             Put(p, 92, 32, d["MAC_ADDRESS"]);
+            p[124] = PlatformCode(d);
             p[126] = 1;
             Put(p, 128, 32, d["FIRMWARE_VERSION"]);
             p[160] = (byte)d.Port; p[161] = (byte)(d.Port >> 8);

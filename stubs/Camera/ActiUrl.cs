@@ -111,6 +111,16 @@ namespace Camera
             }
         }
 
+        // the platform byte of the search answer: PLATFORM and CHANNEL as the program's XData.PlatformBySysInfo maps them
+        static byte PlatformCode(Device d)
+        {
+            var codes = new Dictionary<string, int> { { "W", 1 }, { "A", 2 }, { "T", 3 }, { "K", 4 }, { "E", 5 }, { "D", 5 }, { "B", 5 }, { "I", 5 },
+                { "AS", 6 }, { "AB", 7 }, { "AB2L", 0x0E }, { "C", 0x0F }, { "AH1", 0x10 } };
+            string p = d["PLATFORM"] ?? "", ch = d["CHANNEL"];
+            int c;
+            return (byte)(p == "V" ? (ch == "1" ? 0x0A : 0x0B) : p == "V2" ? (ch == "8" ? 0x0C : 0x0D) : codes.TryGetValue(p, out c) ? c : 0);
+        }
+
         static string Item(Device d, string key, int stream)
         {
             var items = d.State[key].Split(';');

@@ -15,8 +15,8 @@ namespace Camera
         public double RebootSeconds = 3;
         readonly IPEndPoint search;
         UdpClient udp;
-        // the other brands' UDP search ports (on the search address) and who answers there
-        public readonly Dictionary<string, int> Ports = new Dictionary<string, int> { { "onvif", 3702 }, { "sadp", 37020 }, { "nexcom", 10002 }, { "dynacolor", 10003 } };
+        // the other brands' UDP search ports on the search address ("onvif", "sadp", "nexcom", "dynacolor"; Program.cs has the defaults)
+        public readonly Dictionary<string, int> Ports = new Dictionary<string, int>();
         static readonly Dictionary<string, Action<Cameras, UdpClient, byte[], IPEndPoint>> Answers = new Dictionary<string, Action<Cameras, UdpClient, byte[], IPEndPoint>>
             { { "search", Enr.Udp }, { "onvif", Onvif.Udp }, { "sadp", Hikvision.Udp }, { "nexcom", Nexcom.Udp }, { "dynacolor", DynaColor.Udp } };
         // brand => its default state

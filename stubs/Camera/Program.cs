@@ -17,7 +17,8 @@ namespace Camera
             var specs = args.Where(a => !a.StartsWith("--")).DefaultIfEmpty("127.0.0.2");
             using (var cams = new Cameras(search[0], int.Parse(search[1])) { RebootSeconds = double.Parse(Opt("reboot", "3")) })
             {
-                foreach (var k in cams.Ports.Keys.ToList()) cams.Ports[k] = int.Parse(Opt(k, cams.Ports[k].ToString()));
+                foreach (var p in new[] { "onvif=3702", "sadp=37020", "nexcom=10002", "dynacolor=10003" }.Select(x => x.Split('=')))
+                    cams.Ports[p[0]] = int.Parse(Opt(p[0], p[1]));
                 foreach (var spec in specs)
                 {
                     var parts = spec.Split(',');
