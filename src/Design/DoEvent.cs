@@ -5,8 +5,10 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using IP_Utility.Function;
 using IP_Utility.Parameter;
 using IP_Utility.Properties;
+using IP_Utility.XForm;
 
 namespace IP_Utility.Design
 {
@@ -134,6 +136,17 @@ namespace IP_Utility.Design
             {
                 Function.SettingURLCommand.UrlDelete(e.RowIndex);
                 dgv.Rows.RemoveAt(e.RowIndex);
+            }
+            if (dgv == CDataGridView.XScan && dgv.Columns[e.ColumnIndex].Name == XScan.XScanVCol.Remove)
+            {
+                //XScan 移除範圍: 列, 設定檔, 重編順位, 視窗大小
+                var zone = dgv.Rows[e.RowIndex];
+                LoadSave.XScanZoneDelete(new XScan.XScanRow { IpStart = (string)zone.Cells[XScan.XScanVCol.IpStart].Value,
+                    IpEnd = (string)zone.Cells[XScan.XScanVCol.IpEnd].Value, Port = (int)zone.Cells[XScan.XScanVCol.Port].Value });
+                dgv.Rows.RemoveAt(e.RowIndex);
+                foreach (DataGridViewRow r in dgv.Rows) r.Cells[XScan.XScanVCol.No].Value = r.Index + 1;
+                XScan.NewSize();
+                return;
             }
             if (dgv.Columns[e.ColumnIndex].Name != VCol.SPic) return;
             var row = dgv.Rows[e.RowIndex];

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace Camera
 {
-    public static class Acti
+    public static partial class Acti
     {
         public const string Head = "ACTi";
         const int MsgSearch = 1, MsgIpChg = 2;
@@ -60,11 +60,7 @@ namespace Camera
                 { "POSITION", "" }, { "PTZ_PRESET_SET", "" }, { "PTZ_TOUR_SET", "" }, { "PTZ_TOUR_STATE", "DISABLE" }, { "MOVE", "STOP" },
                 { "FOCUS", "ZOOM_AF" }, { "ZOOM", "" }, { "PTZ_AUTO_SPEED", "1" }, { "PT_DRIFT", "0,0" }, { "PT_ERROR", "0,0" },
                 { "NEW_FIRMWARE", "" },
-                // the Setting window's video and audio
-                { "V2_VIDEO_RESOLUTION", "1920x1080" }, { "VIDEO_RESOLUTION_CAP", "N1920x1080,N1280x720,N640x480" }, { "VIDEO_FPS_CAP", "1,5,10,15,30;1,5,10,15" },
-                { "VIDEO_ENCODER", "H264" }, { "VIDEO_RESOLUTION", "N1920x1080" }, { "VIDEO_FPS_NUM", "30" }, { "VIDEO_MAX_BITRATE", "UNLIMITED" }, { "VIDEO_BITRATE", "2M" },
-                { "VIDEO_H264_QUALITY", "NONE" }, { "VIDEO_MJPEG_QUALITY", "HIGH" }, { "VIDEO_GOP_LENGTH", "1" },
-                { "AUDIO_OUT_VOLUME", "50" }, { "AUDIO_IN_LEVEL_OPTION", "MICBOOST" }, { "AUDIO_IN_SENSITIVITY", "LOW" }
+                { "AUDIO_IN_LEVEL_OPTION", "MICBOOST" }
             };
         }
 
@@ -92,7 +88,7 @@ namespace Camera
             }
             var reply = new StringBuilder();
             foreach (var t in cmds)
-                reply.Append(t.Length == 1 ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t[1])));
+                reply.Append(Url(d, t, tokens) ?? (t.Length == 1 ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t.Last()))));
             return reply.ToString();
         }
 
@@ -283,6 +279,7 @@ namespace Camera
             Put(p, 44, 16, d.Ip);
             Put(p, 76, 16, d["V2_MULTICAST_IP"]);
             Put(p, 92, 32, d["MAC_ADDRESS"]);
+            p[124] = PlatformCode(d);
             p[126] = 1;
             Put(p, 128, 32, d["FIRMWARE_VERSION"]);
             p[160] = (byte)d.Port; p[161] = (byte)(d.Port >> 8);

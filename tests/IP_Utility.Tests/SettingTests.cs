@@ -160,7 +160,6 @@ namespace IP_Utility.Tests
         public void VideoStreamAndAudio()
         {
             cams[Chosen[1]]["ENCODER_CAP"] = "H264,H265,MJPEG";
-            cams[Chosen[1]]["VIDEO_H265_QUALITY"] = "NONE";
             var parallel = Default.ParallelMax.MaxDegreeOfParallelism;
             Default.ParallelMax.MaxDegreeOfParallelism = 1;
             try
@@ -176,7 +175,7 @@ namespace IP_Utility.Tests
                     C<ComboBox>(w, "comboBox_page3_quality1").Text = "MIDDLE";
                     C<ComboBox>(w, "comboBox_page3_gop1").Text = "4";
                     C<RadioButton>(w, "radioButton_page3_audio_e").Checked = true;
-                    C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 29;
+                    C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 4;
                     Apply(w);
                 });
             }
@@ -184,8 +183,9 @@ namespace IP_Utility.Tests
             foreach (var enc in new[] { "H264", "H265" })
             {
                 var d = cams[Chosen[enc == "H264" ? 0 : 1]];
-                Assert.Equal(new[] { enc, "N1280x720", "15", "MIDDLE", "4" }, new[] { d["VIDEO_ENCODER"], d["VIDEO_RESOLUTION"], d["VIDEO_FPS_NUM"], d["VIDEO_" + enc + "_QUALITY"], d["VIDEO_GOP_LENGTH"] });
-                Assert.Equal(new[] { "1", "30", "HIGH" }, new[] { d["V2_AUDIO_ENABLED"], d["AUDIO_OUT_VOLUME"], d["AUDIO_IN_SENSITIVITY"] });
+                Func<string, string> stream1 = k => d[k].Split(';')[0];   // per-stream values "stream1;stream2"
+                Assert.Equal(new[] { enc, "N1280x720", "MODE1,15", "MIDDLE", "4" }, new[] { "ENCODER_CURRENT", "VIDEO_RESOLUTION_CURRENT", "VIDEO_FPS_CURRENT", "VIDEO_" + enc + "_QUALITY", "VIDEO_GOP_LENGTH" }.Select(stream1));
+                Assert.Equal(new[] { "1", "5", "HIGH" }, new[] { d["V2_AUDIO_ENABLED"], d["AUDIO_OUT_VOLUME"], d["AUDIO_IN_SENSITIVITY"] });
             }
             Assert.Equal("0", cams[Other]["V2_AUDIO_ENABLED"]);
         }
@@ -230,7 +230,7 @@ namespace IP_Utility.Tests
             Thread.Sleep(1000);   // the upload's reboot
             foreach (var ip in Chosen)
             {
-                Assert.Equal(new[] { "Hall", "0", "50" }, new[] { cams[ip]["VIDEO_CAMERA_NAME"], cams[ip]["V2_AUDIO_ENABLED"], cams[ip]["AUDIO_OUT_VOLUME"] });
+                Assert.Equal(new[] { "Hall", "0", "3" }, new[] { cams[ip]["VIDEO_CAMERA_NAME"], cams[ip]["V2_AUDIO_ENABLED"], cams[ip]["AUDIO_OUT_VOLUME"] });
                 Assert.EndsWith("A1D-500-V6.12.01-AC", cams[ip]["FIRMWARE_VERSION"]);   // the program sends the file's whole path as its name
             }
             Assert.Equal("Lobby", cams[Other]["VIDEO_CAMERA_NAME"]);
@@ -256,7 +256,7 @@ namespace IP_Utility.Tests
                     C<ComboBox>(w, "comboBox_page3_datamode2").SelectedIndex = 1;
                     C<ComboBox>(w, "comboBox_page3_gop2").Text = "4";
                     C<RadioButton>(w, "radioButton_page3_audio_e").Checked = true;
-                    C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 29;
+                    C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 4;
                     Apply(w);
 
                     w = Open();
@@ -269,7 +269,7 @@ namespace IP_Utility.Tests
                     Assert.Equal(1, C<ComboBox>(w, "comboBox_page3_datamode2").SelectedIndex);
                     Assert.Equal("4", C<ComboBox>(w, "comboBox_page3_gop2").Text);
                     Assert.True(C<RadioButton>(w, "radioButton_page3_audio_e").Checked);
-                    Assert.Equal(30, C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedItem);
+                    Assert.Equal(5, C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedItem);
                     w.Close();
 
                     // a manual date as the device takes it (MMdd0000yyyy) is shown again as that date
