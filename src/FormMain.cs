@@ -103,6 +103,7 @@ namespace IP_Utility
             CPictureBox.Add.Click += MDevice.Add;
             CPictureBox.Remove.Click += MDevice.Remove;
             CButon.Reset.Click += (s, e) => Search.Run();
+            CButon.OpenSetting.Click += (s, e) => { CForm.Setting = new XForm.Setting(); OpenForm(CForm.Setting); };
             CButon.OpenXScan.Click += (s, e) => OpenForm(new XScan());     //XScan 自己登錄 CForm.XScan
             CButon.OpenConfigGet.Click += (s, e) => { CForm.ConfigGet = new ConfigGet(); OpenForm(CForm.ConfigGet); };
             CButon.OpenConfigReset.Click += (s, e) => { CForm.ConfigReset = new ConfigReset(); OpenForm(CForm.ConfigReset); };

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace Camera
 {
-    public static class Acti
+    public static partial class Acti
     {
         public const string Head = "ACTi";
         const int MsgSearch = 1, MsgIpChg = 2;
@@ -23,7 +23,7 @@ namespace Camera
             new[] { "Unit Type", "UNIT_TYPE" }, new[] { "SERIAL_PORT", "SERIAL_PORTS" }, new[] { "DI", "DI" }, new[] { "DO", "DO" },
             new[] { "MAX_VIDEO_STREAMS", "MAX_VIDEO_STREAMS" }, new[] { "ENCODER_CAP", "ENCODER_CAP" },
             new[] { "VIDEO_RESOLUTION_CURRENT", "VIDEO_RESOLUTION_CURRENT" }, new[] { "ENCODER_CURRENT", "ENCODER_CURRENT" },
-            new[] { "VIDEO_FPS_CURRENT", "VIDEO_FPS_CURRENT" }
+            new[] { "VIDEO_FPS_CURRENT", "VIDEO_FPS_CURRENT" }, new[] { "AUDIO_IN_LEVEL_OPTION", "AUDIO_IN_LEVEL_OPTION" }
         };
         static readonly string[][] SystemLog =
         {
@@ -59,7 +59,8 @@ namespace Camera
                 { "DIO_OUTPUT", "0x0" }, { "DIO_PORT_CONFIG", "" }, { "DIO_LOOP", "1" }, { "DI_PRESSED", "0" },
                 { "POSITION", "" }, { "PTZ_PRESET_SET", "" }, { "PTZ_TOUR_SET", "" }, { "PTZ_TOUR_STATE", "DISABLE" }, { "MOVE", "STOP" },
                 { "FOCUS", "ZOOM_AF" }, { "ZOOM", "" }, { "PTZ_AUTO_SPEED", "1" }, { "PT_DRIFT", "0,0" }, { "PT_ERROR", "0,0" },
-                { "NEW_FIRMWARE", "" }
+                { "NEW_FIRMWARE", "" },
+                { "AUDIO_IN_LEVEL_OPTION", "MICBOOST" }
             };
         }
 
@@ -87,7 +88,7 @@ namespace Camera
             }
             var reply = new StringBuilder();
             foreach (var t in cmds)
-                reply.Append(t.Length == 1 ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t[1])));
+                reply.Append(Url(d, t, tokens) ?? (t.Length == 1 ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t.Last()))));
             return reply.ToString();
         }
 
@@ -268,10 +269,6 @@ namespace Camera
             }
         }
 
-        // PLATFORM letter -> the platform byte of the search reply (unknown: 0)
-        static readonly Dictionary<string, byte> PlatformId = new Dictionary<string, byte> { { "W", 1 }, { "A", 2 }, { "T", 3 }, { "K", 4 },
-            { "E", 5 }, { "D", 5 }, { "B", 5 }, { "I", 5 }, { "AS", 6 }, { "AB", 7 }, { "V", 0x0A }, { "V2", 0x0D }, { "AB2L", 0x0E }, { "C", 0x0F }, { "AH1", 0x10 } };
-
         // DevSearchResp2Pkt, 268 bytes (UdpPack.struct.cs)
         static byte[] Search(Device d)
         {
@@ -282,7 +279,7 @@ namespace Camera
             Put(p, 44, 16, d.Ip);
             Put(p, 76, 16, d["V2_MULTICAST_IP"]);
             Put(p, 92, 32, d["MAC_ADDRESS"]);
-            PlatformId.TryGetValue(d["PLATFORM"] ?? "", out p[124]);
+            p[124] = PlatformCode(d);
             p[126] = 1;
             Put(p, 128, 32, d["FIRMWARE_VERSION"]);
             p[160] = (byte)d.Port; p[161] = (byte)(d.Port >> 8);

@@ -1,5 +1,6 @@
 // Stand-in for the IP cameras: starts simulated devices on 127.0.0.x until killed.
-//   mono Camera.exe [--port=8080] [--search=127.0.0.1:6005] [--reboot=3] [IP[:PORT][,KEY=value...] [KEY=value ...] ...]
+//   mono Camera.exe [--port=8080] [--search=127.0.0.1:6005] [--reboot=3] [--onvif=3702] [--sadp=37020] [--nexcom=10002] [--dynacolor=10003]
+//                   [IP[:PORT][,BRAND=ACTi|Onvif|Uniview|Hikvision|ENR|Android|Nexcom|DynaColor][,KEY=value...] [KEY=value ...] ...]
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +24,8 @@ namespace Camera
             if (specs.Count == 0) specs.Add(new List<string> { "127.0.0.2" });
             using (var cams = new Cameras(search[0], int.Parse(search[1])) { RebootSeconds = double.Parse(Opt("reboot", "3")) })
             {
+                foreach (var p in new[] { "onvif=3702", "sadp=37020", "nexcom=10002", "dynacolor=10003" }.Select(x => x.Split('=')))
+                    cams.Ports[p[0]] = int.Parse(Opt(p[0], p[1]));
                 foreach (var spec in specs)
                 {
                     var parts = spec;
@@ -31,7 +34,7 @@ namespace Camera
                     Console.WriteLine("{0} {1}:{2} MAC {3} user {4}/{5}", d.Brand, d.Ip, d.Port, d["MAC_ADDRESS"], d.User, d.Pwd);
                 }
                 cams.Start();
-                Console.WriteLine("UDP search on {0}:{1}; Ctrl-C to stop", search[0], search[1]);
+                Console.WriteLine("UDP search on {0}:{1}, {2}; Ctrl-C to stop", search[0], search[1], string.Join(", ", cams.Ports.Select(p => p.Key + " " + p.Value)));
                 Thread.Sleep(Timeout.Infinite);
             }
         }
