@@ -50,27 +50,41 @@ namespace IP_Utility.Tests
         [Fact]
         public void StartAndRefreshListTheStandInDevices()
         {
-            using (var cams = StandIn(2, 3))
+            var brands = new[] { "ACTi", "Hikvision", "Uniview", "ENR", "Android", "Nexcom", "DynaColor" };
+            using (var cams = new Cameras(Net + "1", SearchPort) { RebootSeconds = 0.5 })
+            using (var sdk = new Cameras(Net + "1", SearchPort + 10))     //the SADP SDK's target only
+            {
+                for (int i = 0; i < brands.Length; i++) cams.Add(Net + (i + 2), 8080, "BRAND=" + brands[i]);
+                var ports = new[] { "onvif", "sadp", "nexcom", "dynacolor" };     //the settings' probe ports after the own brand's
+                for (int i = 0; i < ports.Length; i++) cams.Ports[ports[i]] = SearchPort + 1 + i;
+                cams.Start();
+                sdk.Ports["sadp"] = SearchPort + 5;
+                sdk.Add(Net + "20", 8080, "BRAND=Hikvision");
+                sdk.Start();
                 OnSta(() =>
                 {
                     using (var f = Start(cams.Devices[0].Pwd))
                     {
-                        Assert.True(Until(() => Ips.Length == 2));
-                        Assert.Equal(new[] { Net + "2", Net + "3" }, Ips);
+                        Func<string, object> platform = ip => Row(ip)?.Cells[VCol.Platform].Value;
+                        Assert.True(Until(() => Ips.Length == 8));
+                        Assert.Equal(new object[] { "02", "Hikvision", "UniView_IPC", "Android", "Nexcom", "DynaColor", "Hikvision" },
+                            new[] { 2, 3, 4, 6, 7, 8, 20 }.Select(n => platform(Net + n)));
+                        Assert.Contains(platform(Net + "5"), G.NoAdvInfo);     //an ENR platform
                         Assert.Equal(cams.Devices[0]["MAC_ADDRESS"], Row(Net + "2").Cells[VCol.Mac].Value);
-                        Assert.EndsWith(" 2", CLabel.DeviceTotal.Text);
+                        Assert.EndsWith(" 8", CLabel.DeviceTotal.Text);
                         // the advanced information of the own brand, read from the device
                         Assert.True(Until(() => Row(Net + "2").Cells[VCol.APic].ToolTipText.Contains("Lobby")));
 
                         // one device gone, one new: Refresh empties the list and searches again
-                        cams.Devices[1].Stop();
-                        cams.Devices.RemoveAt(1);
-                        cams.Add(Net + "4", 8080).Start();
+                        cams.Devices[0].Stop();
+                        cams.Devices.RemoveAt(0);
+                        cams.Add(Net + "9", 8080).Start();
                         CButon.Reset.PerformClick();
-                        Assert.True(Until(() => Ips.Length == 2 && Ips.Last() == Net + "4"));
-                        Assert.Equal(new[] { Net + "2", Net + "4" }, Ips);
+                        Assert.True(Until(() => Ips.Length == 8 && Row(Net + "9") != null));
+                        Assert.Null(Row(Net + "2"));
                     }
                 });
+            }
         }
 
         [Fact]

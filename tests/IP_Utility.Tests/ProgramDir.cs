@@ -30,10 +30,16 @@ namespace IP_Utility.Tests
             foreach (var f in Files) File.Delete(Path(f));
             G.SettingXml = null;
             G.ListManualDevice = null;
+            SearchAt(Net + "1");
+        }
+
+        // a new settings file whose probes go to ip, SearchPort.. (ZalvaRel, Onvif, Hikvision, Nexcom, DynaColor); the SADP SDK's to SearchPort + 5
+        public static void SearchAt(string ip)
+        {
             new XElement("SETTING", new XElement("SEARCH", new[] { "ZalvaRel", "Onvif", "Hikvision", "Nexcom", "DynaColor" }.Select((n, i) =>
-                new XElement("PROBE", new XAttribute("Name", n), new XAttribute("Ip", Net + "1"), new XAttribute("Port", SearchPort + i))))).Save(Path(G.SettingName));
-            Environment.SetEnvironmentVariable("IPU_TARGET", Net + "1");    //the SADP SDK stand-in
-            Environment.SetEnvironmentVariable("IPU_SADP_PORT", (SearchPort + 2).ToString());
+                new XElement("PROBE", new XAttribute("Name", n), new XAttribute("Ip", ip), new XAttribute("Port", SearchPort + i))))).Save(Path(G.SettingName));
+            Environment.SetEnvironmentVariable("IPU_TARGET", ip);
+            Environment.SetEnvironmentVariable("IPU_SADP_PORT", (SearchPort + 5).ToString());
         }
 
         public void Dispose()

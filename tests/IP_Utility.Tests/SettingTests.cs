@@ -25,7 +25,7 @@ namespace IP_Utility.Tests
 
         public SettingTests()
         {
-            File.Delete(SettingPath);
+            ProgramDir.SearchAt("127.0.0.1");   //FormMain searches at start
             // the window starts on the machine's zone among the listed ones; Mono lists only zone.tab's zones (no Etc/UTC)
             Environment.SetEnvironmentVariable("TZ", "Europe/London");
             TimeZoneInfo.ClearCachedData();
