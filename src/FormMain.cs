@@ -27,7 +27,7 @@ namespace IP_Utility
 
             LoadSave.OpenXml();
             Load += (s, e) => Search.Run();     //搜尋與匯入設備: 列表要有視窗 handle 才能由其他執行緒填入
-            FormClosed += (s, e) => Search.Stop();
+            Disposed += (s, e) => Search.Stop();     //關閉程式 (主畫面釋放) 時
             var name = LoadSave.LoadLanguage().Name;
             comboBoxLanguage.SelectedIndex = Enumerable.Range(0, comboBoxLanguage.Items.Count).Where(i => DoEvent.IdexToCultureInfo(i).Name == name).DefaultIfEmpty(2).First();   //ChangeLanguage
             CMD.Listen();
