@@ -106,6 +106,9 @@ namespace IP_Utility
             CButon.OpenSaveReboot.Click += (s, e) => { CForm.SaveReboot = new SaveReboot(); OpenForm(CForm.SaveReboot); };
             CButon.OpenTroubleShooting.Click += (s, e) => { CForm.DeBug = new TroubleShooting(); OpenForm(CForm.DeBug); };
             CButon.OpenUpdate.Click += (s, e) => { CForm.Update = new FirmwareUpdate(); OpenForm(CForm.Update); };
+            CButon.OpenChangeIp.Click += (s, e) => { CForm.ChangeIp = new IpSetting(); OpenForm(CForm.ChangeIp); };
+            CButon.OpenConfigSet.Click += (s, e) => { CForm.ConfigSet = new ConfigSet(); OpenForm(CForm.ConfigSet); };
+            CButon.OpenACtive.Click += (s, e) => { CForm.ActiveDevice = new ActiveDevice(); OpenForm(CForm.ActiveDevice); };
 
             G.M1.Click += (s, e) => SelectedIps().ForEach(ip => Data.QCheckSelect(ip, true));
             G.M2.Click += (s, e) => SelectedIps().ForEach(ip => Data.QCheckSelect(ip, false));

@@ -28,6 +28,7 @@ namespace IP_Utility.Design
             { "XUrlAdd", () => CText.IDC_BT_ADD },
             { "ConfigResetCancel", () => CText.IDCANCEL },
             { "SaveRebootCancel", () => CText.IDCANCEL },
+            { "ActiveDeviceCancel", () => CText.IDCANCEL },
             { "SaveRebootConfirm", () => CText.IDOK },
             { "MBox", () => CText.IDOK },
             { "ConfigGetSelect", () => CText.IDC_BT_UPG_BROWSE },
