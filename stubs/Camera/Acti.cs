@@ -10,7 +10,7 @@ using System.Text;
 
 namespace Camera
 {
-    public static class Acti
+    public static partial class Acti
     {
         public const string Head = "ACTi";
         const int MsgSearch = 1, MsgIpChg = 2;
@@ -87,7 +87,7 @@ namespace Camera
             }
             var reply = new StringBuilder();
             foreach (var t in cmds)
-                reply.Append(t.Length == 1 ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t[1])));
+                reply.Append(Url(d, t, tokens) ?? (t.Length == 1 ? Get(d, t[0]) : Set(d, t[0], Uri.UnescapeDataString(t.Last()))));
             return reply.ToString();
         }
 
@@ -278,6 +278,7 @@ namespace Camera
             Put(p, 44, 16, d.Ip);
             Put(p, 76, 16, d["V2_MULTICAST_IP"]);
             Put(p, 92, 32, d["MAC_ADDRESS"]);
+            p[124] = PlatformCode(d);
             p[126] = 1;
             Put(p, 128, 32, d["FIRMWARE_VERSION"]);
             p[160] = (byte)d.Port; p[161] = (byte)(d.Port >> 8);
