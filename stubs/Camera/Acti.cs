@@ -225,7 +225,12 @@ namespace Camera
                 { "ISP_IMAGE", "ISP_FIRMWARE" }, { "BOOTLOADER", "BOOTLOADER" }, { "DEVCAP", "DEVCAP" } };
             var kind = req.Query.Replace("_SAVE", "");
             lock (d.State)
+            {
                 if (good && key.ContainsKey(kind)) d.Pending[key[kind]] = version.Replace("ISP-U", "ISP-F");
+                if (good && kind == "CONFIG")   // the settings file of CONFIG_GET: KEY='value' lines
+                    foreach (var kv in file[1].Split('\n').Select(l => l.Trim().Split(new[] { '=' }, 2)).Where(kv => kv.Length == 2 && d.State.ContainsKey(kv[0])))
+                        d.Pending[kv[0]] = kv[1].Trim('\'');
+            }
             d.Reboot();
             return "OK";
         }

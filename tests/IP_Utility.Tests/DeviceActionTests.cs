@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Camera;
+using IP_Utility.Function;
+using IP_Utility.Parameter;
+using Xunit;
+
+namespace IP_Utility.Tests
+{
+    // The device-action windows, opened by their FormMain buttons, run on chosen rows of the device list against the
+    // stand-in camera (in-process on a random 127.R.3.x; the settings file's probes point there). A reboot job waits as the
+    // program does: Wait.Ping's 60 tries (127.x always answers), the boot wait, then the re-search.
+    public class DeviceActionTests : IDisposable
+    {
+        static readonly string NET = "127." + new Random().Next(1, 255) + ".3.";
+        static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+        readonly Dictionary<string, byte[]> saved = new[] { G.SettingName, G.MDeviceName }
+            .Where(n => File.Exists(Path.Combine(Dir, n))).ToDictionary(n => n, n => File.ReadAllBytes(Path.Combine(Dir, n)));
+        readonly string tmp = Path.Combine(Path.GetTempPath(), "ipu-" + Guid.NewGuid().ToString("N"));
+        readonly int port = FreePort(false), search = FreePort(true);
+        readonly Cameras cams;
+
+        public DeviceActionTests()
+        {
+            Directory.CreateDirectory(tmp);
+            cams = new Cameras(NET + "1", search) { RebootSeconds = 1 };
+            foreach (var k in new[] { "onvif", "sadp", "nexcom", "dynacolor" }) cams.Ports[k] = FreePort(true);
+            var probes = new[] { "ZalvaRel", "Onvif", "Hikvision", "Nexcom", "DynaColor" }.Zip(new[] { "search", "onvif", "sadp", "nexcom", "dynacolor" },
+                (n, k) => string.Format("<PROBE Name='{0}' Ip='{1}1' Port='{2}'/>", n, NET, k == "search" ? search : cams.Ports[k]));
+            File.WriteAllText(Path.Combine(Dir, G.SettingName), "<SETTING><SEARCH>" + string.Concat(probes) + "</SEARCH></SETTING>");
+            File.Delete(Path.Combine(Dir, G.MDeviceName));
+            G.SettingXml = null;
+            G.ListManualDevice = null;
+        }
+
+        public void Dispose()
+        {
+            cams.Dispose();
+            G.SettingXml = null;
+            G.ListManualDevice = null;
+            foreach (var n in new[] { G.SettingName, G.MDeviceName })
+                if (saved.ContainsKey(n)) File.WriteAllBytes(Path.Combine(Dir, n), saved[n]); else File.Delete(Path.Combine(Dir, n));
+            Directory.Delete(tmp, true);
+            foreach (var x in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(tmp) + "*")) File.Delete(x);   // Windows paths made here: "tmp\\name"
+        }
+
+        static int FreePort(bool udp)
+        {
+            if (udp) using (var u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0))) return ((IPEndPoint)u.Client.LocalEndPoint).Port;
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            var p = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return p;
+        }
+
+        // FormMain on its own UI thread; devices added through the add row (manual add), the chosen ones ticked
+        void Main(Device[] devices, Device[] chosen, Action body)
+        {
+            cams.Start();
+            Exception error = null;
+            var t = new Thread(() =>
+            {
+                try
+                {
+                    using (var f = new FormMain())
+                    {
+                        f.Show();
+                        CTextBox.User.Text = "admin";
+                        CTextBox.Pwd.Text = devices[0].Pwd;
+                        CTextBox.TimeOut.Text = "5";
+                        foreach (var d in devices)
+                        {
+                            var ip = d.Ip.Split('.');
+                            CTextBox.Ip1.Text = ip[0]; CTextBox.Ip2.Text = ip[1]; CTextBox.Ip3.Text = ip[2]; CTextBox.Ip4.Text = ip[3];
+                            CTextBox.Port.Text = d.Port.ToString();
+                            Click(CPictureBox.Add);
+                            Until(() => Row(d) != null && (string)Row(d).Cells[VCol.Mac].Value == d["MAC_ADDRESS"], 20);
+                        }
+                        foreach (var d in chosen) Data.QCheckSelect(d.Ip, true);
+                        body();
+                    }
+                }
+                catch (Exception e) { error = e; }
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            Assert.True(t.Join(300000), "UI thread hung");
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        static DataGridViewRow Row(Device d)
+        {
+            return CDataGridView.View.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells[VCol.Mac].Value == d["MAC_ADDRESS"]);
+        }
+
+        static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        static void Until(Func<bool> done, int seconds)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(50); }
+            Assert.True(done(), "timed out");
+        }
+
+        // the window its button opens, a control of it by name
+        static Form Open(Button button, Func<Form> registry)
+        {
+            button.PerformClick();
+            var f = registry();
+            Assert.True(f != null && f.Visible);
+            return f;
+        }
+
+        static T C<T>(Form f, string name)
+        {
+            return (T)f.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+        }
+
+        // the job closes its window when every chosen device is done
+        static void Confirm(Form f, PictureBox confirm, int seconds)
+        {
+            Click(confirm);
+            Until(() => f.IsDisposed, seconds);
+        }
+
+        static string Status(Device d)
+        {
+            return (string)Row(d).Cells[VCol.Status].Value;
+        }
+
+        [Fact]
+        public void ChangeIpGivesTheChosenDevicesConsecutiveStaticAddressesAndFindsThemThere()
+        {
+            var a = cams.Add(NET + 2, port);
+            var b = cams.Add(NET + 3, port);
+            var other = cams.Add(NET + 4, port);
+            Main(new[] { a, b, other }, new[] { a, b }, () =>
+            {
+                var f = Open(CButon.OpenChangeIp, () => CForm.ChangeIp);
+                C<RadioButton>(f, "radioButton_Static").Checked = true;
+                C<TextBox>(f, "textBox_ip").Text = NET + "20";
+                C<TextBox>(f, "textBox_mask").Text = "255.255.255.0";
+                C<TextBox>(f, "textBox_gateway").Text = NET + "1";
+                Confirm(f, CPictureBox.ChangeIpConfirm, 300);
+                Assert.Equal(new[] { NET + "20", NET + "21" }, new[] { a.Ip, b.Ip }.OrderBy(x => x));
+                Assert.Equal(NET + "4", other.Ip);
+                foreach (var d in new[] { a, b })
+                {
+                    Assert.Equal(d.Ip, Row(d).Cells[VCol.Ip].Value);
+                    Assert.Equal(CText.IDS_ST_OK_SETIP, Status(d));
+                }
+            });
+        }
+
+        [Fact]
+        public void FirmwareUpgradeTakesTheNewestFileOfTheFolderAndShowsTheNewVersion()
+        {
+            var a = cams.Add(NET + 5, port);
+            var other = cams.Add(NET + 6, port);
+            File.WriteAllText(Path.Combine(tmp, "A1D-500-V6.11.35-AC.upg"), "old");
+            File.SetLastWriteTime(Path.Combine(tmp, "A1D-500-V6.11.35-AC.upg"), DateTime.Now.AddDays(-1));
+            File.WriteAllText(Path.Combine(tmp, "A1D-500-V6.11.40-AC.upg"), "new");
+            Main(new[] { a, other }, new[] { a }, () =>
+            {
+                var f = Open(CButon.OpenUpdate, () => CForm.Update);
+                C<RadioButton>(f, "radioButton_AutoSelect").Checked = true;
+                C<TextBox>(f, "textBox1").Text = tmp;
+                Confirm(f, CPictureBox.UpdateConfirm, 300);
+                Assert.Equal("A1D-500-V6.11.40-AC", a["FIRMWARE_VERSION"]);
+                Assert.Equal("A1D-500-V6.11.31-AC", other["FIRMWARE_VERSION"]);
+                Assert.Equal("A1D-500-V6.11.40-AC", Row(a).Cells[VCol.Fw].Value);
+                Assert.Equal(CText.IDS_ST_OK, Status(a));
+            });
+        }
+
+        [Fact]
+        public void ConfigBackupWritesEachChosenDevicesSettingsFile()
+        {
+            var a = cams.Add(NET + 7, port, "VIDEO_CAMERA_NAME=Gate");
+            var other = cams.Add(NET + 8, port);
+            Main(new[] { a, other }, new[] { a }, () =>
+            {
+                var f = Open(CButon.OpenConfigGet, () => CForm.ConfigGet);
+                C<TextBox>(f, "textBox1").Text = tmp;
+                Confirm(f, CPictureBox.ConfigGetConfirm, 30);
+                Assert.Equal(CText.IDS_ST_OK, Status(a));
+            });
+            // Config.SaveName joins with '\\' (Windows): here the file lands beside the folder
+            var file = Assert.Single(Directory.GetFiles(Path.GetDirectoryName(tmp), Path.GetFileName(tmp) + "*Conf_*"));
+            Assert.Contains("Conf_" + a["MAC_ADDRESS"].Replace(":", "") + "_01_" + DateTime.Now.ToString("yyyyMMdd") + ".ini", file);
+            Assert.Contains("VIDEO_CAMERA_NAME='Gate'", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void ConfigRestoreUploadsTheLatestFileOfEachChosenDevice()
+        {
+            var a = cams.Add(NET + 9, port);
+            var other = cams.Add(NET + 10, port);
+            var mac = a["MAC_ADDRESS"].Replace(":", "");
+            File.WriteAllText(Path.Combine(tmp, "Conf_" + mac + "_01_20200101.ini"), "VIDEO_CAMERA_NAME='Old'\n");
+            File.SetLastWriteTime(Path.Combine(tmp, "Conf_" + mac + "_01_20200101.ini"), DateTime.Now.AddDays(-1));
+            File.WriteAllText(Path.Combine(tmp, "Conf_" + mac + "_01_20200102.ini"), "VIDEO_CAMERA_NAME='Hall'\nAUDIO_OUT_VOLUME='7'\n");
+            Main(new[] { a, other }, new[] { a }, () =>
+            {
+                var f = Open(CButon.OpenConfigSet, () => CForm.ConfigSet);
+                C<RadioButton>(f, "radioButton_Latest").Checked = true;
+                C<TextBox>(f, "textBox1").Text = tmp;
+                Confirm(f, CPictureBox.ConfigSetConfirm, 300);
+                Assert.Equal(CText.IDS_ST_OK, Status(a));
+            });
+            Assert.Equal("Hall", a["VIDEO_CAMERA_NAME"]);
+            Assert.Equal("7", a["AUDIO_OUT_VOLUME"]);
+            Assert.Equal("Lobby", other["VIDEO_CAMERA_NAME"]);
+        }
+
+        [Fact]
+        public void FactoryResetSoftKeepsTheNetworkAndResetsTheSettings()
+        {
+            var a = cams.Add(NET + 11, port, "VIDEO_CAMERA_NAME=Gate", "WAN_GATEWAY=" + NET + "1");
+            var other = cams.Add(NET + 12, port, "VIDEO_CAMERA_NAME=Gate");
+            a.Factory["VIDEO_CAMERA_NAME"] = "Lobby";
+            Main(new[] { a, other }, new[] { a }, () =>
+            {
+                var f = Open(CButon.OpenConfigReset, () => CForm.ConfigReset);
+                C<RadioButton>(f, "radioButton2").Checked = true;    // soft
+                Confirm(f, CPictureBox.ConfigResetConfirm, 300);
+                Assert.Equal(CText.IDS_ST_OK_RESET, Status(a));
+            });
+            Assert.Equal("Lobby", a["VIDEO_CAMERA_NAME"]);
+            Assert.Equal(NET + "1", a["WAN_GATEWAY"]);
+            Assert.Equal("Gate", other["VIDEO_CAMERA_NAME"]);
+        }
+
+        [Fact]
+        public void SaveRebootRebootsTheChosenDeviceAndFindsItAgain()
+        {
+            var a = cams.Add(NET + 13, port);
+            var other = cams.Add(NET + 14, port);
+            Main(new[] { a, other }, new[] { a }, () =>
+            {
+                var f = Open(CButon.OpenSaveReboot, () => CForm.SaveReboot);
+                a.Pending["VIDEO_CAMERA_NAME"] = "AfterBoot";    // what only a reboot applies
+                other.Pending["VIDEO_CAMERA_NAME"] = "AfterBoot";
+                Confirm(f, CPictureBox.SaveRebootConfirm, 300);
+                Assert.Equal(CText.IDS_ST_OK_REBOOT, Status(a));
+            });
+            Assert.Equal("AfterBoot", a["VIDEO_CAMERA_NAME"]);
+            Assert.Equal("Lobby", other["VIDEO_CAMERA_NAME"]);
+        }
+
+        [Fact]
+        public void TroubleShootingWritesServerReportAndBlackBoxOfEachChosenDevice()
+        {
+            var a = cams.Add(NET + 15, port, "PLATFORM=AB");    // a platform with black box
+            var other = cams.Add(NET + 16, port, "PLATFORM=AB");
+            Main(new[] { a, other }, new[] { a }, () =>
+            {
+                var f = Open(CButon.OpenTroubleShooting, () => CForm.DeBug);
+                C<TextBox>(f, "tbb_FolderPath").Text = tmp;
+                Confirm(f, CPictureBox.DeBugConfirm, 60);
+            });
+            // TroubleShooting.SaveName joins with '\\' (Windows): here the files land beside the folder
+            var files = Directory.GetFiles(Path.GetDirectoryName(tmp), Path.GetFileName(tmp) + "*_" + a["PRODUCTION_ID"] + "_*.txt");
+            Assert.Contains("Firmware Version = " + a["FIRMWARE_VERSION"], File.ReadAllText(files.Single(x => x.Contains("\\SR_"))));
+            Assert.Single(files, x => x.Contains("\\BM_"));
+            Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(tmp), Path.GetFileName(tmp) + "*_" + other["PRODUCTION_ID"] + "_*"));
+        }
+
+        [Fact]
+        public void ActivationSetsThePasswordOfTheChosenDevice()
+        {
+            var a = cams.Add(NET + 17, port, "AUTHEN_CONFIG=0");
+            var other = cams.Add(NET + 18, port, "AUTHEN_CONFIG=0");
+            Main(new[] { a, other }, new[] { a }, () =>
+            {
+                var f = Open(CButon.OpenACtive, () => CForm.ActiveDevice);
+                C<TextBox>(f, "textBox_pwd").Text = "Abcd1234";
+                Confirm(f, CPictureBox.ActiveDeviceConfirm, 30);
+                Assert.Equal("Activate Success!", Status(a));
+            });
+            Assert.Equal("1", a["AUTHEN_CONFIG"]);
+            Assert.Equal("Abcd1234", a.Pwd);
+            Assert.Equal("0", other["AUTHEN_CONFIG"]);
+        }
+    }
+}
