@@ -220,7 +220,7 @@ namespace Camera
             var file = parts[d.UploadKey];
             var md5 = string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(latin.GetBytes(file[1])).Select(b => b.ToString("x2")));
             var good = !parts.ContainsKey("MD5") || parts["MD5"][1].Trim().ToLower().StartsWith(md5);
-            var version = file[0].Replace(".upg", "").Replace(".bin", "").Replace(".img", "");
+            var version = file[0].Split('/', '\\').Last().Replace(".upg", "").Replace(".bin", "").Replace(".img", "");
             var key = new Dictionary<string, string> { { "FIRMWARE", "FIRMWARE_VERSION" }, { "BOOTLOADER_FIRMWARE", "FIRMWARE_VERSION" },
                 { "ISP_IMAGE", "ISP_FIRMWARE" }, { "BOOTLOADER", "BOOTLOADER" }, { "DEVCAP", "DEVCAP" } };
             var kind = req.Query.Replace("_SAVE", "");
