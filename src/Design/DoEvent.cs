@@ -132,6 +132,12 @@ namespace IP_Utility.Design
         {
             var dgv = sender as DataGridView;
             if (dgv == null || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            if (dgv == CDataGridView.XUrl && dgv.Columns[e.ColumnIndex].Name == "URL_FILE") Function.SettingURLCommand.UpdateFile(e.RowIndex);
+            if (dgv == CDataGridView.XUrl && dgv.Columns[e.ColumnIndex].Name == "URL_REMOVE")
+            {
+                Function.SettingURLCommand.UrlDelete(e.RowIndex);
+                dgv.Rows.RemoveAt(e.RowIndex);
+            }
             if (dgv == CDataGridView.XScan && dgv.Columns[e.ColumnIndex].Name == XScan.XScanVCol.Remove)
             {
                 //XScan 移除範圍: 列, 設定檔, 重編順位, 視窗大小

@@ -23,7 +23,7 @@ namespace Camera
             new[] { "Unit Type", "UNIT_TYPE" }, new[] { "SERIAL_PORT", "SERIAL_PORTS" }, new[] { "DI", "DI" }, new[] { "DO", "DO" },
             new[] { "MAX_VIDEO_STREAMS", "MAX_VIDEO_STREAMS" }, new[] { "ENCODER_CAP", "ENCODER_CAP" },
             new[] { "VIDEO_RESOLUTION_CURRENT", "VIDEO_RESOLUTION_CURRENT" }, new[] { "ENCODER_CURRENT", "ENCODER_CURRENT" },
-            new[] { "VIDEO_FPS_CURRENT", "VIDEO_FPS_CURRENT" }
+            new[] { "VIDEO_FPS_CURRENT", "VIDEO_FPS_CURRENT" }, new[] { "AUDIO_IN_LEVEL_OPTION", "AUDIO_IN_LEVEL_OPTION" }
         };
         static readonly string[][] SystemLog =
         {
@@ -59,7 +59,8 @@ namespace Camera
                 { "DIO_OUTPUT", "0x0" }, { "DIO_PORT_CONFIG", "" }, { "DIO_LOOP", "1" }, { "DI_PRESSED", "0" },
                 { "POSITION", "" }, { "PTZ_PRESET_SET", "" }, { "PTZ_TOUR_SET", "" }, { "PTZ_TOUR_STATE", "DISABLE" }, { "MOVE", "STOP" },
                 { "FOCUS", "ZOOM_AF" }, { "ZOOM", "" }, { "PTZ_AUTO_SPEED", "1" }, { "PT_DRIFT", "0,0" }, { "PT_ERROR", "0,0" },
-                { "NEW_FIRMWARE", "" }
+                { "NEW_FIRMWARE", "" },
+                { "AUDIO_IN_LEVEL_OPTION", "MICBOOST" }
             };
         }
 
