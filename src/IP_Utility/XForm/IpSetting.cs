@@ -309,7 +309,7 @@ namespace IP_Utility.XForm
             tableLayoutPanel1.Location = new Point(9, 130);
             tableLayoutPanel1.Name = "tableLayoutPanel1";
             tableLayoutPanel1.RowCount = 6;
-            for (var i = 0; i < 6; i++) tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 32f));
+            for (var i = 0; i < 6; i++) tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, 30f));
             tableLayoutPanel1.Size = new Size(563, 205);
             tableLayoutPanel1.TabIndex = 4;
             // 
