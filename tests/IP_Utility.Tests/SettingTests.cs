@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,18 +21,30 @@ namespace IP_Utility.Tests
         readonly byte[] saved = File.Exists(SettingPath) ? File.ReadAllBytes(SettingPath) : null;
         readonly string tz = Environment.GetEnvironmentVariable("TZ");
         readonly Cameras cams = new Cameras("127.0.0.1", 16005) { RebootSeconds = 0.3 };
+        // "ip code status" of each row's status as it is set (the last one a job sets is overwritten when the test takes them in at the end)
+        readonly List<string> reports = new List<string>();
         static readonly string[] Chosen = { "127.0.0.61", "127.0.0.62" };
         const string Other = "127.0.0.63";
+        // the other brands' devices, listed with the platform their search gives them
+        const string Hik = "127.0.0.64", Uni = "127.0.0.65", And = "127.0.0.66", Enr = "127.0.0.67";
+        static readonly Dictionary<string, string> Platforms = new Dictionary<string, string>
+            { { "ACTi", "01" }, { "Hikvision", "Hikvision" }, { "Uniview", "UniView_IPC" }, { "Android", "Android" }, { "ENR", "30" } };
 
         public SettingTests()
         {
-            File.Delete(SettingPath);
+            // every search address on this machine
+            File.WriteAllText(SettingPath, "<SETTING><SEARCH>" + string.Concat(new[] { "ZalvaRel", "Onvif", "Hikvision", "Nexcom", "DynaColor" }
+                .Select(n => "<PROBE Name='" + n + "' Ip='127.0.0.1' Port='16005'/>")) + "</SEARCH></SETTING>");
             // the window starts on the machine's zone among the listed ones; Mono lists only zone.tab's zones (no Etc/UTC)
             Environment.SetEnvironmentVariable("TZ", "Europe/London");
             TimeZoneInfo.ClearCachedData();
             CStatus.Montion1 = CStatus.Montion2 = CStatus.Montion3 = false;   // a static registry, kept from the last window
             foreach (var ip in Chosen.Concat(new[] { Other }))
                 cams.Add(ip, 8080, "MOTION_CONFIG3=3,1,5,6,7,8,80,1,10", "V2_AUDIO_ENABLED=0");
+            cams.Add(Hik, 8080, "BRAND=Hikvision");
+            cams.Add(Uni, 8080, "BRAND=Uniview");
+            cams.Add(And, 8080, "BRAND=Android");
+            cams.Add(Enr, 8080, "BRAND=ENR");
             cams.Start();
         }
 
@@ -58,8 +71,8 @@ namespace IP_Utility.Tests
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
-        // the main window with the stand-in's devices listed, two of them chosen; then the Setting window from its button
-        void WithMain(Action<FormMain> run)
+        // the main window with the stand-in's devices listed, two of them chosen (and more); then the Setting window from its button
+        void WithMain(Action<FormMain> run, params string[] more)
         {
             OnSta(() =>
             {
@@ -68,8 +81,15 @@ namespace IP_Utility.Tests
                     f.Show();
                     CTextBox.Pwd.Text = "123456";
                     foreach (var d in cams.Devices)
-                        Data.RowAdd(new RowViewFormat { Ip = d.Ip, Mac = d["MAC_ADDRESS"], Sn = d["PRODUCTION_ID"], Name = "E32", Port = d.Port, Platform = "01", Status = "", Code = 0 });
-                    foreach (var ip in Chosen) Data.QCheckSelect(ip, true);
+                        Data.RowAdd(new RowViewFormat { Ip = d.Ip, Mac = d["MAC_ADDRESS"], Sn = d["PRODUCTION_ID"], Name = "E32", Port = d.Port, Platform = Platforms[d.Brand], Status = "", Code = 0 });
+                    foreach (var ip in Chosen.Concat(more)) Data.QCheckSelect(ip, true);
+                    var grid = CDataGridView.View;
+                    grid.CellValueChanged += (s, e) =>
+                    {
+                        if (e.RowIndex < 0 || grid.Columns[e.ColumnIndex].Name != "CMD_RETURN") return;
+                        var r = grid.Rows[e.RowIndex].Cells;
+                        reports.Add(r["DEVICE_WAN_IP"].Value + " " + r["CMD_RETURN"].Value + " " + r["DEVICE_STATUS_REPORT"].Value);
+                    };
                     run(f);
                 }
             });
@@ -125,6 +145,45 @@ namespace IP_Utility.Tests
                 Assert.Equal("2,127.0.0.1,21600,+00", cams[ip]["DATE_CONFIG"]);
             }
             Assert.Equal(old, cams[Other]["DATE_CONFIG"]);
+        }
+
+        // a zone as Windows lists it (Mono lists IANA ids: the Android time zone can't be converted from them)
+        static void Tokyo(Setting w)
+        {
+            var zone = C<ComboBox>(w, "comboBox_zone");
+            zone.SelectedIndex = zone.Items.Add(new G.ComboboxItem { Text = "(UTC+09:00) Osaka, Sapporo, Tokyo",
+                Value = TimeZoneInfo.CreateCustomTimeZone("Tokyo Standard Time", TimeSpan.FromHours(9), "(UTC+09:00) Osaka, Sapporo, Tokyo", "Tokyo Standard Time") });
+        }
+
+        // a manual date: ISAPI, ONVIF and Android each take it, the recorder is not supported; with daylight saving ISAPI and ONVIF are not
+        [Fact]
+        public void DateTimeOnTheOtherBrands()
+        {
+            WithMain(f =>
+            {
+                var w = Open();
+                Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
+                C<RadioButton>(w, "radioButtonTimeManual").Checked = true;
+                C<DateTimePicker>(w, "dateTimePicker1").Value = new DateTime(2024, 3, 15);
+                C<DateTimePicker>(w, "dateTimePicker2").Value = new DateTime(2024, 3, 15, 13, 45, 0);
+                Tokyo(w);
+                Apply(w);
+                Assert.Contains(Enr + " 26 Not supported", reports);
+                Assert.All(new[] { Hik, Uni, And }, ip => Assert.Equal(33, Data.QGet(ip, "CMD_RETURN", true)));
+
+                w = Open();
+                Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
+                C<RadioButton>(w, "radioButtonTimeAuto").Checked = true;
+                Tokyo(w);
+                Click(C<PictureBox>(w, "pictureBox_page1_timesaving"));
+                Apply(w);
+                Assert.All(new[] { Hik, Uni }, ip => Assert.Contains(ip + " 26 Daylight Saving Not supported", reports));
+            }, Hik, Uni, And, Enr);
+            Assert.Equal(new[] { "manual", "2024-03-15T13:45:00", "CST-9:00:00" }, new[] { "TIME_MODE", "LOCAL_TIME", "TIME_ZONE" }.Select(k => cams[Hik][k]));
+            Assert.Equal(new[] { "Manual", "CST-9" }, new[] { cams[Uni]["DATE_TIME_TYPE"], cams[Uni]["TZ"] });
+            var offset = (new DateTime(2024, 3, 15, 4, 45, 0, DateTimeKind.Utc) - DateTime.UtcNow).TotalSeconds;
+            Assert.InRange(double.Parse(cams[Uni]["TIME_OFFSET"], System.Globalization.CultureInfo.InvariantCulture), offset, offset + 120);
+            Assert.Equal(new[] { "2024-03-15 13:45:00", "Asia/Tokyo" }, new[] { cams[And]["TIME"], cams[And]["TIME_ZONE"] });
         }
 
         [Fact]
