@@ -189,6 +189,8 @@ namespace IP_Utility.Tests
         [Fact]
         public void MotionRegionsCustomFullViewAndKeptSize()
         {
+            var u = cams[Uni];
+            u["MD_RECTANGLE"] = u["MD_RECTANGLE"].Substring(0, u["MD_RECTANGLE"].LastIndexOf("9999")) + "5000}}}]}";   // region 3 kept: its old size
             WithMain(f =>
             {
                 var w = Open();
@@ -204,14 +206,26 @@ namespace IP_Utility.Tests
                 Click(C<PictureBox>(w, "pictureBoxMotionC2"));
                 C<RadioButton>(w, "radioButtonMontionB3").Checked = true;
                 Apply(w);
-            });
-            foreach (var ip in Chosen)
-            {
-                Assert.Equal("1,1,10,20,300,200,50,1,10", cams[ip]["MOTION_CONFIG1"]);
-                Assert.Equal("2,1,0,0,1919,1079,70,1,10", cams[ip]["MOTION_CONFIG2"]);
-                Assert.Equal("3,0,5,6,7,8,70,1,10", cams[ip]["MOTION_CONFIG3"]);
-            }
-            Assert.Equal("1,0,0,0,0,0,80,1,10", cams[Other]["MOTION_CONFIG1"]);
+                foreach (var ip in Chosen)
+                {
+                    Assert.Equal("1,1,10,20,300,200,50,1,10", cams[ip]["MOTION_CONFIG1"]);
+                    Assert.Equal("2,1,0,0,1919,1079,70,1,10", cams[ip]["MOTION_CONFIG2"]);
+                    Assert.Equal("3,0,5,6,7,8,70,1,10", cams[ip]["MOTION_CONFIG3"]);
+                }
+                Assert.Equal("1,0,0,0,0,0,80,1,10", cams[Other]["MOTION_CONFIG1"]);
+                // Uniview's LAPI: the regions on a 0-9999 scale of the 1920x1080 view
+                var areas = Newtonsoft.Json.Linq.JObject.Parse(u["MD_RECTANGLE"])["RectangleAreas"].Select(a => string.Join(",", new[] { "Enabled", "Sensitivity", "Duration", "TargetSize" }
+                    .Select(k => a[k]).Concat(new[] { "TopLeft", "BottomRight" }.SelectMany(c => new[] { a["Area"][c]["X"], a["Area"][c]["Y"] }))));
+                Assert.Equal(new[] { "1,50,1,10,52,185,1614,2037", "1,70,1,10,0,0,9999,9999", "0,70,1,10,0,0,9999,5000" }, areas);
+                Assert.Equal("{\"Enable\":\"1\"}", u["MD_PLAN_STATUS"]);
+                // Hikvision is left alone; the recorder is not supported (with a region to keep, reading it fails first)
+                Assert.Equal(new[] { "3", "33" }, reports.Where(r => r.StartsWith(Hik + " ")).Select(r => r.Split(' ')[1]));
+                w = Open();
+                Click(C<PictureBox>(w, "pictureBox_page2_checkbox"));
+                C<RadioButton>(w, "radioButtonMontionAll3").Checked = true;
+                Apply(w);
+                Assert.Contains(Enr + " 26 Not supported", reports);
+            }, Uni, Hik, Enr);
         }
 
         // one device without H265: it falls back to H264; the devices, one after another, each get the resolution chosen
@@ -236,7 +250,8 @@ namespace IP_Utility.Tests
                     C<RadioButton>(w, "radioButton_page3_audio_e").Checked = true;
                     C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 4;
                     Apply(w);
-                });
+                    Assert.Contains(Enr + " 26 Not supported", reports);   // the recorder
+                }, Enr);
             }
             finally { Default.ParallelMax.MaxDegreeOfParallelism = parallel; }
             foreach (var enc in new[] { "H264", "H265" })
@@ -249,6 +264,7 @@ namespace IP_Utility.Tests
             Assert.Equal("0", cams[Other]["V2_AUDIO_ENABLED"]);
         }
 
+        // not supported on Hikvision, Uniview and the recorder
         [Fact]
         public void UrlCommandsAddedRemovedSentAndListedAgain()
         {
@@ -281,10 +297,12 @@ namespace IP_Utility.Tests
                 grid.Rows[2].Cells["URL_FILEPATH"].Value = fw;
                 Apply(w);
 
+                Assert.All(new[] { Hik, Uni, Enr }, ip => Assert.Contains(ip + " 26 Not supported", reports));
+
                 w = Open();
                 Assert.Equal(new[] { "VIDEO_CAMERA_NAME=Hall", "AUDIO_OUT_VOLUME=12", "FIRMWARE" }, CDataGridView.XUrl.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["URL_CMD"].Value));
                 w.Close();
-            });
+            }, Hik, Uni, Enr);
             File.Delete(fw);
             Thread.Sleep(1000);   // the upload's reboot
             foreach (var ip in Chosen)
