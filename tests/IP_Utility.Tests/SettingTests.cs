@@ -95,6 +95,12 @@ namespace IP_Utility.Tests
             });
         }
 
+        // the codes a row's status took
+        IEnumerable<string> Codes(string ip)
+        {
+            return reports.Where(r => r.StartsWith(ip + " ")).Select(r => r.Split(' ')[1]).Distinct();
+        }
+
         static Setting Open()
         {
             CButon.OpenSetting.PerformClick();
@@ -218,12 +224,13 @@ namespace IP_Utility.Tests
                     .Select(k => a[k]).Concat(new[] { "TopLeft", "BottomRight" }.SelectMany(c => new[] { a["Area"][c]["X"], a["Area"][c]["Y"] }))));
                 Assert.Equal(new[] { "1,50,1,10,52,185,1614,2037", "1,70,1,10,0,0,9999,9999", "0,70,1,10,0,0,9999,5000" }, areas);
                 Assert.Equal("{\"Enable\":\"1\"}", u["MD_PLAN_STATUS"]);
-                // Hikvision is left alone; the recorder is not supported (with a region to keep, reading it fails first)
-                Assert.Equal(new[] { "3", "33" }, reports.Where(r => r.StartsWith(Hik + " ")).Select(r => r.Split(' ')[1]));
+                // without a region to keep (reading it fails first on them): Hikvision is left alone, the recorder is not supported
                 w = Open();
                 Click(C<PictureBox>(w, "pictureBox_page2_checkbox"));
                 C<RadioButton>(w, "radioButtonMontionAll3").Checked = true;
+                reports.Clear();
                 Apply(w);
+                Assert.Equal(new[] { "3", "33" }, Codes(Hik));
                 Assert.Contains(Enr + " 26 Not supported", reports);
             }, Uni, Hik, Enr);
         }
@@ -250,7 +257,7 @@ namespace IP_Utility.Tests
                     C<RadioButton>(w, "radioButton_page3_audio_e").Checked = true;
                     C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 4;
                     Apply(w);
-                    Assert.Contains(Enr + " 26 Not supported", reports);   // the recorder
+                    Assert.Equal(new[] { "3", "26", "33" }, Codes(Enr));   // the recorder: not supported, nothing sent
                 }, Enr);
             }
             finally { Default.ParallelMax.MaxDegreeOfParallelism = parallel; }
