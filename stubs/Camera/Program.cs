@@ -18,7 +18,7 @@ namespace Camera
             // a KEY=value argument sets the device before it
             var specs = args.Where(a => !a.StartsWith("--")).Aggregate(new List<List<string>>(), (l, a) =>
             {
-                if (a.Contains("=") && l.Count > 0) l.Last().Add(a); else l.Add(a.Split(',').ToList());   // or IP,KEY=value,...
+                if (a.Contains("=") && !char.IsDigit(a[0]) && l.Count > 0) l.Last().Add(a); else l.Add(a.Split(',').ToList());   // or IP,KEY=value,...
                 return l;
             });
             if (specs.Count == 0) specs.Add(new List<string> { "127.0.0.2" });
