@@ -221,12 +221,17 @@ namespace Camera
             var file = parts[d.UploadKey];
             var md5 = string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(latin.GetBytes(file[1])).Select(b => b.ToString("x2")));
             var good = !parts.ContainsKey("MD5") || parts["MD5"][1].Trim().ToLower().StartsWith(md5);
-            var version = file[0].Replace(".upg", "").Replace(".bin", "").Replace(".img", "");
+            var version = file[0].Split('/', '\\').Last().Replace(".upg", "").Replace(".bin", "").Replace(".img", "");
             var key = new Dictionary<string, string> { { "FIRMWARE", "FIRMWARE_VERSION" }, { "BOOTLOADER_FIRMWARE", "FIRMWARE_VERSION" },
                 { "ISP_IMAGE", "ISP_FIRMWARE" }, { "BOOTLOADER", "BOOTLOADER" }, { "DEVCAP", "DEVCAP" } };
             var kind = req.Query.Replace("_SAVE", "");
             lock (d.State)
+            {
                 if (good && key.ContainsKey(kind)) d.Pending[key[kind]] = version.Replace("ISP-U", "ISP-F");
+                if (good && kind == "CONFIG")   // the settings file of CONFIG_GET: KEY='value' lines
+                    foreach (var kv in file[1].Split('\n').Select(l => l.Trim().Split(new[] { '=' }, 2)).Where(kv => kv.Length == 2 && d.State.ContainsKey(kv[0])))
+                        d.Pending[kv[0]] = kv[1].Trim('\'');
+            }
             d.Reboot();
             return "OK";
         }
