@@ -34,7 +34,7 @@ namespace IP_Utility.Tests
         {
             // every search address on this machine
             File.WriteAllText(SettingPath, "<SETTING><SEARCH>" + string.Concat(new[] { "ZalvaRel", "Onvif", "Hikvision", "Nexcom", "DynaColor" }
-                .Select(n => "<PROBE Name='" + n + "' Ip='127.0.0.1' Port='16005'/>")) + "</SEARCH></SETTING>");
+                .Select(n => "<PROBE Name='" + n + "' Ip='127.0.0.1' Port='16006'/>")) + "</SEARCH></SETTING>");
             // the window starts on the machine's zone among the listed ones; Mono lists only zone.tab's zones (no Etc/UTC)
             Environment.SetEnvironmentVariable("TZ", "Europe/London");
             TimeZoneInfo.ClearCachedData();
