@@ -17,15 +17,16 @@ namespace IP_Utility.Function
             while (!task.Wait(100)) Application.DoEvents();
         }
 
-        // ping 到設備不再回應 (開始重開機) 為止; upgrade: 燒錄較久, 次數加倍; silent: 不改狀態
+        // ping 到設備不再回應 (開始重開機) 為止: ICMP 或其 HTTP 埠不通 (同 EVVADEX FUNC_WAIT.BOOT_OFF); upgrade: 燒錄較久, 次數加倍; silent: 不改狀態
         public static void Ping(string mac, string ip, bool upgrade, bool silent)
         {
+            int port = (int)Data.QGet(mac, "DEVICE_PORT", true);
             if (!silent) Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_REBOOTING, Code.PingStart);
             using (System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping())
                 for (int i = 0; i < Default.PingTimes * (upgrade ? 2 : 1); i++)
                 {
                     bool on;
-                    try { on = ping.Send(ip, 1000).Status == IPStatus.Success; }
+                    try { on = ping.Send(ip, 1000).Status == IPStatus.Success && (port == 0 || MDevice.ConnectCheck(System.Net.IPAddress.Parse(ip), port, 1)); }
                     catch (Exception) { on = false; }
                     if (!on)
                     {

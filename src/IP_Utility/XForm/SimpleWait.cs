@@ -15,6 +15,7 @@ namespace IP_Utility.XForm
 			this.InitializeComponent();
 			base.Icon = Resources.IP_Utility;
 			this.label1.Text = CText.IDS_PP_WAITING;
+			this.CreateHandle();	//開它的執行緒上先建好 handle: 另一個工作可能在 App.OpenForm 前就 BeginInvoke(Close)
 		}
 		protected override void Dispose(bool disposing)
 		{
