@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Camera;
@@ -57,24 +56,11 @@ namespace IP_Utility.Tests
             else File.Delete(SettingPath);
         }
 
-        static void OnSta(Action action)
-        {
-            Exception error = null;
-            var t = new Thread(() =>
-            {
-                try { action(); }
-                catch (Exception e) { error = e; }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(90000), "UI thread hung");
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-        }
 
         // the main window with the stand-in's devices listed, two of them chosen (and more); then the Setting window from its button
         void WithMain(Action<FormMain> run, params string[] more)
         {
-            OnSta(() =>
+            ProgramDir.OnSta(() =>
             {
                 using (var f = new FormMain())
                 {

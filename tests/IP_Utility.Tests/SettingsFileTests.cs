@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -34,24 +33,11 @@ namespace IP_Utility.Tests
             else File.Delete(SettingPath);
         }
 
-        static void OnSta(Action action)
-        {
-            Exception error = null;
-            var t = new Thread(() =>
-            {
-                try { action(); }
-                catch (Exception e) { error = e; }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(60000), "UI thread hung");
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-        }
 
         [Fact]
         public void XScanZonesAreKeptRemovedAndBackOnceAtTheNextOpen()
         {
-            OnSta(() =>
+            ProgramDir.OnSta(() =>
             {
                 using (var f = new XScan())
                 {
