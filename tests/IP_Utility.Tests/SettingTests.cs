@@ -16,8 +16,8 @@ namespace IP_Utility.Tests
     // The Setting window opened from the main window, its jobs run on the chosen rows against the stand-in camera.
     public class SettingTests : IDisposable
     {
-        static readonly string SettingPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, G.SettingName);
-        readonly byte[] saved = File.Exists(SettingPath) ? File.ReadAllBytes(SettingPath) : null;
+        // the files beside the program kept; the search goes where nothing answers (the rows are added by hand)
+        readonly ProgramDir dir = new ProgramDir();
         readonly string tz = Environment.GetEnvironmentVariable("TZ");
         readonly Cameras cams = new Cameras("127.0.0.1", 16005) { RebootSeconds = 0.3 };
         // "ip code status" of each row's status as it is set (the last one a job sets is overwritten when the test takes them in at the end)
@@ -31,9 +31,6 @@ namespace IP_Utility.Tests
 
         public SettingTests()
         {
-            // every search address on this machine
-            File.WriteAllText(SettingPath, "<SETTING><SEARCH>" + string.Concat(new[] { "ZalvaRel", "Onvif", "Hikvision", "Nexcom", "DynaColor" }
-                .Select(n => "<PROBE Name='" + n + "' Ip='127.0.0.1' Port='16006'/>")) + "</SEARCH></SETTING>");
             // the window starts on the machine's zone among the listed ones; Mono lists only zone.tab's zones (no Etc/UTC)
             Environment.SetEnvironmentVariable("TZ", "Europe/London");
             TimeZoneInfo.ClearCachedData();
@@ -52,8 +49,7 @@ namespace IP_Utility.Tests
             cams.Dispose();
             Environment.SetEnvironmentVariable("TZ", tz);
             TimeZoneInfo.ClearCachedData();
-            if (saved != null) File.WriteAllBytes(SettingPath, saved);
-            else File.Delete(SettingPath);
+            dir.Dispose();
         }
 
 
