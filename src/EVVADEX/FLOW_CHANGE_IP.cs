@@ -82,6 +82,7 @@ namespace EVVADEX.FLOW
                 if (!FUNC_DATA.IsBootOn(STATUS))
                     return STATUS.BOOT_ON_TM;
                 xUID = (UID)FUNC_DATA.CD_GET(H.UID_SCAN, xUID.MAC);
+                xConnect.Ip = xUID.IP;
                 FUNC_OUTPUT.STATUS(H, new FILL_STATUS(xUID, STATUS.CHECKING));
                 
                 RESULT = xConnect.SEND_URL(URL_CMD.V2_WAN_STATUS);
@@ -119,6 +120,7 @@ namespace EVVADEX.FLOW
             if (!FUNC_DATA.IsBootOn(STATUS))
                 return STATUS.BOOT_ON_TM;
             xUID = (UID)FUNC_DATA.CD_GET(H.UID_SCAN, xUID.MAC);
+            xConnect.Ip = xUID.IP;
             FUNC_OUTPUT.STATUS(H, new FILL_STATUS(xUID, STATUS.CHECKING));
 
             RESULT = xConnect.SEND_URL(URL_CMD.V2_WAN_STATUS);

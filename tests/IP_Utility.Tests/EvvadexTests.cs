@@ -132,8 +132,10 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
     public void CHANGE_IP_WITH_DHCP_fixes_the_leased_address()
     {
         var H = NEW_G();
-        Assert.Equal(STATUS.CHANGE_IP_WITH_DHCP_SUCCESS, CN(H, IP(36)).CHANGE_IP_WITH_DHCP());   // static: via DHCP and back
-        Assert.Equal("2", CAMS[IP(36)]["WAN_TYPE"]);
+        CAMS[IP(36)].Lease = IP(46);                                                          // static away from its lease
+        Assert.Equal(STATUS.CHANGE_IP_WITH_DHCP_SUCCESS, CN(H, IP(36)).CHANGE_IP_WITH_DHCP());   // via DHCP, fixed at the lease
+        Assert.Equal("2", CAMS[IP(46)]["WAN_TYPE"]);
+        Assert.Equal(IP(46), CAMS[IP(46)]["WAN_IP"]);
 
         FLOW_CHANGE_IP.CHANGE_IP_WITH_DHCP_RANGE(new[] { CN(H, IP(41)) });                  // DHCP
         Assert.Single(OUT, s => s.STATUS == STATUS.CHANGE_IP_WITH_DHCP_SUCCESS);
