@@ -143,7 +143,7 @@ namespace Camera
                         var v = value.Split(',');
                         if (v.Length != 2) return string.Format("ERROR: {0}='{1}'\n", key, value);
                         d.Pending["MAC_ADDRESS"] = v[0].ToUpper();
-                        d.Pending["PRODUCTION_ID"] = v[1];
+                        d.Pending[key == "MACDEV_ENR" ? "SERIAL" : "PRODUCTION_ID"] = v[1];
                         d.Reboot();
                         return string.Format("OK: {0}='{1}'\n", key, value);
                     case "SERIAL_HEX":   // loop-back plug: what is sent comes back on the GET_CTRL_MSG replies

@@ -29,6 +29,7 @@ namespace Camera
             if (!req.Path.StartsWith("/cgi-bin/")) return Reply.Send(req, 404, "text/plain", "Not Found");
             var tokens = req.Query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Split(new[] { '=' }, 2)).ToList();
             Func<string, string> arg = k => tokens.Where(t => t[0] == k).Select(t => Uri.UnescapeDataString(t.Last())).FirstOrDefault();
+            if (req.Method == "POST" || tokens.Any(t => t[0] == "FIRMWARE" || t[0] == "MACDEV_ENR")) return Acti.Http(d, req);   // upload and MAC as the own brand
             if (arg("USER") != d.User || arg("PWD") != d.Pwd) return "ERROR: bad account/password\n";
             var cmd = tokens.Select(t => t[0]).LastOrDefault(t => t != "USER" && t != "PWD" && t != "CHANNEL");
             lock (d.State)

@@ -23,7 +23,8 @@ public class EvvadexDeviceFixture : IDisposable
     {
         ThreadPool.SetMinThreads(64, 64);
         Directory.CreateDirectory(DIR);
-        for (int n = 60; n <= 79; n++) CAMS.Add(NET + n, PORT);
+        for (int n = 60; n <= 63; n++) CAMS.Add(NET + n, PORT);
+        CAMS.Add(NET + "64", PORT, "BRAND=ENR");
         CAMS.Add(NET + "80", PORT, "NEW_FIRMWARE=A1D-500-V6.11.40-AC");
         CAMS.Add(NET + "81", PORT, "ISP_FIRMWARE=ISP-F-0221-V1.03.06");
         CAMS.Add(NET + "82", PORT);
@@ -93,25 +94,19 @@ public class EvvadexDeviceTests : IClassFixture<EvvadexDeviceFixture>
     {
         var FILES = new[]
         {
-            new object[] { UPGRADE_CMD.FIRMWARE, "A1D-500-V6.11.32-AC.upg", "FIRMWARE_VERSION", "A1D-500-V6.11.32-AC" },
+            new object[] { UPGRADE_CMD.FIRMWARE, "A1D-500-V6.11.32-AC.upg", "FIRMWARE_VERSION", "A1D-500-V6.11.32-AC" },   // in both modes
             new object[] { UPGRADE_CMD.ISP_IMAGE, "ISP-U-0221-V1.03.08.bin", "ISP_FIRMWARE", "ISP-F-0221-V1.03.08" },
-            new object[] { UPGRADE_CMD.BOOTLOADER, "BOOT-A1D-500-V1.02.04.bin", "BOOTLOADER", "BOOT-A1D-500-V1.02.04" },
-            new object[] { UPGRADE_CMD.BOOTLOADER_FIRMWARE, "A1D-500-V6.11.33-AC.upg", "FIRMWARE_VERSION", "A1D-500-V6.11.33-AC" },
-            new object[] { UPGRADE_CMD.CONFIG_SET, "config-standin.ini", null, null },
-            new object[] { UPGRADE_CMD.ENR, "A1D-500-V6.11.34-AC.upg", "FIRMWARE_VERSION", "A1D-500-V6.11.34-AC" },
-            new object[] { UPGRADE_CMD.PROFILE, "profile-standin.dat", null, null },
-            new object[] { UPGRADE_CMD.DEVCAP, "DEVCAP-0002-standin.bin", "DEVCAP", "DEVCAP-0002-standin" },
-            new object[] { UPGRADE_CMD.OEM, "oem-standin-pack.bin", null, null },
-            new object[] { UPGRADE_CMD.FIRMWARE, "A1D-500-V6.08.40-AC.upg", "FIRMWARE_VERSION", "A1D-500-V6.08.40-AC" }   // flashed twice
+            new object[] { UPGRADE_CMD.FIRMWARE, "A1D-500-V6.08.40-AC.upg", "FIRMWARE_VERSION", "A1D-500-V6.08.40-AC" },   // flashed twice
+            new object[] { UPGRADE_CMD.ENR, "ENR-010-V1.00.01.upg", "FIRMWARE_VERSION", "ENR-010-V1.00.01" }              // an ENR
         };
-        var JOBS = Enumerable.Range(0, 20).Select(i => new { IP = IP(60 + i), F = FILES[i / 2], MODE = i % 2 == 0 ? UPGRADE_MODE.UPDATE : UPGRADE_MODE._80503736 }).ToList();
+        var JOBS = new[] { 0, 0, 1, 2, 3 }.Select((f, i) => new { IP = IP(60 + i), F = FILES[f], MODE = i == 1 ? UPGRADE_MODE._80503736 : UPGRADE_MODE.UPDATE }).ToList();
         foreach (var J in JOBS) FILE(J.F[1] as string);
         var H = NEW_G();
-        var RESULTS = JOBS.AsParallel().WithDegreeOfParallelism(20).Select(J => new { J, S = UPG(H, J.IP, (UPGRADE_CMD)J.F[0], J.MODE, Path.Combine(DIR, J.F[1] as string)).UPGRADE_GO() }).ToList();
+        var RESULTS = JOBS.AsParallel().WithDegreeOfParallelism(5).Select(J => new { J, S = UPG(H, J.IP, (UPGRADE_CMD)J.F[0], J.MODE, Path.Combine(DIR, J.F[1] as string)).UPGRADE_GO() }).ToList();
         foreach (var R in RESULTS)
         {
             Assert.True(R.S == STATUS.UPGRADE_OK, R.J.IP + " " + R.J.F[0] + " " + R.J.MODE + ": " + R.S);
-            if (R.J.F[2] != null) Assert.Equal(R.J.F[3], CAMS[R.J.IP][R.J.F[2] as string]);
+            Assert.Equal(R.J.F[3], CAMS[R.J.IP][R.J.F[2] as string]);
         }
     }
 

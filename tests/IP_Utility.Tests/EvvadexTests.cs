@@ -22,7 +22,7 @@ public class EvvadexFixture : IDisposable
     {
         for (int n = 30; n <= 38; n++) CAMS.Add(NET + n, PORT);
         CAMS.Add(NET + "41", PORT, "WAN_TYPE=1");
-        CAMS.Add(NET + "42", PORT, "PLATFORM=ENR_G2");
+        CAMS.Add(NET + "42", PORT, "BRAND=ENR");
         CAMS.Add(NET + "43", PORT).RebootSeconds = 600;
         CAMS.Start();
     }
@@ -167,6 +167,8 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
         var E = new CONNECT(H, IP(42), EvvadexFixture.PORT) { MAC = "00:0F:7C:AA:00:42" };
         Assert.Equal(STATUS.CHECK_SETMAC_OK, new SETMAC_ENR_REQ { XCONNECT = E, CK = true, SN = "SN-NEW-42" }.SETMAC());
         Assert.Equal("SN-NEW-42", FUNC_DATA.CD_GET(H.UID_SCAN, "00:0F:7C:AA:00:42").SN);
+        Assert.Equal("SN-NEW-42", CAMS[IP(42)]["SERIAL"]);
+        Assert.Equal("00:0F:7C:AA:00:42", CAMS[IP(42)]["MAC_ADDRESS"]);
     }
 
     [Fact]

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using IP_Utility.Function;
 using IP_Utility.Parameter;
 
 namespace EVVADEX.FUNC
@@ -60,6 +61,8 @@ namespace EVVADEX.FUNC
                         R = U.Receive(ref EP);
                     }
                     catch (SocketException) { continue; }
+                    var E = XData.UdpDataReviceEnr(R) as RowViewFormat;   // ENR 的回覆: <ENR>...</ENR>
+                    if (E != null) { FUNC_DATA.CD_STORE(H.UID_SCAN, E.Mac, new UID(H, E.Mac.ToUpper(), E.Ip, E.Port, E.Fw, E.Sn)); continue; }
                     if (R.Length < 268) continue;
                     var P = (UdpPack.DevSearchResp2Pkt)UdpPack.BytesToStruct(R, new UdpPack.DevSearchResp2Pkt());
                     if (S(P.Head) != HEAD) continue;
