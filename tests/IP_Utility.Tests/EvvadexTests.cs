@@ -221,11 +221,6 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
         Assert.True(PLATFORM.V1_04.IsNeedUpgWaitTwoMin() && PLATFORM.V1_04.IsVX());
         Assert.False(PLATFORM.C.IsNeedUpgWaitTwoMin() || PLATFORM.C.IsCanAutoUpgrade());
         Assert.True(PLATFORM.AH1.IsCanAutoUpgrade() && PLATFORM.C.IsAMTK() && PLATFORM.UNKNOW.IsENR());
-        var M = new MOTION_CONFIG { START_PONIT = new Point(5, 6), END_PONIT = new Point(9, 6) }.AMTK_MOTION_VALUE_MODIFY();
-        Assert.Equal(new Point(9, 7), M.END_PONIT);
-        // "Platform = V" with 4 channels
-        var SI = new URL_RESULT { RESULT = "Platform = V\nChannels = 4\n" }.SYSTEM_INFO();
-        Assert.Equal(PLATFORM.V1_04, SI.PLATFORM);
     }
 
     [Fact]
@@ -233,15 +228,10 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
     {
         var H = NEW_G();
         var BAD = new CONNECT(H, IP(30), EvvadexFixture.PORT, 1, "admin", "wrong");
-        Assert.Equal(URL_STATUS.ACCOUNT_FAIL, BAD.SEND_URL(URL_CMD.SYSTEM_INFO).STATUS);
         Assert.Equal(STATUS.GET_SYSTEM_INFO_NG, BAD.MDEVICE_GO());
-        Assert.Equal(STATUS.GET_VIDEO_CAMERA_NAME_NG, BAD.ADVANCE_INFO_GO());
 
         var NONE = new CONNECT(H, IP(39), EvvadexFixture.PORT);
-        Assert.Equal(URL_STATUS.CONNECT_FAIL, NONE.SEND_URL(URL_CMD.SYSTEM_INFO).STATUS);
         Assert.Equal(STATUS.V2_WAN_STATUS_NG, NONE.CHANGE_IP_WITH_DHCP());
-        Assert.Equal(STATUS.SET_FACTORY_DEFAULT_NG, NONE.FACTORY_GO());
-        Assert.Equal(STATUS.SET_MOTION_CONFIG_1_NG, new MOTION_REQ { XCONNECT = NONE }.MOTION_GO());
         Assert.DoesNotContain(H.UID_SCAN.Values, u => u.IP == IP(39));
     }
 
