@@ -10,7 +10,7 @@ using IP_Utility.Properties;
 
 namespace IP_Utility.XForm
 {
-    // The activation window (CForm.ActiveDevice); F_ActiveDevice.Run closes it
+    // 啟用設備視窗 (CForm.ActiveDevice), 由 F_ActiveDevice.Run 關閉
     public class ActiveDevice : Form
     {
         #region "Controls"

@@ -11,7 +11,7 @@ using IP_Utility.Properties;
 
 namespace IP_Utility.XForm
 {
-    // The configuration-restore window (CForm.ConfigSet); Config.Restore closes it
+    // 還原設定視窗 (CForm.ConfigSet), 由 Config.Restore 關閉
     public class ConfigSet : Form
     {
         #region "Public variables"
@@ -51,7 +51,7 @@ namespace IP_Utility.XForm
             var path = textBox1.Text;
             var manual = radioButton_Manual.Checked;
             Console.WriteLine("You seleced {0}", path);
-            // latest: the newest Conf_MAC_*.ini of each device in the folder; manual: this file
+            // 最新: 資料夾中各設備最新的 Conf_MAC_*.ini; 手動: 這個檔案
             if (manual ? !File.Exists(path) : !Directory.Exists(path)) return;
 
             Config.Restore(path, manual);
@@ -106,7 +106,7 @@ namespace IP_Utility.XForm
             radioButton_Latest.Text = CText.IDC_RA_CR_LATEST;
             radioButton_Manual.Text = CText.IDC_RA_CR_MANUAL;
             radioButton_Latest.Checked = true;
-            // the folder ConfigGet stored the backups in
+            // ConfigGet 存放備份的資料夾
             var saved = LoadSave.PathFileLoad("BACKUP");
             if (saved != null) textBox1.Text = saved[0];
             textBox1.SelectionStart = textBox1.Text.Length;

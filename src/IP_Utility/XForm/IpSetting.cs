@@ -11,7 +11,7 @@ using IP_Utility.Properties;
 
 namespace IP_Utility.XForm
 {
-    // The change-IP window (CForm.ChangeIp); ChangeIp.Run1/Run2/RunD2S close it
+    // 變更 IP 視窗 (CForm.ChangeIp), 由 ChangeIp.Run1/Run2/RunD2S 關閉
     public class IpSetting : Form
     {
         #region "Public variables"
@@ -76,8 +76,8 @@ namespace IP_Utility.XForm
                 Default.Mask = mask.ToString();
                 Default.Getway = gw.ToString();
             }
-            Default.WanType = radioButton_Dynamic.Checked ? 1 : 2;   //1 DHCP, 2 static
-            Default.ConnectType = comboBox_connect.SelectedIndex;     //0 LAN, 1 Wi-Fi
+            Default.WanType = radioButton_Dynamic.Checked ? 1 : 2;   //1 DHCP, 2 固定 IP
+            Default.ConnectType = comboBox_connect.SelectedIndex;     //0 有線, 1 Wi-Fi
             Default.SSID = textBox_ssid.Text;
             Default.SSIDPwd = textBox_ssidpwd.Text;
 
