@@ -52,9 +52,6 @@ namespace Camera
                         return Xml(req, string.Format("<AdminAccessProtocolList version=\"2.0\" xmlns=\"{0}\"><AdminAccessProtocol version=\"2.0\"><id>1</id><enabled>true</enabled><protocol>HTTP</protocol><portNo>{1}</portNo></AdminAccessProtocol>"
                             + "<AdminAccessProtocol version=\"2.0\"><id>3</id><enabled>true</enabled><protocol>DEV_MANAGE</protocol><portNo>{2}</portNo></AdminAccessProtocol></AdminAccessProtocolList>",
                             Ns, d.Port, d.State["COMMAND_PORT"]));
-                    case "GET /ISAPI/System/time":
-                        return Xml(req, string.Format("<Time version=\"2.0\" xmlns=\"{0}\"><timeMode>{1}</timeMode><localTime>{2}</localTime><timeZone>{3}</timeZone></Time>",
-                            Ns, d.State["TIME_MODE"], d.State["LOCAL_TIME"], d.State["TIME_ZONE"]));
                     case "PUT /ISAPI/System/time":
                         var body = Encoding.UTF8.GetString(req.Body);
                         var mode = Tag(body, "timeMode");

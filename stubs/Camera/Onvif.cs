@@ -70,25 +70,6 @@ namespace Camera
                     case "GetScopes":
                         body = "<tds:GetScopesResponse>" + string.Concat(Scopes(d).Select(s => "<tds:Scopes><tt:ScopeDef>Fixed</tt:ScopeDef><tt:ScopeItem>" + Esc(s) + "</tt:ScopeItem></tds:Scopes>")) + "</tds:GetScopesResponse>";
                         break;
-                    case "GetNetworkInterfaces":
-                        var dhcp = d.State["WAN_TYPE"] == "1";
-                        var addr = string.Format("<tt:Address>{0}</tt:Address><tt:PrefixLength>{1}</tt:PrefixLength>", d.Ip, Reply.Prefix(d.State["WAN_NETMASK"]));
-                        body = string.Format("<tds:GetNetworkInterfacesResponse><tds:NetworkInterfaces token=\"eth0\"><tt:Enabled>true</tt:Enabled><tt:IPv4><tt:Enabled>true</tt:Enabled><tt:Config>{0}<tt:DHCP>{1}</tt:DHCP></tt:Config></tt:IPv4></tds:NetworkInterfaces></tds:GetNetworkInterfacesResponse>",
-                            dhcp ? "<tt:FromDHCP>" + addr + "</tt:FromDHCP>" : "<tt:Manual>" + addr + "</tt:Manual>", dhcp ? "true" : "false");
-                        break;
-                    case "SetNetworkInterfaces":    // applied at the next reboot
-                        d.Pending["WAN_TYPE"] = arg("tds:NetworkInterface/tt:IPv4/tt:DHCP") == "true" ? "1" : "2";
-                        if (arg("tds:NetworkInterface/tt:IPv4/tt:Manual/tt:Address") != "")
-                        {
-                            d.Pending["WAN_IP"] = arg("tds:NetworkInterface/tt:IPv4/tt:Manual/tt:Address");
-                            d.Pending["WAN_NETMASK"] = Reply.Mask(int.Parse(arg("tds:NetworkInterface/tt:IPv4/tt:Manual/tt:PrefixLength")));
-                        }
-                        body = "<tds:SetNetworkInterfacesResponse><tds:RebootNeeded>true</tds:RebootNeeded></tds:SetNetworkInterfacesResponse>";
-                        break;
-                    case "SetNetworkDefaultGateway":
-                        d.Pending["WAN_GATEWAY"] = arg("tds:IPv4Address");
-                        body = "<tds:SetNetworkDefaultGatewayResponse/>";
-                        break;
                     case "SystemReboot":
                         d.Reboot();
                         body = "<tds:SystemRebootResponse><tds:Message>Rebooting</tds:Message></tds:SystemRebootResponse>";

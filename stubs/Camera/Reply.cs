@@ -50,12 +50,7 @@ namespace Camera
                 return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(x => x.ToString("x2")));
         }
 
-        // "255.0.0.0" <=> 8
-        public static int Prefix(string mask)
-        {
-            return mask.Split('.').Sum(x => Convert.ToString(int.Parse(x), 2).Count(c => c == '1'));
-        }
-
+        // 8 => "255.0.0.0"
         public static string Mask(int prefix)
         {
             var m = prefix <= 0 ? 0u : uint.MaxValue << (32 - Math.Min(prefix, 32));
