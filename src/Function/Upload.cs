@@ -23,7 +23,7 @@ namespace IP_Utility.Function
             }
         }
 
-        public static HttpWebResponse MultipartFormDataPost(string postUrl, string userAgent, Dictionary<string, object> postParameters)
+        public static HttpWebResponse MultipartFormDataPost(string postUrl, string userAgent, Dictionary<string, object> postParameters, int timeout = 30 * 60 * 1000)
         {
             string boundary = "----------" + Guid.NewGuid().ToString("N");
             byte[] body;
@@ -50,8 +50,7 @@ namespace IP_Utility.Function
             request.ContentType = "multipart/form-data; boundary=" + boundary;
             request.UserAgent = userAgent;
             request.ContentLength = body.Length;
-            request.Timeout = 30 * 60 * 1000;
-            request.ReadWriteTimeout = 30 * 60 * 1000;
+            request.Timeout = request.ReadWriteTimeout = timeout;
             request.KeepAlive = false;
             using (Stream s = request.GetRequestStream()) s.Write(body, 0, body.Length);
             return (HttpWebResponse)request.GetResponse();

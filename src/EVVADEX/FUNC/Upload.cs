@@ -1,6 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Text;
+using F = IP_Utility.Function.Upload;
 
 namespace EVVADEX.FUNC
 {
@@ -9,33 +10,15 @@ namespace EVVADEX.FUNC
         // multipart/form-data: 檔案 (欄位 UPG_KEY) + MD5 檔
         public static HttpWebResponse MultipartFormDataPost(UPLOAD_REQ req)
         {
-            var BOUNDARY = "----EVVADEX" + System.DateTime.Now.Ticks.ToString("x");
-            var BODY = new MemoryStream();
-            PART(BODY, BOUNDARY, req.UPG_KEY, req.FILE_FULL_PATH);
+            var PARTS = new Dictionary<string, object> { { req.UPG_KEY, PART(req.FILE_FULL_PATH) } };
             if (!string.IsNullOrEmpty(req.MD5_FILE_FULL_PATH) && File.Exists(req.MD5_FILE_FULL_PATH))
-                PART(BODY, BOUNDARY, "MD5", req.MD5_FILE_FULL_PATH);
-            var END = Encoding.ASCII.GetBytes("--" + BOUNDARY + "--\r\n");
-            BODY.Write(END, 0, END.Length);
-
-            var REQ = (HttpWebRequest)WebRequest.Create(req.UPG_SAVE);
-            REQ.Method = "POST";
-            REQ.ContentType = "multipart/form-data; boundary=" + BOUNDARY;
-            REQ.Timeout = REQ.ReadWriteTimeout = req.H.UPLOAD_TIMEOUT_MTIME;
-            REQ.KeepAlive = false;
-            REQ.ContentLength = BODY.Length;
-            using (var S = REQ.GetRequestStream()) BODY.WriteTo(S);
-            return (HttpWebResponse)REQ.GetResponse();
+                PARTS.Add("MD5", PART(req.MD5_FILE_FULL_PATH));
+            return F.MultipartFormDataPost(req.UPG_SAVE, null, PARTS, req.H.UPLOAD_TIMEOUT_MTIME);
         }
 
-        private static void PART(Stream s, string boundary, string name, string path)
+        private static F.FileParameter PART(string path)
         {
-            var HEAD = Encoding.UTF8.GetBytes(string.Format(
-                "--{0}\r\nContent-Disposition: form-data; name=\"{1}\"; filename=\"{2}\"\r\nContent-Type: application/octet-stream\r\n\r\n",
-                boundary, name, FUNC_DATA.GetNameFormPath(path)));
-            s.Write(HEAD, 0, HEAD.Length);
-            var DATA = File.ReadAllBytes(path);
-            s.Write(DATA, 0, DATA.Length);
-            s.Write(new byte[] { 13, 10 }, 0, 2);
+            return new F.FileParameter(File.ReadAllBytes(path), FUNC_DATA.GetNameFormPath(path), null);
         }
     }
 }
