@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Camera;
@@ -16,85 +13,57 @@ using Xunit;
 namespace IP_Utility.Tests
 {
     // The device-action windows, opened by their FormMain buttons, run on chosen rows of the device list against the
-    // stand-in camera (in-process on a random 127.R.3.x; the settings file's probes point there). A reboot job waits as the
+    // stand-in camera (in-process on this test's 127.R.S.x; the settings file's probes point there). A reboot job waits as the
     // program does: Wait.Ping's 60 tries (127.x always answers), the boot wait, then the re-search.
     public class DeviceActionTests : IDisposable
     {
-        static readonly string NET = "127." + new Random().Next(1, 255) + ".3.";
-        static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
-        readonly Dictionary<string, byte[]> saved = new[] { G.SettingName, G.MDeviceName }
-            .Where(n => File.Exists(Path.Combine(Dir, n))).ToDictionary(n => n, n => File.ReadAllBytes(Path.Combine(Dir, n)));
+        // the files beside the program kept, the search probes at this test's 127.R.S.1
+        readonly ProgramDir dir = new ProgramDir();
+        string NET => dir.Net;
         readonly string tmp = Path.Combine(Path.GetTempPath(), "ipu-" + Guid.NewGuid().ToString("N"));
-        readonly int port = FreePort(false), search = FreePort(true);
+        readonly int port = ProgramDir.FreePort();
         readonly Cameras cams;
 
         public DeviceActionTests()
         {
             Directory.CreateDirectory(tmp);
-            cams = new Cameras(NET + "1", search) { RebootSeconds = 1 };
-            foreach (var k in new[] { "onvif", "sadp", "nexcom", "dynacolor" }) cams.Ports[k] = FreePort(true);
-            var probes = new[] { "ZalvaRel", "Onvif", "Hikvision", "Nexcom", "DynaColor" }.Zip(new[] { "search", "onvif", "sadp", "nexcom", "dynacolor" },
-                (n, k) => string.Format("<PROBE Name='{0}' Ip='{1}1' Port='{2}'/>", n, NET, k == "search" ? search : cams.Ports[k]));
-            File.WriteAllText(Path.Combine(Dir, G.SettingName), "<SETTING><SEARCH>" + string.Concat(probes) + "</SEARCH></SETTING>");
-            File.Delete(Path.Combine(Dir, G.MDeviceName));
-            G.SettingXml = null;
-            G.ListManualDevice = null;
+            cams = new Cameras(NET + "1", ProgramDir.SearchPort) { RebootSeconds = 1 };
+            var ports = new[] { "onvif", "sadp", "nexcom", "dynacolor" };     //the settings' probe ports after the own brand's
+            for (int i = 0; i < ports.Length; i++) cams.Ports[ports[i]] = ProgramDir.SearchPort + 1 + i;
         }
 
         public void Dispose()
         {
             cams.Dispose();
-            G.SettingXml = null;
-            G.ListManualDevice = null;
-            foreach (var n in new[] { G.SettingName, G.MDeviceName })
-                if (saved.ContainsKey(n)) File.WriteAllBytes(Path.Combine(Dir, n), saved[n]); else File.Delete(Path.Combine(Dir, n));
+            dir.Dispose();
             Directory.Delete(tmp, true);
             foreach (var x in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(tmp) + "*")) File.Delete(x);   // Windows paths made here: "tmp\\name"
-        }
-
-        static int FreePort(bool udp)
-        {
-            if (udp) using (var u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0))) return ((IPEndPoint)u.Client.LocalEndPoint).Port;
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
         }
 
         // FormMain on its own UI thread; devices added through the add row (manual add), the chosen ones ticked
         void Main(Device[] devices, Device[] chosen, Action body)
         {
             cams.Start();
-            Exception error = null;
-            var t = new Thread(() =>
+            ProgramDir.OnSta(() =>
             {
-                try
+                using (var f = new FormMain())
                 {
-                    using (var f = new FormMain())
+                    f.Show();
+                    CTextBox.User.Text = "admin";
+                    CTextBox.Pwd.Text = devices[0].Pwd;
+                    CTextBox.TimeOut.Text = "5";
+                    foreach (var d in devices)
                     {
-                        f.Show();
-                        CTextBox.User.Text = "admin";
-                        CTextBox.Pwd.Text = devices[0].Pwd;
-                        CTextBox.TimeOut.Text = "5";
-                        foreach (var d in devices)
-                        {
-                            var ip = d.Ip.Split('.');
-                            CTextBox.Ip1.Text = ip[0]; CTextBox.Ip2.Text = ip[1]; CTextBox.Ip3.Text = ip[2]; CTextBox.Ip4.Text = ip[3];
-                            CTextBox.Port.Text = d.Port.ToString();
-                            Click(CPictureBox.Add);
-                            Until(() => Row(d) != null && (string)Row(d).Cells[VCol.Mac].Value == d["MAC_ADDRESS"] && Equals(Row(d).Cells[VCol.Code].Value, 31), 20);
-                        }
-                        foreach (var d in chosen) Data.QCheckSelect(d.Ip, true);
-                        body();
+                        var ip = d.Ip.Split('.');
+                        CTextBox.Ip1.Text = ip[0]; CTextBox.Ip2.Text = ip[1]; CTextBox.Ip3.Text = ip[2]; CTextBox.Ip4.Text = ip[3];
+                        CTextBox.Port.Text = d.Port.ToString();
+                        Click(CPictureBox.Add);
+                        Until(() => Row(d) != null && (string)Row(d).Cells[VCol.Mac].Value == d["MAC_ADDRESS"] && Equals(Row(d).Cells[VCol.Code].Value, 31), 20);
                     }
+                    foreach (var d in chosen) Data.QCheckSelect(d.Ip, true);
+                    body();
                 }
-                catch (Exception e) { error = e; }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            Assert.True(t.Join(300000), "UI thread hung");
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            }, 300000);
         }
 
         static DataGridViewRow Row(Device d)
@@ -102,16 +71,11 @@ namespace IP_Utility.Tests
             return CDataGridView.View.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells[VCol.Mac].Value == d["MAC_ADDRESS"]);
         }
 
-        static void Click(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
+        static void Click(Control c) => ProgramDir.Click(c);
 
         static void Until(Func<bool> done, int seconds)
         {
-            var end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(50); }
-            Assert.True(done(), "timed out");
+            Assert.True(ProgramDir.Until(done, seconds * 1000), "timed out");
         }
 
         // the window its button opens, a control of it by name

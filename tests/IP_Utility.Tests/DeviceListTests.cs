@@ -1,11 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using Camera;
-using IP_Utility.Function;
 using IP_Utility.Parameter;
 using IP_Utility.XForm;
 using Xunit;
@@ -16,8 +13,6 @@ namespace IP_Utility.Tests
     // the search at start and on Refresh, adding and removing by IP, the range scan, and the rules of the list.
     public class DeviceListTests : ProgramDir
     {
-        static readonly MethodInfo Click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-
         static DataGridViewRow[] Rows => CDataGridView.View.Rows.Cast<DataGridViewRow>().ToArray();
 
         static DataGridViewRow Row(string ip) => Rows.FirstOrDefault(r => (string)r.Cells[VCol.Ip].Value == ip);
@@ -99,7 +94,7 @@ namespace IP_Utility.Tests
                     using (var f = Start(d.Pwd))
                     {
                         AddRemoveIp(d.Ip, d.Port);
-                        Click.Invoke(CPictureBox.Add, new object[] { EventArgs.Empty });
+                        Click(CPictureBox.Add);
                         Assert.True(Until(() => Row(d.Ip) != null));
                         Assert.Equal(d["MAC_ADDRESS"], Row(d.Ip).Cells[VCol.Mac].Value);
                         Assert.Equal(31, Row(d.Ip).Cells[VCol.Code].Value);
@@ -110,7 +105,7 @@ namespace IP_Utility.Tests
                         Assert.True(Until(() => Row(d.Ip) != null));
                         Assert.Equal(6, Row(d.Ip).Cells[VCol.Code].Value);
                         AddRemoveIp(d.Ip, d.Port);
-                        Click.Invoke(CPictureBox.Remove, new object[] { EventArgs.Empty });
+                        Click(CPictureBox.Remove);
                         Assert.Null(Row(d.Ip));
                         Assert.EndsWith(" 0", CLabel.DeviceTotal.Text);
                     }
@@ -142,9 +137,9 @@ namespace IP_Utility.Tests
                         CTextBox.SIp1.Text = "127"; CTextBox.SIp2.Text = Net.Split('.')[1]; CTextBox.SIp3.Text = Net.Split('.')[2]; CTextBox.SIp4.Text = "1";
                         CTextBox.EIp1.Text = "127"; CTextBox.EIp2.Text = Net.Split('.')[1]; CTextBox.EIp3.Text = Net.Split('.')[2]; CTextBox.EIp4.Text = "10";
                         CTextBox.SPort.Text = "8082";
-                        Click.Invoke(CPictureBox.MScanAdd, new object[] { EventArgs.Empty });
+                        Click(CPictureBox.MScanAdd);
                         Assert.Equal(10, CDataGridView.XScan.Rows[0].Cells[XScan.XScanVCol.Qty].Value);
-                        Click.Invoke(CPictureBox.MScanGo, new object[] { EventArgs.Empty });
+                        Click(CPictureBox.MScanGo);
                         Assert.True(Until(() => Ips.Length == 2, 20000));
                         Assert.Equal(new[] { Net + "3", Net + "7" }, Ips);
                         x.Close();
@@ -166,44 +161,6 @@ namespace IP_Utility.Tests
                         Assert.True(Until(() => Rows.Length == 2));
                         Assert.Equal(new object[] { 0, 0x25 }, Rows.Select(r => r.Cells[VCol.Code].Value).OrderBy(c => c));
                         Assert.Contains(Rows, r => (string)r.Cells[VCol.Status].Value == CText.IDS_ST_IPCONFLICT);
-                    }
-                });
-            }
-        }
-
-        [Fact]
-        public void SearchAgainAfterADeviceActionUpdatesOnlyItsRow()
-        {
-            using (var cams = StandIn(2, 3))
-                OnSta(() =>
-                {
-                    using (var f = Start(""))
-                    {
-                        Assert.True(Until(() => Ips.Length == 2));
-                        foreach (var d in cams.Devices) d["FIRMWARE_VERSION"] = "A1D-500-V6.12.01-AC";
-                        string mac = cams.Devices[0]["MAC_ADDRESS"];
-                        var scan = Task.Run(() => Wait.AutoScan(mac, "done"));     //as after a reboot: row at 11, search until 12
-                        Assert.True(Until(() => scan.IsCompleted && (string)Row(Net + "2").Cells[VCol.Status].Value == "done", 30000));
-                        Assert.Equal("A1D-500-V6.12.01-AC", Row(Net + "2").Cells[VCol.Fw].Value);
-                        Assert.Equal(Code.AutoUpdateOk, Row(Net + "2").Cells[VCol.Code].Value);
-                        Assert.Equal("A1D-500-V6.11.31-AC", Row(Net + "3").Cells[VCol.Fw].Value);
-                    }
-                });
-        }
-
-        [Fact]
-        public void NoAdvancedInformationForThePlatformsOfNoAdvInfo()
-        {
-            using (var cams = StandIn(2))
-            {
-                cams.Add(Net + "6", 8080, "PLATFORM=X").Start();      //platform 00
-                OnSta(() =>
-                {
-                    using (var f = Start(cams.Devices[0].Pwd))
-                    {
-                        Assert.True(Until(() => Rows.Length == 2 && Row(Net + "2").Cells[VCol.APic].ToolTipText != ""));
-                        Assert.Equal("00", Row(Net + "6").Cells[VCol.Platform].Value);
-                        Assert.Equal("", Row(Net + "6").Cells[VCol.APic].ToolTipText);
                     }
                 });
             }

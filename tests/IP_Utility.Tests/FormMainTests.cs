@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -57,10 +56,9 @@ namespace IP_Utility.Tests
                     Assert.Equal(2, grid.Rows.Count);
 
                     // header check box: all rows chosen, again: none
-                    var click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-                    click.Invoke(CPictureBox.View, new object[] { EventArgs.Empty });
+                    Click(CPictureBox.View);
                     Assert.Equal(2, Data.Select(VCol.Ip, true).Count);
-                    click.Invoke(CPictureBox.View, new object[] { EventArgs.Empty });
+                    Click(CPictureBox.View);
                     Assert.Empty(Data.Select(VCol.Ip, true));
 
                     // menu: choose the selected row, then remove it

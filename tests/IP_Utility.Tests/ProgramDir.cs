@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -52,7 +55,7 @@ namespace IP_Utility.Tests
         }
 
         // on a UI thread of its own
-        public static void OnSta(Action action)
+        public static void OnSta(Action action, int ms = 90000)
         {
             Exception error = null;
             var t = new Thread(() =>
@@ -62,7 +65,7 @@ namespace IP_Utility.Tests
             });
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
-            Assert.True(t.Join(90000), "UI thread hung");
+            Assert.True(t.Join(ms), "UI thread hung");
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
@@ -77,6 +80,23 @@ namespace IP_Utility.Tests
                 Thread.Sleep(20);
             }
             return true;
+        }
+
+        // a port nothing listens on now
+        public static int FreePort(bool udp = false)
+        {
+            if (udp) using (var u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0))) return ((IPEndPoint)u.Client.LocalEndPoint).Port;
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            var p = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return p;
+        }
+
+        // a mouse click on the control (a PictureBox has no PerformClick)
+        public static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
     }
 }

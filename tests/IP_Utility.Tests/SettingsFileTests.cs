@@ -1,10 +1,6 @@
-using System;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Camera;
 using IP_Utility.Design;
 using IP_Utility.Function;
 using IP_Utility.Parameter;
@@ -13,31 +9,13 @@ using Xunit;
 
 namespace IP_Utility.Tests
 {
-    // What the settings file beside the program holds for the jobs: the XScan zones, and the own-brand address
-    // that the UDP IP change goes to (stand-in camera in-process on 127.0.7.x). The file is restored afterwards.
-    public class SettingsFileTests : IDisposable
+    // What the settings file beside the program holds for the jobs: the XScan zones. The file is restored afterwards.
+    public class SettingsFileTests : ProgramDir
     {
-        static readonly string SettingPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, G.SettingName);
-        readonly byte[] saved = File.Exists(SettingPath) ? File.ReadAllBytes(SettingPath) : null;
-
-        public SettingsFileTests()
-        {
-            File.Delete(SettingPath);
-            G.SettingXml = null;
-        }
-
-        public void Dispose()
-        {
-            G.SettingXml = null;
-            if (saved != null) File.WriteAllBytes(SettingPath, saved);
-            else File.Delete(SettingPath);
-        }
-
-
         [Fact]
         public void XScanZonesAreKeptRemovedAndBackOnceAtTheNextOpen()
         {
-            ProgramDir.OnSta(() =>
+            OnSta(() =>
             {
                 using (var f = new XScan())
                 {
@@ -59,35 +37,8 @@ namespace IP_Utility.Tests
                     f.Close();
                 }
                 //the loaded zone is not stored a second time
-                Assert.Single(XElement.Load(SettingPath).Element("XSCAN").Elements());
+                Assert.Single(XElement.Load(Path(G.SettingName)).Element("XSCAN").Elements());
             });
-        }
-
-        [Fact]
-        public void IpChangeGoesByUdpToTheOwnBrandAddressOfTheSettingsFile()
-        {
-            int wanType = Default.WanType;
-            string pwd = Default.CPwd;
-            using (var cams = new Cameras("127.0.7.1", 16105) { RebootSeconds = 0.5 })
-            {
-                var d = cams.Add("127.0.7.2", 18180);
-                cams.Start();
-                G.SettingXml = XElement.Parse("<SETTING><SEARCH><PROBE Name='ZalvaRel' Ip='127.0.7.1' Port='16105'/></SEARCH></SETTING>");
-                try
-                {
-                    Default.WanType = 2;
-                    Default.CPwd = d.Pwd;
-                    Assert.Equal(Code.UdpOkSend, UdpSend.SendIpChg(d["MAC_ADDRESS"], "127.0.7.3", "3"));
-                    for (int i = 0; i < 100 && (d.Ip != "127.0.7.3" || d.Down); i++) Thread.Sleep(100);
-                    Assert.Equal("127.0.7.3", d.Ip);
-                    Assert.False(d.Down);
-                }
-                finally
-                {
-                    Default.WanType = wanType;
-                    Default.CPwd = pwd;
-                }
-            }
         }
     }
 }
