@@ -182,10 +182,10 @@ namespace IP_Utility.Function
             SaveXml();
         }
 
-        //日光節約 "type,t1,mon,wk,time[,day],t2,mon,wk,time[,day]" 與日期 "1,MMdd0000yyyy,HH:mm:ss,zone" 或 "2,ip,sec,zone" (SettingDateTime.Load)
+        //日光節約 "type,t1,mon,wk,time[,day],t2,mon,wk,time[,day]" 與日期 "1,MMdd0000yyyy,HH:mm:ss,zone" 或 "2,ip,sec,zone" (SettingDateTime.Load), 與所選時區的 Id
         public static void SaveSetting1(DateTimeSetting s)
         {
-            Put(new XElement("DATE_TIME", new XAttribute("Saving", s.Savingcmd ?? ""), new XAttribute("Date", s.Datecmd ?? "")));
+            Put(new XElement("DATE_TIME", new XAttribute("Saving", s.Savingcmd ?? ""), new XAttribute("Date", s.Datecmd ?? ""), new XAttribute("Zone", s.ZoneId ?? "")));
         }
 
         public static DateTimeSavingFormat LoadSetting1()
@@ -197,7 +197,7 @@ namespace IP_Utility.Function
             var i = 1;
             Func<int> next = () => int.Parse(s[i++]);
             Func<int, int> day = t => t == 1 ? next() % 7 : 0;   //星期日 = 7 => 0
-            var f = new DateTimeSavingFormat { A = s[0] == "1", Ta = d[0] == "2", Tb = d[0] == "2" ? d[1] : d[1].Remove(4, 4), Tc = d[2], Td = d[3] };
+            var f = new DateTimeSavingFormat { A = s[0] == "1", Ta = d[0] == "2", Tb = d[0] == "2" ? d[1] : d[1].Remove(4, 4), Tc = d[2], Td = (string)x.Attribute("Zone") };
             f.B1 = next() - 1; f.C1 = next() - 1; f.D1 = next() - 1; f.E1 = s[i++]; f.F1 = day(f.B1 + 1);
             f.B2 = next() - 1; f.C2 = next() - 1; f.D2 = next() - 1; f.E2 = s[i++]; f.F2 = day(f.B2 + 1);
             return f;

@@ -439,7 +439,7 @@ namespace IP_Utility.XForm
                 comboBox_zone.Enabled = false;
                 dateTimePicker1.Value = DateTime.Now;
                 dateTimePicker2.Value = DateTime.Now;
-                comboBox_zone.SelectedItem = TimeZoneInfo.Local.ToString();
+                comboBox_zone.Text = TimeZoneInfo.Local.ToString();
             }
         }
 

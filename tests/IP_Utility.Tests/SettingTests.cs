@@ -35,9 +35,9 @@ namespace IP_Utility.Tests
             Environment.SetEnvironmentVariable("TZ", "Europe/London");
             TimeZoneInfo.ClearCachedData();
             CStatus.Montion1 = CStatus.Montion2 = CStatus.Montion3 = false;   // a static registry, kept from the last window
+            cams.Add(Hik, 8080, "BRAND=Hikvision");   // the first row: the jobs reach it before the own-brand devices
             foreach (var ip in Chosen.Concat(new[] { Other }))
                 cams.Add(ip, 8080, "MOTION_CONFIG3=3,1,5,6,7,8,80,1,10", "V2_AUDIO_ENABLED=0");
-            cams.Add(Hik, 8080, "BRAND=Hikvision");
             cams.Add(Uni, 8080, "BRAND=Uniview");
             cams.Add(And, 8080, "BRAND=Android");
             cams.Add(Enr, 8080, "BRAND=ENR");
@@ -135,12 +135,11 @@ namespace IP_Utility.Tests
             Assert.Equal(old, cams[Other]["DATE_CONFIG"]);
         }
 
-        // a zone as Windows lists it (Mono lists IANA ids: the Android time zone can't be converted from them)
-        static void Tokyo(Setting w)
+        // a zone of the window's own list (Mono's: IANA ids, abbreviations for texts)
+        static void Zone(Setting w, string id)
         {
             var zone = C<ComboBox>(w, "comboBox_zone");
-            zone.SelectedIndex = zone.Items.Add(new G.ComboboxItem { Text = "(UTC+09:00) Osaka, Sapporo, Tokyo",
-                Value = TimeZoneInfo.CreateCustomTimeZone("Tokyo Standard Time", TimeSpan.FromHours(9), "(UTC+09:00) Osaka, Sapporo, Tokyo", "Tokyo Standard Time") });
+            zone.SelectedItem = zone.Items.Cast<G.ComboboxItem>().First(z => z.Value.Id == id);
         }
 
         // a manual date: ISAPI, ONVIF and Android each take it, the recorder is not supported; with daylight saving ISAPI and ONVIF are not
@@ -154,15 +153,16 @@ namespace IP_Utility.Tests
                 C<RadioButton>(w, "radioButtonTimeManual").Checked = true;
                 C<DateTimePicker>(w, "dateTimePicker1").Value = new DateTime(2024, 3, 15);
                 C<DateTimePicker>(w, "dateTimePicker2").Value = new DateTime(2024, 3, 15, 13, 45, 0);
-                Tokyo(w);
+                Zone(w, "Asia/Tokyo");
                 Apply(w);
+                Assert.All(Chosen, ip => Assert.Equal("1,031500002024,13:45:00,+09", cams[ip]["DATE_CONFIG"]));
                 Assert.Contains(Enr + " 26 Not supported", reports);
                 Assert.All(new[] { Hik, Uni, And }, ip => Assert.Equal(33, Data.QGet(ip, "CMD_RETURN", true)));
 
                 w = Open();
                 Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
                 C<RadioButton>(w, "radioButtonTimeAuto").Checked = true;
-                Tokyo(w);
+                Zone(w, "Asia/Tokyo");
                 Click(C<PictureBox>(w, "pictureBox_page1_timesaving"));
                 Apply(w);
                 Assert.All(new[] { Hik, Uni }, ip => Assert.Contains(ip + " 26 Daylight Saving Not supported", reports));
@@ -217,7 +217,8 @@ namespace IP_Utility.Tests
             }, Uni, Hik, Enr);
         }
 
-        // one device without H265: it falls back to H264; the devices, one after another, each get the resolution chosen
+        // one device without H265: it falls back to H264; the devices, one after another, each get the resolution chosen,
+        // also after the Hikvision (no MAX_VIDEO_STREAMS) before them
         [Fact]
         public void VideoStreamAndAudio()
         {
@@ -240,7 +241,7 @@ namespace IP_Utility.Tests
                     C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 4;
                     Apply(w);
                     Assert.Equal(new[] { "3", "26", "33" }, Codes(Enr));   // the recorder: not supported, nothing sent
-                }, Enr);
+                }, Enr, Hik);
             }
             finally { Default.ParallelMax.MaxDegreeOfParallelism = parallel; }
             foreach (var enc in new[] { "H264", "H265" })
@@ -336,14 +337,20 @@ namespace IP_Utility.Tests
                     Assert.Equal("4", C<ComboBox>(w, "comboBox_page3_gop2").Text);
                     Assert.True(C<RadioButton>(w, "radioButton_page3_audio_e").Checked);
                     Assert.Equal(5, C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedItem);
-                    w.Close();
 
-                    // a manual date as the device takes it (MMdd0000yyyy) is shown again as that date
-                    LoadSave.SaveSetting1(new DateTimeSetting { Savingcmd = "0,1,3,2,02:00,7,1,10,1,03:00,7", Datecmd = "1,031500002024,13:45:00,+00" });
+                    // a manual date in a half-hour zone: the device takes it (MMdd0000yyyy), it is shown again as that date in that zone
+                    Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
+                    C<RadioButton>(w, "radioButtonTimeManual").Checked = true;
+                    C<DateTimePicker>(w, "dateTimePicker1").Value = new DateTime(2024, 3, 15);
+                    C<DateTimePicker>(w, "dateTimePicker2").Value = new DateTime(2024, 3, 15, 13, 45, 0);
+                    Zone(w, "Asia/Kolkata");
+                    Apply(w);
+                    Assert.Equal("1,031500002024,13:45:00,+05:30", cams[Chosen[0]]["DATE_CONFIG"]);
                     w = Open();
                     Assert.True(C<RadioButton>(w, "radioButtonTimeManual").Checked);
                     Assert.Equal(new DateTime(2024, 3, 15), C<DateTimePicker>(w, "dateTimePicker1").Value.Date);
                     Assert.Equal(new TimeSpan(13, 45, 0), C<DateTimePicker>(w, "dateTimePicker2").Value.TimeOfDay);
+                    Assert.Equal("Asia/Kolkata", ((G.ComboboxItem)C<ComboBox>(w, "comboBox_zone").SelectedItem).Value.Id);
                     w.Close();
             });
         }

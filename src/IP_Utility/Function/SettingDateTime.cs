@@ -20,6 +20,7 @@ namespace IP_Utility.Function
         public Andriod.Data.Time Androidcmd = new Andriod.Data.Time();
         public string Savingcmd { get; set; }
         public string Datecmd { get; set; }
+        public string ZoneId { get; set; }
     }
 
     static class SettingDateTime
@@ -118,7 +119,7 @@ namespace IP_Utility.Function
 
             var zone = "+00";
             var tzone = (Parameter.G.ComboboxItem)CComboBox.TimeZone.Items[CComboBox.TimeZone.SelectedIndex];
-            var tString = tzone.ToString();
+            var tString = tzone.ToString().StartsWith("(UTC") ? tzone.ToString() : (tzone.Value.BaseUtcOffset < TimeSpan.Zero ? "-" : "+") + tzone.Value.BaseUtcOffset.ToString("hh\\:mm");
             var plus = tString.IndexOf("+", StringComparison.Ordinal);
             if (plus != -1)
                 zone = tString.Substring(plus, 6).Replace(":00", "");
@@ -179,13 +180,13 @@ namespace IP_Utility.Function
                 androidcmd.min = date.Minute;
                 androidcmd.month = date.Month;
                 androidcmd.sec = date.Second;
-                androidcmd.currentTimeZone = TimeZoneConverter.TZConvert.WindowsToIana(tzone.Value.Id, "001");
+                androidcmd.currentTimeZone = TimeZoneConverter.TZConvert.TryWindowsToIana(tzone.Value.Id, "001", out var iana) ? iana : tzone.Value.Id;
             }
             Console.WriteLine(datecmd);
 
 
             Console.WriteLine("Date Read Setting Done");
-            return new DateTimeSetting() { Savingcmd = savingcmd, Datecmd = datecmd, Onvifcmd = onvifcmd, Hikcmd = hikcmd, Androidcmd = androidcmd };
+            return new DateTimeSetting() { Savingcmd = savingcmd, Datecmd = datecmd, Onvifcmd = onvifcmd, Hikcmd = hikcmd, Androidcmd = androidcmd, ZoneId = tzone.Value.Id };
         }
 
         public static void Run(DateTimeSetting o)

@@ -156,16 +156,8 @@ namespace IP_Utility.XForm
                 radioButtonTimeAuto.Checked = temp1.Ta;
                 radioButtonTimeManual.Checked = !temp1.Ta;
 
-                var temp2 = TimeZoneInfo.Local.ToString();
-                if (temp2.IndexOf(temp1.Td, StringComparison.Ordinal) != -1)
-                {
-                    comboBox_zone.SelectedItem = temp2;
-                }
-                else
-                {
-                    foreach (var item in comboBox_zone.Items.Cast<object>().Where(item => item.ToString().IndexOf(temp1.Td, StringComparison.Ordinal) != -1))
-                        comboBox_zone.SelectedItem = item;
-                }
+                foreach (var item in comboBox_zone.Items.Cast<G.ComboboxItem>().Where(item => item.Value.Id == temp1.Td))
+                    comboBox_zone.SelectedItem = item;
             }
             else
             {

@@ -73,9 +73,8 @@ namespace IP_Utility.Function
                     if (streamLimit == 0)
                     {
                         Console.WriteLine("Run Stream 1");
-                        stream1.StreamNum = 0;
-
-                        SenVideoUrl(ip, port, stream1);
+                        SenVideoUrl(ip, port, new VideoFormat { StreamNum = 0, Encoder = stream1.Encoder, Resolution = stream1.Resolution, Fps = stream1.Fps, VideoMode = stream1.VideoMode,
+                            VideoBitRate = stream1.VideoBitRate, VideoBitRateAvg = stream1.VideoBitRateAvg, VideoQuality = stream1.VideoQuality, VideoGop = stream1.VideoGop });
                     }
                     else
                     {
