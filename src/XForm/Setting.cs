@@ -439,7 +439,8 @@ namespace IP_Utility.XForm
                 comboBox_zone.Enabled = false;
                 dateTimePicker1.Value = DateTime.Now;
                 dateTimePicker2.Value = DateTime.Now;
-                comboBox_zone.Text = TimeZoneInfo.Local.ToString();
+                foreach (G.ComboboxItem z in comboBox_zone.Items)
+                    if (z.Value.Id == TimeZoneInfo.Local.Id) comboBox_zone.SelectedItem = z;
             }
         }
 
