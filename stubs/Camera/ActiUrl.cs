@@ -72,7 +72,7 @@ namespace Camera
                     case "AUDIO_OUT_VOLUME":
                         int v;
                         if (value == null) return null;
-                        if (!int.TryParse(value, out v) || v < 0 || v > 10) return Error(key, value);
+                        if (!int.TryParse(value, out v) || v < 0 || v > 100) return Error(key, value);
                         d.State[key] = value;
                         reply = string.Format("OK: {0}='{1}'\n", key, value);
                         break;

@@ -43,7 +43,7 @@ namespace IP_Utility.Function
                 CComboBox.TimeZone.Items.Add(item);
             }
 
-            var tzone = CComboBox.TimeZone.Items.OfType<Parameter.G.ComboboxItem>().FirstOrDefault(x => x.ToString() == TimeZoneInfo.Local.DisplayName);
+            var tzone = CComboBox.TimeZone.Items.OfType<Parameter.G.ComboboxItem>().FirstOrDefault(x => x.Value.Id == TimeZoneInfo.Local.Id);
             CComboBox.TimeZone.SelectedIndex = CComboBox.TimeZone.Items.IndexOf(tzone);
 
             CComboBox.TimeSavingSType.Items.Add(CText.SELECT_DATE_TIME_TYPE1);
