@@ -49,7 +49,6 @@ namespace IP_Utility.Tests
             foreach (var n in new[] { G.SettingName, G.MDeviceName })
                 if (saved.ContainsKey(n)) File.WriteAllBytes(Path.Combine(Dir, n), saved[n]); else File.Delete(Path.Combine(Dir, n));
             Directory.Delete(tmp, true);
-            foreach (var x in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(tmp) + "*")) File.Delete(x);   // Windows paths made here: "tmp\\name"
         }
 
         static int FreePort(bool udp)
@@ -190,24 +189,25 @@ namespace IP_Utility.Tests
                 Confirm(f, CPictureBox.ConfigGetConfirm, 30);
                 Assert.Equal(CText.IDS_ST_OK, Status(a));
             });
-            // Config.SaveName joins with '\\' (Windows): here the file lands beside the folder
-            var file = Assert.Single(Directory.GetFiles(Path.GetDirectoryName(tmp), Path.GetFileName(tmp) + "*Conf_*"));
-            Assert.Contains("Conf_" + a["MAC_ADDRESS"].Replace(":", "") + "_01_" + DateTime.Now.ToString("yyyyMMdd") + ".ini", file);
+            var file = Assert.Single(Directory.GetFiles(tmp));
+            Assert.Equal("Conf_" + a["MAC_ADDRESS"].Replace(":", "") + "_01_" + DateTime.Now.ToString("yyyyMMdd") + ".ini", Path.GetFileName(file));
             Assert.Contains("VIDEO_CAMERA_NAME='Gate'", File.ReadAllText(file));
         }
 
         [Fact]
         public void ConfigRestoreUploadsTheLatestFileOfEachChosenDevice()
         {
-            var a = cams.Add(NET + 9, port);
+            var a = cams.Add(NET + 9, port, "VIDEO_CAMERA_NAME=Hall", "AUDIO_OUT_VOLUME=7");
             var other = cams.Add(NET + 10, port);
-            var mac = a["MAC_ADDRESS"].Replace(":", "");
-            File.WriteAllText(Path.Combine(tmp, "Conf_" + mac + "_01_20200101.ini"), "VIDEO_CAMERA_NAME='Old'\n");
-            File.SetLastWriteTime(Path.Combine(tmp, "Conf_" + mac + "_01_20200101.ini"), DateTime.Now.AddDays(-1));
-            File.WriteAllText(Path.Combine(tmp, "Conf_" + mac + "_01_20200102.ini"), "VIDEO_CAMERA_NAME='Hall'\nAUDIO_OUT_VOLUME='7'\n");
-            Main(new[] { a, other }, new[] { a }, () =>
+            Main(new[] { a, other }, new[] { a, other }, () =>
             {
-                var f = Open(CButon.OpenConfigSet, () => CForm.ConfigSet);
+                var f = Open(CButon.OpenConfigGet, () => CForm.ConfigGet);    // the backup the program writes
+                C<TextBox>(f, "textBox1").Text = tmp;
+                Confirm(f, CPictureBox.ConfigGetConfirm, 30);
+                a["VIDEO_CAMERA_NAME"] = other["VIDEO_CAMERA_NAME"] = "Changed";
+                a["AUDIO_OUT_VOLUME"] = "2";
+                Data.QCheckSelect(other.Ip, false);
+                f = Open(CButon.OpenConfigSet, () => CForm.ConfigSet);
                 C<RadioButton>(f, "radioButton_Latest").Checked = true;
                 C<TextBox>(f, "textBox1").Text = tmp;
                 Confirm(f, CPictureBox.ConfigSetConfirm, 300);
@@ -215,7 +215,7 @@ namespace IP_Utility.Tests
             });
             Assert.Equal("Hall", a["VIDEO_CAMERA_NAME"]);
             Assert.Equal("7", a["AUDIO_OUT_VOLUME"]);
-            Assert.Equal("Lobby", other["VIDEO_CAMERA_NAME"]);
+            Assert.Equal("Changed", other["VIDEO_CAMERA_NAME"]);
         }
 
         [Fact]
@@ -264,11 +264,10 @@ namespace IP_Utility.Tests
                 C<TextBox>(f, "tbb_FolderPath").Text = tmp;
                 Confirm(f, CPictureBox.DeBugConfirm, 60);
             });
-            // TroubleShooting.SaveName joins with '\\' (Windows): here the files land beside the folder
-            var files = Directory.GetFiles(Path.GetDirectoryName(tmp), Path.GetFileName(tmp) + "*_" + a["PRODUCTION_ID"] + "_*.txt");
-            Assert.Contains("Firmware Version = " + a["FIRMWARE_VERSION"], File.ReadAllText(files.Single(x => x.Contains("\\SR_"))));
-            Assert.Single(files, x => x.Contains("\\BM_"));
-            Assert.Empty(Directory.GetFiles(Path.GetDirectoryName(tmp), Path.GetFileName(tmp) + "*_" + other["PRODUCTION_ID"] + "_*"));
+            var files = Directory.GetFiles(tmp, "*_" + a["PRODUCTION_ID"] + "_*.txt");
+            Assert.Contains("Firmware Version = " + a["FIRMWARE_VERSION"], File.ReadAllText(files.Single(x => Path.GetFileName(x).StartsWith("SR_"))));
+            Assert.Single(files, x => Path.GetFileName(x).StartsWith("BM_"));
+            Assert.Equal(2, Directory.GetFiles(tmp).Length);
         }
 
         [Fact]

@@ -258,7 +258,7 @@ namespace IP_Utility.Function
             var now = DateTime.Now;
             var yyyyMMdd = now.ToString("yyyyMMdd");
             var name = string.Format("Conf_{0}_{1}_{2}.ini", MAC, "01", yyyyMMdd);
-            return string.Format("{0}\\{1}", path, name);
+            return Path.Combine(path, name);
         }
     }
 }

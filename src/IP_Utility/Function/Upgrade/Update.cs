@@ -91,8 +91,7 @@ namespace IP_Utility.Function
 
         public static bool NeedUpg2Times(Upgrade o)
         {
-            var allinfo = o.File.Split('\\');
-            string fnp = allinfo[allinfo.Length - 1];
+            string fnp = Path.GetFileName(o.File);
             if (fnp.Length < 13)
             {
                 return false;

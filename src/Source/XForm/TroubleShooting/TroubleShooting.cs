@@ -304,7 +304,7 @@ namespace IP_Utility.XForm
             var day = time.ToString("yyyyMMdd");
             var clock = time.ToString("HHmmss");
             var fileName = $"{prefix}_{pid}_{day}_{clock}.txt";
-            return $@"{path}\{fileName}";
+            return Path.Combine(path, fileName);
         }
 
         private static void SaveBlackMessage(string path)
