@@ -44,7 +44,7 @@ namespace IP_Utility.Function
         }
 
         static string Query(string cmd, string tag = null, int n = 0) =>
-            $"USER={Default.CUser}&PWD={Default.CPwd}&{(n > 0 ? $"{tag}={n}&" : "")}{cmd}";
+            $"USER={Uri.EscapeDataString(Default.CUser)}&PWD={Uri.EscapeDataString(Default.CPwd)}&{(n > 0 ? $"{tag}={n}&" : "")}{cmd}";
 
         static StreamReader Cmd(IPAddress ip, int port, string cgi, string cmd, string tag = null, int n = 0, int timeout = 10000) =>
             Send($"http://{ip}:{port}/cgi-bin/{cgi}?{Query(cmd, tag, n)}", timeout: timeout);
@@ -53,7 +53,7 @@ namespace IP_Utility.Function
 
         static StreamReader Encoder(IPAddress ip, int port, string cmd, int stream = 0) => Cmd(ip, port, "encoder", cmd, "STREAM", stream);
 
-        static string Set(string cmd, object value) => value == null ? cmd : $"{cmd}={value}";
+        static string Set(string cmd, object value) => value == null ? cmd : $"{cmd}={Uri.EscapeDataString($"{value}")}";
 
         #region 錯誤處理
 
@@ -161,7 +161,7 @@ namespace IP_Utility.Function
 
         #region Android (JSON): http://ip:port/<指令>?USER=..&PWD=..
 
-        static string Android(IPAddress ip, int port, string cmd) => $"http://{ip}:{port}/{cmd}?USER={Default.CUser}&PWD={Default.CPwd}";
+        static string Android(IPAddress ip, int port, string cmd) => $"http://{ip}:{port}/{cmd}?USER={Uri.EscapeDataString(Default.CUser)}&PWD={Uri.EscapeDataString(Default.CPwd)}";
 
         public static StreamReader Android_GetNetworkInfo(IPAddress ip, int port) => Send(Android(ip, port, "Android_GetNetworkInfo"));
         public static StreamReader Android_SetNetworkInfo(IPAddress ip, int port, Andriod.Data.SetNetworkInfo info) =>

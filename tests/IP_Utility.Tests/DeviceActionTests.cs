@@ -275,15 +275,16 @@ namespace IP_Utility.Tests
         {
             var a = cams.Add(NET + 17, port, "AUTHEN_CONFIG=0");
             var other = cams.Add(NET + 18, port, "AUTHEN_CONFIG=0");
+            a.Pwd = other.Pwd = "12&34#5";    // the user's password, with & and #
             Main(new[] { a, other }, new[] { a }, () =>
             {
                 var f = Open(CButon.OpenACtive, () => CForm.ActiveDevice);
-                C<TextBox>(f, "textBox_pwd").Text = "Abcd1234";
+                C<TextBox>(f, "textBox_pwd").Text = "Ab&cd1234";
                 Confirm(f, CPictureBox.ActiveDeviceConfirm, 30);
                 Assert.Equal("Activate Success!", Status(a));
             });
             Assert.Equal("1", a["AUTHEN_CONFIG"]);
-            Assert.Equal("Abcd1234", a.Pwd);
+            Assert.Equal("Ab&cd1234", a.Pwd);
             Assert.Equal("0", other["AUTHEN_CONFIG"]);
         }
     }

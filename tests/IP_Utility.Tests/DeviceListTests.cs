@@ -93,6 +93,7 @@ namespace IP_Utility.Tests
             using (var cams = new Cameras(Net + "1", SearchPort + 10))     //answers no search: found by its IP only
             {
                 var d = cams.Add(Net + "9", 8081);
+                var e = cams.Add(Net + "10", 8081);     //added right after it
                 cams.Start();
                 OnSta(() =>
                 {
@@ -100,9 +101,13 @@ namespace IP_Utility.Tests
                     {
                         AddRemoveIp(d.Ip, d.Port);
                         Click.Invoke(CPictureBox.Add, new object[] { EventArgs.Empty });
-                        Assert.True(Until(() => Row(d.Ip) != null));
+                        AddRemoveIp(e.Ip, e.Port);
+                        Click.Invoke(CPictureBox.Add, new object[] { EventArgs.Empty });
+                        Assert.True(Until(() => Row(d.Ip) != null && Row(e.Ip) != null));
                         Assert.Equal(d["MAC_ADDRESS"], Row(d.Ip).Cells[VCol.Mac].Value);
                         Assert.Equal(31, Row(d.Ip).Cells[VCol.Code].Value);
+                        Assert.True(Until(() => !Application.OpenForms.OfType<SimpleWait>().Any()), "a wait box left open");
+                        Click.Invoke(CPictureBox.Remove, new object[] { EventArgs.Empty });
                     }
                     G.ListManualDevice = null;      //as in a new process; no password yet: listed, the account refused
                     using (var f = Start(""))

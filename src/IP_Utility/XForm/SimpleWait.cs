@@ -1,6 +1,10 @@
 using IP_Utility.Parameter;
 using IP_Utility.Properties;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace IP_Utility.XForm
@@ -10,15 +14,34 @@ namespace IP_Utility.XForm
 		private Label label1;
 		private PictureBox pictureBox1;
 		private System.ComponentModel.IContainer components = null;
+		static readonly List<SimpleWait> open = new List<SimpleWait>();	//開了還沒關的
+		readonly int? opener = Task.CurrentId;	//開它的工作
+		int? closer;	//關它的工作
 		public SimpleWait()
 		{
 			this.InitializeComponent();
 			base.Icon = Resources.IP_Utility;
 			this.label1.Text = CText.IDS_PP_WAITING;
 			this.CreateHandle();	//開它的執行緒上先建好 handle: 另一個工作可能在 App.OpenForm 前就 BeginInvoke(Close)
+			lock (open) { open.Add(this); Monitor.PulseAll(open); }
+		}
+		//工作中讀 CForm.SimpleWait: 開它的工作 (和它訊息迴圈上的 Close) 得到自己開的; 關的工作各領一個還沒人關的, 沒有就等到開了
+		//(開和關各自 StartNew, 關可能先到, 也會讀到上一個已關的); 不在工作中 (主執行緒) 為 null
+		internal static Form OfTask()
+		{
+			var id = Task.CurrentId;
+			if (id == null) return null;
+			lock (open)
+			{
+				SimpleWait w;
+				while ((w = open.FirstOrDefault(x => x.opener == id || x.closer == id) ?? open.FirstOrDefault(x => x.closer == null)) == null) Monitor.Wait(open);
+				if (w.opener != id) w.closer = id;
+				return w;
+			}
 		}
 		protected override void Dispose(bool disposing)
 		{
+			lock (open) open.Remove(this);
 			if (disposing && this.components != null)
 			{
 				this.components.Dispose();

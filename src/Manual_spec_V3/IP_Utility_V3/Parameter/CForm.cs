@@ -11,7 +11,8 @@ namespace IP_Utility.Parameter
         public static Form ConfigReset;
         public static Form Update;
         public static Form Setting;
-        public static Form SimpleWait;
+        public static Form SimpleWait { get { return XForm.SimpleWait.OfTask() ?? simpleWait; } set { simpleWait = value; } }
+        static Form simpleWait;
         public static Form XScan;
         public static Form DeBug;
         public static Form SaveReboot;
