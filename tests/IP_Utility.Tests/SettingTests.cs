@@ -142,6 +142,16 @@ namespace IP_Utility.Tests
             zone.SelectedItem = zone.Items.Cast<G.ComboboxItem>().First(z => z.Value.Id == id);
         }
 
+        // the date page chosen, a manual date 2024-03-15 13:45:00 in that zone
+        static void ManualDate(Setting w, string id)
+        {
+            Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
+            C<RadioButton>(w, "radioButtonTimeManual").Checked = true;
+            C<DateTimePicker>(w, "dateTimePicker1").Value = new DateTime(2024, 3, 15);
+            C<DateTimePicker>(w, "dateTimePicker2").Value = new DateTime(2024, 3, 15, 13, 45, 0);
+            Zone(w, id);
+        }
+
         // a manual date: ISAPI, ONVIF and Android each take it, the recorder is not supported; with daylight saving ISAPI and ONVIF are not
         [Fact]
         public void DateTimeOnTheOtherBrands()
@@ -149,11 +159,7 @@ namespace IP_Utility.Tests
             WithMain(f =>
             {
                 var w = Open();
-                Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
-                C<RadioButton>(w, "radioButtonTimeManual").Checked = true;
-                C<DateTimePicker>(w, "dateTimePicker1").Value = new DateTime(2024, 3, 15);
-                C<DateTimePicker>(w, "dateTimePicker2").Value = new DateTime(2024, 3, 15, 13, 45, 0);
-                Zone(w, "Asia/Tokyo");
+                ManualDate(w, "Asia/Tokyo");
                 Apply(w);
                 Assert.All(Chosen, ip => Assert.Equal("1,031500002024,13:45:00,+09", cams[ip]["DATE_CONFIG"]));
                 Assert.Contains(Enr + " 26 Not supported", reports);
@@ -339,11 +345,7 @@ namespace IP_Utility.Tests
                     Assert.Equal(5, C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedItem);
 
                     // a manual date in a half-hour zone: the device takes it (MMdd0000yyyy), it is shown again as that date in that zone
-                    Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
-                    C<RadioButton>(w, "radioButtonTimeManual").Checked = true;
-                    C<DateTimePicker>(w, "dateTimePicker1").Value = new DateTime(2024, 3, 15);
-                    C<DateTimePicker>(w, "dateTimePicker2").Value = new DateTime(2024, 3, 15, 13, 45, 0);
-                    Zone(w, "Asia/Kolkata");
+                    ManualDate(w, "Asia/Kolkata");
                     Apply(w);
                     Assert.Equal("1,031500002024,13:45:00,+05:30", cams[Chosen[0]]["DATE_CONFIG"]);
                     w = Open();
