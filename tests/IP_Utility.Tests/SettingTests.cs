@@ -94,10 +94,7 @@ namespace IP_Utility.Tests
             return (T)typeof(Setting).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(w);
         }
 
-        static void Click(Control c)
-        {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
+        static void Click(Control c) => ProgramDir.Click(c);
 
         // Apply; the jobs run while the wait box has its own message loop: the test's loop waits for it to close
         // (Mono's X11 driver is not safe with two threads pumping), then takes in the rows' status updates
