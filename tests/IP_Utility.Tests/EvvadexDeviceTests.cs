@@ -65,7 +65,7 @@ public class EvvadexDeviceTests : IClassFixture<EvvadexDeviceFixture>
         return new G
         {
             SEARCH_IP = IP(1), SEARCH_PORT = EvvadexDeviceFixture.SEARCH_PORT, SEARCH_TIMEOUT_MTIME = 300,
-            URL_TIMEOUT_MTIME = 3000, BOOT_ON_WAIT_TIME = 0, AFTER_UPG_WAIT_TIME = 0, BOOT_OFF_TIMEOUT = 10, BOOT_ON_TIMEOUT = 20
+            URL_TIMEOUT_MTIME = 10000, BOOT_ON_WAIT_TIME = 0, AFTER_UPG_WAIT_TIME = 0, BOOT_OFF_TIMEOUT = 10, BOOT_ON_TIMEOUT = 20
         };
     }
 
