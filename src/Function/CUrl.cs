@@ -43,8 +43,11 @@ namespace IP_Utility.Function
             }
         }
 
+        // 帳號密碼, 逸出 & # 等字元
+        static string Account => $"USER={Uri.EscapeDataString(Default.CUser)}&PWD={Uri.EscapeDataString(Default.CPwd)}";
+
         static string Query(string cmd, string tag = null, int n = 0) =>
-            $"USER={Uri.EscapeDataString(Default.CUser)}&PWD={Uri.EscapeDataString(Default.CPwd)}&{(n > 0 ? $"{tag}={n}&" : "")}{cmd}";
+            $"{Account}&{(n > 0 ? $"{tag}={n}&" : "")}{cmd}";
 
         static StreamReader Cmd(IPAddress ip, int port, string cgi, string cmd, string tag = null, int n = 0, int timeout = 10000) =>
             Send($"http://{ip}:{port}/cgi-bin/{cgi}?{Query(cmd, tag, n)}", timeout: timeout);
@@ -161,7 +164,7 @@ namespace IP_Utility.Function
 
         #region Android (JSON): http://ip:port/<指令>?USER=..&PWD=..
 
-        static string Android(IPAddress ip, int port, string cmd) => $"http://{ip}:{port}/{cmd}?USER={Uri.EscapeDataString(Default.CUser)}&PWD={Uri.EscapeDataString(Default.CPwd)}";
+        static string Android(IPAddress ip, int port, string cmd) => $"http://{ip}:{port}/{cmd}?{Account}";
 
         public static StreamReader Android_GetNetworkInfo(IPAddress ip, int port) => Send(Android(ip, port, "Android_GetNetworkInfo"));
         public static StreamReader Android_SetNetworkInfo(IPAddress ip, int port, Andriod.Data.SetNetworkInfo info) =>

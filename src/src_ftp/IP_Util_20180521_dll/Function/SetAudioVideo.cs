@@ -25,6 +25,14 @@ namespace IP_Utility.Function
         public string VideoBitRateAvg { get; set; }
         public string VideoQuality { get; set; }
         public int VideoGop { get; set; }
+
+        //同樣的設定, 另一個串流號 (各設備共用的設定不改)
+        public VideoFormat OfStream(int n)
+        {
+            var x = (VideoFormat)MemberwiseClone();
+            x.StreamNum = n;
+            return x;
+        }
     }
 
     class AudioFormat
@@ -73,8 +81,7 @@ namespace IP_Utility.Function
                     if (streamLimit == 0)
                     {
                         Console.WriteLine("Run Stream 1");
-                        SenVideoUrl(ip, port, new VideoFormat { StreamNum = 0, Encoder = stream1.Encoder, Resolution = stream1.Resolution, Fps = stream1.Fps, VideoMode = stream1.VideoMode,
-                            VideoBitRate = stream1.VideoBitRate, VideoBitRateAvg = stream1.VideoBitRateAvg, VideoQuality = stream1.VideoQuality, VideoGop = stream1.VideoGop });
+                        SenVideoUrl(ip, port, stream1.OfStream(0));
                     }
                     else
                     {
