@@ -56,7 +56,7 @@ namespace IP_Utility.Tests
                         var ip = d.Ip.Split('.');
                         CTextBox.Ip1.Text = ip[0]; CTextBox.Ip2.Text = ip[1]; CTextBox.Ip3.Text = ip[2]; CTextBox.Ip4.Text = ip[3];
                         CTextBox.Port.Text = d.Port.ToString();
-                        Click(CPictureBox.Add);
+                        ProgramDir.WaitBoxClosed(() => Click(CPictureBox.Add));
                         Until(() => Row(d) != null && (string)Row(d).Cells[VCol.Mac].Value == d["MAC_ADDRESS"] && Equals(Row(d).Cells[VCol.Code].Value, 31), 20);
                     }
                     foreach (var d in chosen) Data.QCheckSelect(d.Ip, true);

@@ -94,10 +94,13 @@ namespace IP_Utility.Tests
                 {
                     using (var f = Start(d.Pwd))
                     {
-                        AddRemoveIp(d.Ip, d.Port);
-                        Click(CPictureBox.Add);
-                        AddRemoveIp(e.Ip, e.Port);
-                        Click(CPictureBox.Add);
+                        WaitBoxClosed(() =>
+                        {
+                            AddRemoveIp(d.Ip, d.Port);
+                            Click(CPictureBox.Add);
+                            AddRemoveIp(e.Ip, e.Port);
+                            Click(CPictureBox.Add);
+                        });
                         Assert.True(Until(() => Row(d.Ip) != null && Row(e.Ip) != null));
                         Assert.Equal(d["MAC_ADDRESS"], Row(d.Ip).Cells[VCol.Mac].Value);
                         Assert.Equal(31, Row(d.Ip).Cells[VCol.Code].Value);

@@ -82,6 +82,16 @@ namespace IP_Utility.Tests
             return true;
         }
 
+        // a click whose job opens the wait box (CForm.SimpleWait) with a message loop of its own: this thread handles no
+        // messages until the box has closed (two threads handling X11 messages at once crash Mono)
+        public static void WaitBoxClosed(Action click, int ms = 60000)
+        {
+            CForm.SimpleWait = null;
+            click();
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end && !(CForm.SimpleWait != null && CForm.SimpleWait.IsDisposed)) Thread.Sleep(20);
+        }
+
         // a port nothing listens on now
         public static int FreePort(bool udp = false)
         {

@@ -100,10 +100,7 @@ namespace IP_Utility.Tests
         // (Mono's X11 driver is not safe with two threads pumping), then takes in the rows' status updates
         static void Apply(Setting w)
         {
-            CForm.SimpleWait = null;
-            Click(C<PictureBox>(w, "SettingConfirm"));
-            var until = DateTime.Now.AddSeconds(60);
-            while (DateTime.Now < until && !(CForm.SimpleWait != null && CForm.SimpleWait.IsDisposed)) Thread.Sleep(20);
+            ProgramDir.WaitBoxClosed(() => Click(C<PictureBox>(w, "SettingConfirm")));
             Application.DoEvents();
             Assert.True(w.IsDisposed, "the window closes on Apply");
             Assert.All(Chosen, ip => Assert.Equal(33, Data.QGet(ip, "CMD_RETURN", true)));
