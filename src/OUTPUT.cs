@@ -7,7 +7,7 @@ namespace EVVADEX.FUNC
     {
         public static bool IsNeedUpgTwoTimes(this string newfile)
         {
-            var ss = newfile.Substring(0, 10);
+            var ss = newfile.Length < 13 ? null : newfile.Substring(0, 10);
             if (ss != "A1D-500-V6")
                 return false;
 
@@ -97,6 +97,8 @@ namespace EVVADEX.FUNC
 
             var newIsp = FUNC_DATA.SYSTEM_LOG(result).ISP_FIRMWARE;
             FUNC_OUTPUT.CONSOLE(form, newIsp);
+            if (newIsp == null || newIsp.Split('-').Length < 4)
+                return false;
             var newca = newIsp.Split('-').ElementAt(3).Split('.');
             var tagRrev = newIsp.Split('-').ElementAt(2);
             int omain, osub, nmain, nsub, npppp;
@@ -105,43 +107,46 @@ namespace EVVADEX.FUNC
             int.TryParse(newca[0].Replace("V", ""), out nmain);
             int.TryParse(newca[1], out nsub);
             int.TryParse(newca[2], out npppp);
+            // 版本依序比較
+            var o = new Version(omain, osub);
+            var n = new Version(nmain, nsub, npppp);
             Console.WriteLine("ISP = {0}-{1}-{2}", nmain, nsub, npppp);
             var result2 = false;
             if (old[1] == "311")
             {
                 //310->110 02.12 old
-                if (omain >= 12 && osub >= 12)
+                if (o >= new Version(12, 12))
                 {
                     result2 = true;
                     switch (tagRrev)
                     {
                         case "0100":
-                            if (nmain >= 1 && nsub >= 4 && npppp >= 2)
+                            if (n >= new Version(1, 4, 2))
                                 result2 = false;
                             break;
 
                         case "0200":
-                            if (nmain >= 1 && nsub >= 6 && npppp >= 4)
+                            if (n >= new Version(1, 6, 4))
                                 result2 = false;
                             break;
 
                         case "0300":
-                            if (nmain >= 1 && nsub >= 6 && npppp >= 0)
+                            if (n >= new Version(1, 6, 0))
                                 result2 = false;
                             break;
 
                         case "0310":
-                            if (nmain >= 1 && nsub >= 6 && npppp >= 2)
+                            if (n >= new Version(1, 6, 2))
                                 result2 = false;
                             break;
 
                         case "0500":
-                            if (nmain >= 1 && nsub >= 7 && npppp >= 0)
+                            if (n >= new Version(1, 7, 0))
                                 result2 = false;
                             break;
 
                         case "0510":
-                            if (nmain >= 1 && nsub >= 7 && npppp >= 0)
+                            if (n >= new Version(1, 7, 0))
                                 result2 = false;
                             break;
 
@@ -151,38 +156,38 @@ namespace EVVADEX.FUNC
                     }
                 }
                 //310->110 01.10 old
-                if (omain >= 13 && osub >= 10)
+                if (o >= new Version(13, 10))
                 {
                     result2 = true;
                     switch (tagRrev)
                     {
                         case "0100":
-                            if (nmain >= 1 && nsub >= 6 && npppp >= 0)
+                            if (n >= new Version(1, 6, 0))
                                 result2 = false;
                             break;
 
                         case "0200":
-                            if (nmain >= 1 && nsub >= 7 && npppp >= 0)
+                            if (n >= new Version(1, 7, 0))
                                 result2 = false;
                             break;
 
                         case "0300":
-                            if (nmain >= 1 && nsub >= 7 && npppp >= 1)
+                            if (n >= new Version(1, 7, 1))
                                 result2 = false;
                             break;
 
                         case "0310":
-                            if (nmain >= 1 && nsub >= 7 && npppp >= 0)
+                            if (n >= new Version(1, 7, 0))
                                 result2 = false;
                             break;
 
                         case "0500":
-                            if (nmain >= 1 && nsub >= 8 && npppp >= 0)
+                            if (n >= new Version(1, 8, 0))
                                 result2 = false;
                             break;
 
                         case "0510":
-                            if (nmain >= 1 && nsub >= 8 && npppp >= 0)
+                            if (n >= new Version(1, 8, 0))
                                 result2 = false;
                             break;
 
@@ -196,23 +201,23 @@ namespace EVVADEX.FUNC
             {
                 //500
                 //500->210 09.45 old
-                if (omain >= 9 && osub >= 45)
+                if (o >= new Version(9, 45))
                 {
                     result2 = true;
                     switch (tagRrev)
                     {
                         case "0221":
-                            if (nmain >= 1 && nsub >= 3 && npppp >= 7)
+                            if (n >= new Version(1, 3, 7))
                                 result2 = false;
                             break;
 
                         case "0331":
-                            if (nmain >= 1 && nsub >= 2 && npppp >= 2)
+                            if (n >= new Version(1, 2, 2))
                                 result2 = false;
                             break;
 
                         case "0521":
-                            if (nmain >= 2 && nsub >= 1 && npppp >= 12)
+                            if (n >= new Version(2, 1, 12))
                                 result2 = false;
                             break;
 
@@ -222,23 +227,23 @@ namespace EVVADEX.FUNC
                     }
                 }
                 //500->210 10.25 old
-                if (omain >= 10 && osub >= 25)
+                if (o >= new Version(10, 25))
                 {
                     result2 = true;
                     switch (tagRrev)
                     {
                         case "0221":
-                            if (nmain >= 1 && nsub >= 3 && npppp >= 7)
+                            if (n >= new Version(1, 3, 7))
                                 result2 = false;
                             break;
 
                         case "0331":
-                            if (nmain >= 1 && nsub >= 2 && npppp >= 2)
+                            if (n >= new Version(1, 2, 2))
                                 result2 = false;
                             break;
 
                         case "0521":
-                            if (nmain >= 2 && nsub >= 1 && npppp >= 12)
+                            if (n >= new Version(2, 1, 12))
                                 result2 = false;
                             break;
 
@@ -248,23 +253,23 @@ namespace EVVADEX.FUNC
                     }
                 }
                 //500->210 11.30 old
-                if (omain >= 11 && osub >= 30)
+                if (o >= new Version(11, 30))
                 {
                     result2 = true;
                     switch (tagRrev)
                     {
                         case "0221":
-                            if (nmain >= 1 && nsub >= 3 && npppp >= 7)
+                            if (n >= new Version(1, 3, 7))
                                 result2 = false;
                             break;
 
                         case "0331":
-                            if (nmain >= 1 && nsub >= 2 && npppp >= 2)
+                            if (n >= new Version(1, 2, 2))
                                 result2 = false;
                             break;
 
                         case "0521":
-                            if (nmain >= 2 && nsub >= 1 && npppp >= 16)
+                            if (n >= new Version(2, 1, 16))
                                 result2 = false;
                             break;
 
@@ -280,7 +285,8 @@ namespace EVVADEX.FUNC
 
         public static bool CHECK_NET_VER()
         {
-            using (var ndpKey = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, "").OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
+            using (var baseKey = Microsoft.Win32.RegistryKey.OpenRemoteBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, ""))
+            using (var ndpKey = baseKey.OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
             {
                 if (ndpKey == null)
                     return false;
@@ -290,7 +296,8 @@ namespace EVVADEX.FUNC
                     if (!versionKeyName.StartsWith("v"))
                         continue;
 
-                    Microsoft.Win32.RegistryKey versionKey = ndpKey.OpenSubKey(versionKeyName);
+                    using (Microsoft.Win32.RegistryKey versionKey = ndpKey.OpenSubKey(versionKeyName))
+                    {
                     if (versionKey == null)
                         continue;
 
@@ -315,7 +322,7 @@ namespace EVVADEX.FUNC
 
                     foreach (string subKeyName in versionKey.GetSubKeyNames())
                     {
-                        Microsoft.Win32.RegistryKey subKey = versionKey.OpenSubKey(subKeyName);
+                        using (Microsoft.Win32.RegistryKey subKey = versionKey.OpenSubKey(subKeyName))
                         if (subKey != null)
                         {
                             version = (string)subKey.GetValue("Version", "");
@@ -333,6 +340,7 @@ namespace EVVADEX.FUNC
                             else if (install == "1")
                                 Console.WriteLine("  " + subKeyName + "  " + version);
                         }
+                    }
                     }
                 }
             }

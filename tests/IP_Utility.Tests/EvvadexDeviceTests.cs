@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
@@ -41,6 +42,14 @@ public class EvvadexDeviceFixture : IDisposable
         CAMS.Add(NET + "93", PORT, "PT_DRIFT=6,0");
         CAMS.Add(NET + "94", PORT);
         CAMS.Add(NET + "95", PORT);
+        CAMS.Add(NET + "96", PORT);
+        // a camera whose SYSTEM_LOG fails
+        Device.Protocols["NO_SYSTEM_LOG"] = (d, r) => r.Query.EndsWith("&SYSTEM_LOG") ? "ERROR: SYSTEM_LOG\n" : Acti.Http(d, r);
+        CAMS.Add(NET + "97", PORT).Brand = "NO_SYSTEM_LOG";
+        // a PTZ camera without tours and moves
+        var PT = CAMS.Add(NET + "98", PORT);
+        PT.State.Remove("PTZ_TOUR_STATE");
+        PT.State.Remove("MOVE");
         CAMS.Start();
     }
 
@@ -139,6 +148,28 @@ public class EvvadexDeviceTests : IClassFixture<EvvadexDeviceFixture>
         Assert.False("A1D-311-V5.11.31-AC".IsNeedUpgIspAfterUpgFw(CN(H, IP(81))));
         Assert.Equal("ISP-U-0221-V1.03.06", CN(H, IP(81)).GET_ISP_LOOP(PLATFORM.A1));
         Assert.Null(CN(H, IP(81)).GET_ISP_LOOP(PLATFORM.V1_04));
+        // versions in order: ISP 1.04.00 is past 1.03.07; firmware 5.13.05 is past 5.12.12 (ISP 0100 needs 1.04.02)
+        CAMS[IP(96)]["ISP_FIRMWARE"] = "ISP-F-0221-V1.04.00";
+        Assert.False("A1D-500-V6.11.31-AC".IsNeedUpgIspAfterUpgFw(CN(H, IP(96))));
+        CAMS[IP(96)]["ISP_FIRMWARE"] = "ISP-F-0100-V1.03.00";
+        Assert.True("A1D-311-V5.13.05-AC".IsNeedUpgIspAfterUpgFw(CN(H, IP(96))));
+        // no ISP value, or a short one
+        CAMS[IP(96)]["ISP_FIRMWARE"] = "ISP-F-0221";
+        Assert.False("A1D-500-V6.11.31-AC".IsNeedUpgIspAfterUpgFw(CN(H, IP(96))));
+        lock (CAMS[IP(96)].State) CAMS[IP(96)].State.Remove("ISP_FIRMWARE");
+        Assert.False("A1D-500-V6.11.31-AC".IsNeedUpgIspAfterUpgFw(CN(H, IP(96))));
+    }
+
+    [Fact]
+    public void Upgrade_check_without_the_SYSTEM_LOG_finds_no_source()
+    {
+        var H = NEW_G();
+        var CK = typeof(FLOW_UPGRADE).GetMethod("CK_UPG_VERR", BindingFlags.NonPublic | BindingFlags.Static);
+        foreach (var CMD in new[] { UPGRADE_CMD.ISP_IMAGE, UPGRADE_CMD.BOOTLOADER })
+        {
+            var REQ = UPG(H, IP(97), CMD, UPGRADE_MODE.UPDATE, "unused");
+            Assert.Equal(STATUS.CHECK_SOURCE_NOT_FOUND, CK.Invoke(null, new object[] { "ISP-U-0221-V1.03.07", REQ, REQ.XCONNECT }));
+        }
     }
 
     [Fact]
@@ -190,11 +221,32 @@ public class EvvadexDeviceTests : IClassFixture<EvvadexDeviceFixture>
             var C = CN(H, IP(92));
             Assert.Equal(STATUS.PTZ_BURN_IN_OK, C.PTZ_BURN_IN_B9X(2));
             Assert.Equal(STATUS.PTZ_BURN_IN_OK, C.PTZ_BURN_IN_NON_B9X(2));
+            Assert.Equal("5,0", CAMS[IP(92)]["PTZ_PRESET_SET"]);   // presets 1 to 5 cleared
             Assert.Equal(STATUS.PTZ_SMOOTH_OK, C.PTZ_SMOOTH());
             Assert.Equal(STATUS.PTZ_SMOOTH_OK, C.PTZ_MOVE_ONLY_SMOOTH());
             Assert.Equal(STATUS.PTZ_MOVE_ONLY_BURN_IN_OK, C.PTZ_MOVE_ONLY_BURN_IN(20));
             Assert.Equal("ZOOM_AF", CAMS[IP(92)]["FOCUS"]);
             Assert.Equal(STATUS.PTZ_BURN_IN_NG, CN(H, IP(93)).PTZ_BURN_IN_B9X(2));   // 6 steps lost a move
+        }
+        finally { FUNC_WAIT.TIME_SCALE = 1; }
+    }
+
+    [Fact]
+    public void PTZ_flows_that_fail_midway_still_restore_the_camera()
+    {
+        var H = NEW_G();
+        FUNC_WAIT.TIME_SCALE = 0.001;
+        try
+        {
+            var C = CN(H, IP(98));
+            var FLOWS = new Func<STATUS>[] { () => C.PTZ_BURN_IN_B9X(2), () => C.PTZ_BURN_IN_NON_B9X(2), () => C.PTZ_SMOOTH(), () => C.PTZ_MOVE_ONLY_SMOOTH(), () => C.PTZ_MOVE_ONLY_BURN_IN(20) };
+            var NG = new[] { STATUS.SET_PTZ_TOUR_STATE_NG, STATUS.SET_PTZ_TOUR_STATE_NG, STATUS.SET_PTZ_TOUR_STATE_NG, STATUS.SET_PTZ_MOVE_NG, STATUS.SET_PTZ_MOVE_NG };
+            for (int i = 0; i < FLOWS.Length; i++)
+            {
+                Assert.Equal(NG[i], FLOWS[i]());
+                Assert.True(CAMS[IP(98)]["FOCUS"] == "ZOOM_AF", "flow " + i);   // auto focus again
+                Assert.True(i > 2 || CAMS[IP(98)]["PTZ_TOUR_SET"] == "1,0", "flow " + i);
+            }
         }
         finally { FUNC_WAIT.TIME_SCALE = 1; }
     }

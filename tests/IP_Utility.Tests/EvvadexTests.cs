@@ -6,6 +6,7 @@ using System.Threading;
 using Camera;
 using EVVADEX;
 using EVVADEX.FLOW;
+using EVVADEX.EXT;
 using EVVADEX.FORM;
 using EVVADEX.FUNC;
 using Xunit;
@@ -218,9 +219,20 @@ public class EvvadexTests : IClassFixture<EvvadexFixture>
         Assert.True("A1D-500-V6.08.12-AC".IsNeedUpgTwoTimes());
         Assert.False("A1D-500-V6.09.01-AC".IsNeedUpgTwoTimes());
         Assert.False("A1D-311-V5.08.12-AC".IsNeedUpgTwoTimes());
+        Assert.False("cfg.txt".IsNeedUpgTwoTimes());      // a short name, or the prefix alone
+        Assert.False("A1D-500-V6".IsNeedUpgTwoTimes());
         Assert.True(PLATFORM.V1_04.IsNeedUpgWaitTwoMin() && PLATFORM.V1_04.IsVX());
         Assert.False(PLATFORM.C.IsNeedUpgWaitTwoMin() || PLATFORM.C.IsCanAutoUpgrade());
         Assert.True(PLATFORM.AH1.IsCanAutoUpgrade() && PLATFORM.C.IsAMTK() && PLATFORM.UNKNOW.IsENR());
+    }
+
+    [Fact]
+    public void Reply_values_DIO_STATUS_without_a_value_and_the_384K_bitrate()
+    {
+        var D = FUNC_DATA.DIO_STATUS(new URL_RESULT { STATUS = URL_STATUS.OK, RESULT = "" });
+        Assert.Equal(0, D.DI + D.DO);
+        Assert.Equal("384K", VIDEO_MAX_BITRATE.K384.GetStringValue());
+        Assert.Equal("384K", VIDEO_BITRATE.K384.GetStringValue());
     }
 
     [Fact]

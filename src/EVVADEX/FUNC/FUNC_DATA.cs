@@ -121,7 +121,7 @@ namespace EVVADEX.FUNC
         // DIO_STATUS='0xOI' (DO 高4位, DI 低4位) 或 '0xDDDD,0xOOOO' (16 位)
         public static DIO_STATUS DIO_STATUS(URL_RESULT result)
         {
-            var V = GET_VALUE(result).Split(',').Select(x => Convert.ToInt32(x.Trim(), 16)).ToArray();
+            var V = GET_VALUE(result).Split(',').Select(x => x.Trim() == "" ? 0 : Convert.ToInt32(x.Trim(), 16)).ToArray();
             return V.Length > 1 ? new DIO_STATUS { DI = V[0], DO = V[1] } : new DIO_STATUS { DI = V[0] & 0x0F, DO = V[0] >> 4 };
         }
 

@@ -36,7 +36,8 @@ namespace EVVADEX.FUNC
                     using (RESP) using (SR) R.RESULT = SR.ReadToEnd();
                 else
                 {
-                    R.RESULT = SR.ReadLine() ?? string.Empty;
+                    try { R.RESULT = SR.ReadLine() ?? string.Empty; }
+                    catch (Exception) { RESP.Close(); throw; }
                     var HEX = FUNC_DATA.S2H(async.FILTER);
                     Task.Run(() =>
                     {

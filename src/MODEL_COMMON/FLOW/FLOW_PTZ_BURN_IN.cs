@@ -19,6 +19,9 @@ namespace EVVADEX.FLOW
             var result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "MANUAL");
             var status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_ZOOM_FOUCUS_NG);
             if (status != STATUS.OK) return status;
+            string ERROR_1ST_STEPS, ERROR_2ST_STEPS;
+            try   // 중간에 실패해도 복원
+            {
 
             result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.POSITION, "ABSOLUTE,0,0,5,5");
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_PTZ_POSITION_NG);
@@ -82,7 +85,7 @@ namespace EVVADEX.FLOW
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.GET_PT_ERROR_IN_STEPS_NG);
             if (status != STATUS.OK) return status;
 
-            var ERROR_1ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
+            ERROR_1ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
 
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.PTZ_BURN_IN_1ST_RESULT, ERROR_1ST_STEPS));
 
@@ -149,12 +152,16 @@ namespace EVVADEX.FLOW
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.GET_PT_ERROR_IN_STEPS_NG);
             if (status != STATUS.OK) return status;
 
-            var ERROR_2ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
+            ERROR_2ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
 
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.PTZ_BURN_IN_2ST_RESULT, ERROR_2ST_STEPS));
 
 
-            RESTORE_B9X(xConnect);
+            }
+            finally
+            {
+                RESTORE_B9X(xConnect);
+            }
 
             //오차가 허용 step을 벗어나면 NG
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.CHECKING));
@@ -190,6 +197,9 @@ namespace EVVADEX.FLOW
             var result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "MANUAL");
             var status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_ZOOM_FOUCUS_NG);
             if (status != STATUS.OK) return status;
+            string ERROR_1ST_STEPS, ERROR_2ST_STEPS;
+            try   // 중간에 실패해도 복원
+            {
 
             result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.POSITION, "ABSOLUTE,0,0,5,5");
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_PTZ_POSITION_NG);
@@ -301,7 +311,7 @@ namespace EVVADEX.FLOW
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.GET_PT_ERROR_IN_STEPS_NG);
             if (status != STATUS.OK) return status;
 
-            var ERROR_1ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
+            ERROR_1ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
 
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.PTZ_BURN_IN_1ST_RESULT, ERROR_1ST_STEPS));
 
@@ -414,12 +424,16 @@ namespace EVVADEX.FLOW
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.GET_PT_ERROR_IN_STEPS_NG);
             if (status != STATUS.OK) return status;
 
-            var ERROR_2ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
+            ERROR_2ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
 
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.PTZ_BURN_IN_2ST_RESULT, ERROR_2ST_STEPS));
 
 
-            RESTORE_NON_B9X(xConnect);
+            }
+            finally
+            {
+                RESTORE_NON_B9X(xConnect);
+            }
 
             //오차가 허용 step을 벗어나면 NG
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.CHECKING));
@@ -452,6 +466,9 @@ namespace EVVADEX.FLOW
             var result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "MANUAL");
             var status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_ZOOM_FOUCUS_NG);
             if (status != STATUS.OK) return status;
+            string ERROR_1ST_STEPS, ERROR_2ST_STEPS;
+            try   // 중간에 실패해도 복원
+            {
 
             result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.POSITION, "ABSOLUTE,0,0,5,5");
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_PTZ_POSITION_NG);
@@ -598,7 +615,7 @@ namespace EVVADEX.FLOW
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.GET_PT_ERROR_IN_STEPS_NG);
             if (status != STATUS.OK) return status;
 
-            var ERROR_1ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
+            ERROR_1ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
 
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.PTZ_SMOOTH_1ST_RESULT, ERROR_1ST_STEPS));
 
@@ -663,12 +680,16 @@ namespace EVVADEX.FLOW
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.GET_PT_ERROR_IN_STEPS_NG);
             if (status != STATUS.OK) return status;
 
-            var ERROR_2ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
+            ERROR_2ST_STEPS = EVVADEX.FUNC.FUNC_DATA.GET_VALUE(result);
 
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.PTZ_SMOOTH_2ST_RESULT, ERROR_2ST_STEPS));
 
 
-            RESTORE_SMOOTH(xConnect);
+            }
+            finally
+            {
+                RESTORE_SMOOTH(xConnect);
+            }
 
             //오차가 허용 step을 벗어나면 NG
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.CHECKING));
@@ -701,6 +722,8 @@ namespace EVVADEX.FLOW
             var result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "MANUAL");
             var status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_ZOOM_FOUCUS_NG);
             if (status != STATUS.OK) return status;
+            try   // 중간에 실패해도 AF 복귀
+            {
 
             // Camera HOME으로 이동
             result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.MOVE, "HOME");
@@ -754,8 +777,12 @@ namespace EVVADEX.FLOW
 
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.PTZ_SMOOTH_PRE_END));
 
-            //PTZ고정을 풀고 줌을 AF를 활성화 한다
-            result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "ZOOM_AF");
+            }
+            finally
+            {
+                //PTZ고정을 풀고 줌을 AF를 활성화 한다
+                result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "ZOOM_AF");
+            }
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_PTZ_FOCUS_NG);
 
             return status != STATUS.OK ? status : STATUS.PTZ_SMOOTH_OK;
@@ -774,6 +801,8 @@ namespace EVVADEX.FLOW
             var result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "MANUAL");
             var status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_ZOOM_FOUCUS_NG);
             if (status != STATUS.OK) return status;
+            try   // 중간에 실패해도 AF 복귀
+            {
 
             // Camera HOME으로 이동
             result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.MOVE, "HOME");
@@ -830,8 +859,12 @@ namespace EVVADEX.FLOW
 
             EVVADEX.FUNC.FUNC_OUTPUT.STATUS(G, new FILL_STATUS(UID, STATUS.PTZ_SMOOTH_PRE_END));
 
-            //PTZ고정을 풀고 줌을 AF를 활성화 한다
-            result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "ZOOM_AF");
+            }
+            finally
+            {
+                //PTZ고정을 풀고 줌을 AF를 활성화 한다
+                result = EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.FOCUS, "ZOOM_AF");
+            }
             status = EVVADEX.FUNC.FUNC_URL.CK_URL(result, STATUS.SET_PTZ_FOCUS_NG);
 
             return status != STATUS.OK ? status : STATUS.PTZ_MOVE_ONLY_BURN_IN_OK;
@@ -858,6 +891,7 @@ namespace EVVADEX.FLOW
             EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.PTZ_PRESET_SET, "2,0");
             EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.PTZ_PRESET_SET, "3,0");
             EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.PTZ_PRESET_SET, "4,0");
+            EVVADEX.FUNC.FUNC_URL.SEND_URL(xConnect, URL_CMD.PTZ_PRESET_SET, "5,0");
         }
 
         private static void RESTORE_SMOOTH(this CONNECT xConnect)

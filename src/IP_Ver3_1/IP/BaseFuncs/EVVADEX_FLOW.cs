@@ -398,6 +398,7 @@ namespace EVVADEX.FLOW
                 var urlResult2 = FUNC_URL.SEND_URL(xConnect, URL_CMD.SYSTEM_LOG);
                 var status = FUNC_URL.CK_URL(urlResult, STATUS.CHECK_SOURCE_NOT_FOUND);
                 if (status != STATUS.OK) return status;
+                if ((REQ.UPGRADE_CMD == UPGRADE_CMD.ISP_IMAGE || REQ.UPGRADE_CMD == UPGRADE_CMD.BOOTLOADER) && urlResult2.STATUS != URL_STATUS.OK) return STATUS.CHECK_SOURCE_NOT_FOUND;
                 SI = FUNC_DATA.SYSTEM_INFO(urlResult);
                 SL = FUNC_DATA.SYSTEM_LOG(urlResult2);
                 if (SI.MAC_ADDRESS == string.Empty) return STATUS.CHECK_SOURCE_NOT_FOUND; // 用來標記無法讀到原始資訊狀態
