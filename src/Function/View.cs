@@ -118,7 +118,7 @@ namespace IP_Utility.Function
 
                 lock (G.Lip)
                 {
-                    G.Lip.Add(device.Ip);
+                    G.Lip.Add(address.ToString());
                 }
             }
             CDataGridView.View.Sort(CDataGridView.View.Columns["DEVICE_NAME"], ListSortDirection.Ascending);

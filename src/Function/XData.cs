@@ -410,7 +410,7 @@ namespace IP_Utility.Function {
                     finalPath = fileInfo.FullName;
                 }
             } catch (Exception e) {
-                Console.WriteLine("例外事件", e.Message);
+                Console.WriteLine("例外事件 {0}", e.Message);
             }
 
             var result = fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
@@ -431,7 +431,7 @@ namespace IP_Utility.Function {
                     finalPath = fileInfo.FullName;
                 }
             } catch (Exception e) {
-                Console.WriteLine("例外事件", e.Message);
+                Console.WriteLine("例外事件 {0}", e.Message);
             }
 
             var result = fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
@@ -611,7 +611,7 @@ namespace IP_Utility.Function {
                                 networkConfig.DNS_SECONDARY = IPAddress.Parse(Str);
                             }
                             if (tmpLine.IndexOf("MAC", StringComparison.Ordinal) != -1)
-                                networkConfig.MAC = tmpLine.Replace("MAC=", "");
+                                networkConfig.MAC = tmpLine.Replace("MAC=", "").Replace("'", "");
                             if (tmpLine.IndexOf("LLIP", StringComparison.Ordinal) != -1)
                                 networkConfig.LLIP = IPAddress.Parse(tmpLine.Replace("LLIP=", "").Replace("'", ""));
                         }

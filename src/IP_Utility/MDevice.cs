@@ -63,30 +63,36 @@ namespace IP_Utility.Function
 
             Task.Factory.StartNew(() =>
             {
-                RowViewFormat o = new RowViewFormat
+                try
                 {
-                    Ip = fm.Ip.ToString(),
-                    Port = fm.Port
-                };
+                    RowViewFormat o = new RowViewFormat
+                    {
+                        Ip = fm.Ip.ToString(),
+                        Port = fm.Port
+                    };
 
-                int timeout = Convert.ToInt32(CTextBox.TimeOut.Text);
-                if (MDevice.ConnectCheck(fm.Ip, fm.Port, timeout))
-                {
-                    o.Status = CText.IDS_ST_MANUALADD_OK;
-                    o.Code = 31;
-                    GetDevice(o);
+                    int timeout = Convert.ToInt32(CTextBox.TimeOut.Text);
+                    if (MDevice.ConnectCheck(fm.Ip, fm.Port, timeout))
+                    {
+                        o.Status = CText.IDS_ST_MANUALADD_OK;
+                        o.Code = 31;
+                        GetDevice(o);
+                    }
+                    else
+                    {
+                        o.Status = CText.IDS_ST_MANUALADD_FAIL;
+                        o.Code = 32;
+                        lock (G.Lip)
+                            if (G.Lip.Contains(o.Ip)) Data.QUpdate(o.Ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_MANUALADD_FAIL, 32);
+                            else Data.RowAdd(o);
+                    }
                 }
-                else
+                catch (Exception ex) { SystemLog.Show(nameof(Add), ex.Message); }
+                finally
                 {
-                    o.Status = CText.IDS_ST_MANUALADD_FAIL;
-                    o.Code = 32;
-                    lock (G.Lip)
-                        if (G.Lip.Contains(o.Ip)) Data.QUpdate(o.Ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_MANUALADD_FAIL, 32);
-                        else Data.RowAdd(o);
+                    if (CForm.SimpleWait.InvokeRequired) CForm.SimpleWait.BeginInvoke((MethodInvoker)(() => CForm.SimpleWait.Close()));
+                    else CForm.SimpleWait.Close();
                 }
-
-                if (CForm.SimpleWait.InvokeRequired) CForm.SimpleWait.BeginInvoke((MethodInvoker)(() => CForm.SimpleWait.Close()));
-                else CForm.SimpleWait.Close();
             });
         }
 
@@ -521,12 +527,17 @@ namespace IP_Utility.Function
             };
 
             G.OnLoadManualDevice = true;
-            if (ConnectCheck(IPAddress.Parse(ip), port, 5))
+            try
             {
-                GetDevice(o);
+                if (ConnectCheck(IPAddress.Parse(ip), port, 5))
+                {
+                    GetDevice(o);
+                }
             }
-
-            G.OnLoadManualDevice = false;
+            finally
+            {
+                G.OnLoadManualDevice = false;
+            }
         }
 
         public static bool ConnectCheck(IPAddress ip, int port, int timeout)

@@ -12,11 +12,14 @@ namespace IP_Utility.Properties
         static readonly Color Blue = Color.FromArgb(20, 96, 178);
         static readonly Color LightBlue = Color.FromArgb(198, 218, 237);
 
+        static Icon icon;   //一個 handle 給所有視窗, 不再每次讀都建新的
+
         internal static Icon IP_Utility
         {
             get
             {
-                using (var b = Plain(32, 32, Blue)) return Icon.FromHandle(b.GetHicon());
+                if (icon == null) using (var b = Plain(32, 32, Blue)) icon = Icon.FromHandle(b.GetHicon());
+                return icon;
             }
         }
 

@@ -1,8 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
+using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Camera;
+using IP_Utility.Function;
 using IP_Utility.Parameter;
 using IP_Utility.XForm;
 using Xunit;
@@ -128,6 +132,34 @@ namespace IP_Utility.Tests
         }
 
         [Fact]
+        public void AddByIpWithTheTimeoutBoxEmptyClosesItsWaitBox()
+        {
+            OnSta(() =>
+            {
+                using (var f = Start(""))
+                {
+                    AddRemoveIp(Net + "9", FreePort());
+                    CTextBox.TimeOut.Text = "";
+                    WaitBoxClosed(() => Click(CPictureBox.Add), 5000);
+                    Assert.True(CForm.SimpleWait.IsDisposed, "the wait box left open");
+                }
+            });
+        }
+
+        [Fact]
+        public void DeviceAddedWhileAnotherJobReloadsItsDevicesIsSaved()
+        {
+            Task.Run(() => G.OnLoadManualDevice = true).Wait();     //an auto reload (GetDeviceForAuto) under way in another job
+            try
+            {
+                var o = new RowViewFormat { Ip = Net + "9", Port = 8080, Mac = "", Code = 31 };
+                typeof(MDevice).GetMethod("ShowDeviceInformation", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { o });
+                Assert.Contains(LoadSave.ManualDeviceList(), m => m.Ip.ToString() == Net + "9");
+            }
+            finally { G.OnLoadManualDevice = false; }
+        }
+
+        [Fact]
         public void RangeScanFindsTheDevicesOfTheRange()
         {
             using (var cams = new Cameras(Net + "1", SearchPort + 10))     //answers no search
@@ -154,6 +186,60 @@ namespace IP_Utility.Tests
                     }
                 });
             }
+        }
+
+        [Fact]
+        public void RangeScanCountsAcrossOctetsAndGoesWithTheTimeoutBoxEmpty()
+        {
+            OnSta(() =>
+            {
+                using (var x = new XScan())
+                {
+                    x.Show();
+                    CTextBox.SIp1.Text = "127"; CTextBox.SIp2.Text = "0"; CTextBox.SIp3.Text = "1"; CTextBox.SIp4.Text = "250";
+                    CTextBox.EIp1.Text = "127"; CTextBox.EIp2.Text = "0"; CTextBox.EIp3.Text = "2"; CTextBox.EIp4.Text = "5";
+                    CTextBox.SPort.Text = "80";
+                    Click(CPictureBox.MScanAdd);
+                    Assert.Equal(12, CDataGridView.XScan.Rows[0].Cells[XScan.XScanVCol.Qty].Value);
+
+                    CDataGridView.XScan.Rows[0].Cells[XScan.XScanVCol.Select].Value = false;
+                    x.Controls.Find("textBox_timeout", true)[0].Text = "";
+                    typeof(XScan).GetMethod("RunRankMain", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(x, null);
+                    Assert.True(CPictureBox.MScanGo.Visible);
+                    x.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void RangeScanPingsEachRowsOwnAddressesAndTakesAFailedPing()
+        {
+            var port = FreePort();
+            Action<string, string> rank = (a, z) => typeof(XScan).GetMethod("RankPing", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { new XScan.XScanRow { IpStart = Net + a, IpEnd = Net + z, Port = port, Qty = 1 } });
+            OnSta(() => { rank("2", "3"); rank("5", "5"); });
+            Assert.Equal(new[] { Net + "5" }, (System.Collections.Generic.IEnumerable<string>)typeof(XScan).GetField("IpsLevel1", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+
+            // a ping that ends in an error has no reply
+            var args = typeof(PingCompletedEventArgs).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0].GetParameters()
+                .Select(p => p.ParameterType == typeof(Exception) ? new PingException("failed") : p.ParameterType == typeof(bool) ? (object)false
+                    : p.ParameterType == typeof(object) ? new PingNeed { Ip = Net + "5", Port = port } : null).ToArray();
+            var e = (PingCompletedEventArgs)typeof(PingCompletedEventArgs).GetConstructors(BindingFlags.NonPublic | BindingFlags.Instance)[0].Invoke(args);
+            typeof(XScan).GetMethod("PingCompleted", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, e });
+        }
+
+        [Fact]
+        public void AnIpWrittenAnotherWayIsStillAConflict()
+        {
+            OnSta(() =>
+            {
+                using (var f = Start(""))
+                {
+                    Data.RowAdd(new RowViewFormat { Ip = Net + "05", Mac = "00:0F:7C:00:01:05", Platform = "00", Status = "", Code = 0 });
+                    Data.RowAdd(new RowViewFormat { Ip = Net + "5", Mac = "00:0F:7C:00:02:05", Platform = "00", Status = "", Code = 0 });
+                    Assert.Equal(new object[] { 0, 0x25 }, Rows.Select(r => r.Cells[VCol.Code].Value).OrderBy(c => c));
+                }
+            });
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using IP_Utility.Function;
 using IP_Utility.Parameter;
@@ -28,8 +29,10 @@ namespace IP_Utility.Tests
                     f.Show();
                     english = CButon.Reset.Text;
                     Assert.Equal(2, CComboBox.Language.SelectedIndex);
+                    Data.RowAdd(new RowViewFormat { Ip = "127.0.0.11", Mac = "C4:2F:90:00:00:11", Platform = "Hikvision", Status = "", Code = 0x2d });
                     CComboBox.Language.SelectedIndex = zhTw;
                     chinese = CButon.Reset.Text;
+                    Assert.Equal("未啟用", CDataGridView.View.Rows[0].Cells[VCol.Status].Value);     //an inactive device's status too
                 }
                 using (var f = new FormMain())
                 {
@@ -40,6 +43,54 @@ namespace IP_Utility.Tests
             });
             Assert.False(string.IsNullOrEmpty(english));
             Assert.NotEqual(english, chinese);
+        }
+
+        [Fact]
+        public void CommandLineListeningEndsWithItsInput()
+        {
+            Exception error = null;
+            EventHandler<UnobservedTaskExceptionEventArgs> unobserved = (s, e) => error = error ?? e.Exception.InnerException;
+            var stdin = Console.In;
+            TaskScheduler.UnobservedTaskException += unobserved;
+            try
+            {
+                Console.SetIn(new StringReader("help\n"));
+                CMD.Listen();
+                Thread.Sleep(500);
+                for (int i = 0; i < 3; i++) { GC.Collect(); GC.WaitForPendingFinalizers(); }
+                Assert.Null(error);
+            }
+            finally
+            {
+                TaskScheduler.UnobservedTaskException -= unobserved;
+                Console.SetIn(stdin);
+            }
+        }
+
+        [Fact]
+        public void LogFileIsWrittenFromEmptyAndShowGoesOnAfterItsSave()
+        {
+            var dir = Directory.CreateDirectory(Path(Guid.NewGuid().ToString("N"))).FullName;
+            var cwd = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = dir;
+                if (DateTime.Now.Second > 57) Thread.Sleep(3000);
+                var file = string.Format("LOGFILE_{0:MM_dd_HHmm}.TXT", DateTime.Now);    //24 h: a morning's log is not an evening's
+                File.WriteAllText(file, new string('x', 1000));     //an earlier log of that name
+                SystemLog.Record();
+                SystemLog.Show("Record", "logged");
+                SystemLog.Save();
+                SystemLog.Show("Saved", "on the console only");
+                var log = File.ReadAllText(file);
+                Assert.Contains("logged", log);
+                Assert.DoesNotContain("x", log);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

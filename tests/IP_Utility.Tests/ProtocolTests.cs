@@ -1,5 +1,8 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using Camera;
 using IP_Utility.Function;
@@ -55,6 +58,32 @@ namespace IP_Utility.Tests
             Assert.Equal(IPAddress.Parse("127.0.0.70"), s.WAN_IP);
             Assert.Equal(IPAddress.Parse("169.254.0.70"), s.LLIP);
             Assert.Equal(IPAddress.Any, s.DNS_SECONDARY);
+            Assert.Equal("000F7C000046", s.MAC);
+        }
+
+        [Fact]
+        public void ShortSearchReplyLeavesTheRestOfThePacketEmpty()
+        {
+            var p = (UdpPack.DevSearchResp2Pkt)UdpPack.BytesToStruct(Encoding.ASCII.GetBytes("ACTi"), new UdpPack.DevSearchResp2Pkt());
+            byte[] b = UdpPack.StructToBytes(p);
+            Assert.Equal("ACTi", Encoding.ASCII.GetString(b, 0, 4));
+            Assert.Equal(new byte[b.Length - 4], b.Skip(4).ToArray());
+        }
+
+        [Fact]
+        public void FirmwareFileSearchTellsWhyItsFolderCannotBeRead()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));   //no such folder
+            TextWriter stdout = Console.Out;
+            StringWriter console = new StringWriter();
+            Console.SetOut(console);
+            try
+            {
+                Assert.Equal(CText.IDS_ST_FINDFILE_FW, XData.GetLastFile(folder, "A1D", ".bin"));
+                Assert.Equal(CText.IDS_ST_FINDFILE_FW, XData.GetLastFirmwareFile(folder, "A1D-500-V6", "AC", ".upg"));
+            }
+            finally { Console.SetOut(stdout); }
+            Assert.Equal(2, console.ToString().Split('\n').Count(l => l.Contains(folder)));
         }
 
         [Fact]

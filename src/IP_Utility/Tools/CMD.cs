@@ -10,8 +10,9 @@ namespace IP_Utility.Function
         {
             Task.Factory.StartNew(() =>
             {
-                while (true)
-                    CheckCommandLine(Console.ReadLine());
+                string line;
+                while ((line = Console.ReadLine()) != null)     //輸入結束 (null) 即停
+                    CheckCommandLine(line);
             });
         }
 

@@ -151,7 +151,7 @@ namespace IP_Utility.Parameter
 
         public const int IDS_ST_URLSET_FAIL = 44;
 
-        public const int INACTIVE = 45;
+        public const int Hikvision_INACTIVE = 45;
         public const int NEW_CHANGE_SETTING_FAIL = 46;
     }
 

@@ -30,7 +30,8 @@ namespace IP_Utility.Parameter
         public static Dictionary<string, string> DDC_NonBrandName = new Dictionary<string, string>() { { "Q51", "SRB-9200" }, { "VMGB-102", "SRB-9400R" }, { "Q960", "SRB-9100" }, { "VMGB-200", "SRB-9300R" } };
 
         public static string CanIspUpgItem = string.Empty;              //Canon 韌體更新的Device
-        public static bool OnLoadManualDevice = false;                  //on「匯入設備」的事件
+        public static bool OnLoadManualDevice { get { return onLoadManualDevice.Value; } set { onLoadManualDevice.Value = value; } }    //on「匯入設備」的事件 (只在設定它的工作及其子工作中)
+        static readonly System.Threading.AsyncLocal<bool> onLoadManualDevice = new System.Threading.AsyncLocal<bool>();
         public static bool OnXScan = false;                             //on「XScan」的事件
         public static bool OnChangeIp = false;                          //on「裝置IP設定」的事件
         public static bool OnActiveDevice = false;                     //on「搜尋DDC/B10」的事件

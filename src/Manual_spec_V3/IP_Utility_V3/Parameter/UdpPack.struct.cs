@@ -12,11 +12,17 @@ namespace IP_Utility.Parameter
         {
             int size = Marshal.SizeOf(Struct);
             IntPtr buffer = Marshal.AllocHGlobal(size);
-            Marshal.StructureToPtr(Struct, buffer, true);
-            byte[] bytes = new byte[size];
-            Marshal.Copy(buffer, bytes, 0, size);
-            Marshal.FreeHGlobal(buffer);
-            return bytes;
+            try
+            {
+                Marshal.StructureToPtr(Struct, buffer, true);
+                byte[] bytes = new byte[size];
+                Marshal.Copy(buffer, bytes, 0, size);
+                return bytes;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
         }
 
         /// <summary>
@@ -24,6 +30,7 @@ namespace IP_Utility.Parameter
         /// </summary>        
         public static object BytesToStruct(byte[] bff, object Struct)
         {
+            Array.Resize(ref bff, Math.Max(bff.Length, Marshal.SizeOf(Struct)));    //短的封包: 其餘補 0
             IntPtr buffer = Marshal.AllocHGlobal(bff.Length);
             Marshal.Copy(bff, 0, buffer, bff.Length);
             object pkt_1 = Marshal.PtrToStructure(buffer, Struct.GetType());

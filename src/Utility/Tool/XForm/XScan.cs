@@ -168,7 +168,7 @@ namespace IP_Utility.XForm
         {
             G.OnXScan = true;
             CDataGridView.XScan.EndEdit();
-            TimeoutSec=Convert.ToInt32(textBox_timeout.Text);
+            if (int.TryParse(textBox_timeout.Text, out var t)) TimeoutSec = t;   //空白: 沿用上次的
             //清除舊值
             for (var i = 0; i < CDataGridView.XScan.Rows.Count; i++)
             {
@@ -247,7 +247,7 @@ namespace IP_Utility.XForm
 
             var sIpAdd = (sip[0] << 24) | (sip[1] << 16) | (sip[2] << 8) | sip[3]; //sIpAdd is the address of the starting IP //sIpAdd是開始使用的IP位址
             var eIpAdd = (eip[0] << 24) | (eip[1] << 16) | (eip[2] << 8) | eip[3]; //eIpAdd is the address of the IP at the end //eIpAdd是結束時使用的IP位址
-            
+            IpsLevel1.Clear();  //只 ping 這一列的範圍
             for (var ipw = sIpAdd; ipw <= eIpAdd; ipw++)
             {
                 var ip = string.Format("{0}.{1}.{2}.{3}",
@@ -282,8 +282,8 @@ namespace IP_Utility.XForm
             var pingOption = new PingOptions(32, true);
             using (var pingSender = new Ping())
             {
-                pingSender.SendAsync(IPAddress.Parse(info.Ip), TimeoutSec * 1000, buffer, pingOption, info);
                 pingSender.PingCompleted += PingCompleted;
+                pingSender.SendAsync(IPAddress.Parse(info.Ip), TimeoutSec * 1000, buffer, pingOption, info);
             }
         }
 
@@ -293,15 +293,16 @@ namespace IP_Utility.XForm
             var ip = p.Ip;
             var port = p.Port;
 
-            if (e.Reply.Status != IPStatus.Success)
+            if (e.Reply?.Status != IPStatus.Success)
             {
                 return;
             }
 
-            if (IpsLevel2.Contains(ip))
-            {
-                return;
-            }
+            lock (IpsLevel2)
+                if (IpsLevel2.Contains(ip))
+                {
+                    return;
+                }
 
             Console.WriteLine("Ping Ok ip {0}", ip);
 
@@ -310,13 +311,16 @@ namespace IP_Utility.XForm
                 return;
             }
 
-            if (IpsLevel3.Contains(ip))
+            lock (IpsLevel2)
             {
-                return;
-            }
+                if (IpsLevel3.Contains(ip))
+                {
+                    return;
+                }
 
-            IpsLevel2.Add(ip);
-            IpsLevel3.Add(ip);
+                IpsLevel2.Add(ip);
+                IpsLevel3.Add(ip);
+            }
             Console.WriteLine("Connect Ok ip {0}:{1}", ip, port);
             var i = new RowViewFormat
             {
@@ -351,7 +355,7 @@ namespace IP_Utility.XForm
             int.TryParse(CTextBox.SPort.Text, out var p);
 
 
-            var q = (in21 - in11) * 255 * 255 * 255 + (in22 - in12) * 255 * 255 + (in23 - in13) * 255 + (in24 - in14);
+            var q = (in21 - in11) * 256 * 256 * 256 + (in22 - in12) * 256 * 256 + (in23 - in13) * 256 + (in24 - in14);
           
             q += 1;//AB 為0 但尚有C 或 D
 
@@ -482,7 +486,7 @@ namespace IP_Utility.XForm
 
             if (!IPAddress.TryParse(input, out var x))
             {
-                MessageBox.Show(string.Format("Can't use {0}", x));
+                MessageBox.Show(string.Format("Can't use {0}", input));
                 return false;
             }
 

@@ -17,14 +17,15 @@ namespace IP_Utility.Function
             IsOnRecord = true;
             string logFormat = "LOGFILE_{0}.TXT";
             DateTime t_now = DateTime.Now;
-            string logFileName = String.Format(logFormat, t_now.ToString("MM_dd_hhmm"));
-            fStream = new FileStream(logFileName, FileMode.OpenOrCreate, FileAccess.Write);
+            string logFileName = String.Format(logFormat, t_now.ToString("MM_dd_HHmm"));
+            fStream = new FileStream(logFileName, FileMode.Create, FileAccess.Write);
             sWriter = new StreamWriter(fStream);
         }
 
         public static void Save()
         {
             if (!IsOnRecord) return;
+            IsOnRecord = false;
             sWriter.Close();
             fStream.Close();
         }
@@ -111,41 +112,45 @@ namespace IP_Utility.Function
                 {
                     if (versionKeyName.StartsWith("v"))
                     {
-                        RegistryKey versionKey = ndpKey.OpenSubKey(versionKeyName);
-                        String name = (string)versionKey.GetValue("Version", "");
-                        String sp = versionKey.GetValue("SP", "").ToString();
-                        String install = versionKey.GetValue("Install", "").ToString();
-                        if (install == "") //No install info; it must be in a child subkey
-                            Console.WriteLine(versionKeyName + "  " + name);
-                        else
+                        using (RegistryKey versionKey = ndpKey.OpenSubKey(versionKeyName))
                         {
-                            if (sp != "" && install == "1")
-                            {
-                                Console.WriteLine(versionKeyName + "  " + name + "  SP" + sp);
-                            }
-                        }
-                        if (name != "")
-                        {
-                            continue;
-                        }
-                        foreach (string subKeyName in versionKey.GetSubKeyNames())
-                        {
-                            RegistryKey subKey = versionKey.OpenSubKey(subKeyName);
-                            name = (string)subKey.GetValue("Version", "");
-                            if (name != "")
-                                sp = subKey.GetValue("SP", "").ToString();
-                            install = subKey.GetValue("Install", "").ToString();
+                            String name = (string)versionKey.GetValue("Version", "");
+                            String sp = versionKey.GetValue("SP", "").ToString();
+                            String install = versionKey.GetValue("Install", "").ToString();
                             if (install == "") //No install info; it must be in a child subkey
                                 Console.WriteLine(versionKeyName + "  " + name);
                             else
                             {
                                 if (sp != "" && install == "1")
                                 {
-                                    Console.WriteLine("  " + subKeyName + "  " + name + "  SP" + sp);
+                                    Console.WriteLine(versionKeyName + "  " + name + "  SP" + sp);
                                 }
-                                else if (install == "1")
+                            }
+                            if (name != "")
+                            {
+                                continue;
+                            }
+                            foreach (string subKeyName in versionKey.GetSubKeyNames())
+                            {
+                                using (RegistryKey subKey = versionKey.OpenSubKey(subKeyName))
                                 {
-                                    Console.WriteLine("  " + subKeyName + "  " + name);
+                                    name = (string)subKey.GetValue("Version", "");
+                                    if (name != "")
+                                        sp = subKey.GetValue("SP", "").ToString();
+                                    install = subKey.GetValue("Install", "").ToString();
+                                    if (install == "") //No install info; it must be in a child subkey
+                                        Console.WriteLine(versionKeyName + "  " + name);
+                                    else
+                                    {
+                                        if (sp != "" && install == "1")
+                                        {
+                                            Console.WriteLine("  " + subKeyName + "  " + name + "  SP" + sp);
+                                        }
+                                        else if (install == "1")
+                                        {
+                                            Console.WriteLine("  " + subKeyName + "  " + name);
+                                        }
+                                    }
                                 }
                             }
                         }
