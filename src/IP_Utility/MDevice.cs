@@ -496,7 +496,7 @@ namespace IP_Utility.Function
             if (passonly)
                 if (!o.Code.Equals(31)) return;
 
-            G.Mip.Add(o.Ip);
+            lock (G.Mip) G.Mip.Add(o.Ip);
 
             lock (G.Lmac)
             {
