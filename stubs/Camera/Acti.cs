@@ -23,7 +23,8 @@ namespace Camera
             new[] { "Unit Type", "UNIT_TYPE" }, new[] { "SERIAL_PORT", "SERIAL_PORTS" }, new[] { "DI", "DI" }, new[] { "DO", "DO" },
             new[] { "MAX_VIDEO_STREAMS", "MAX_VIDEO_STREAMS" }, new[] { "ENCODER_CAP", "ENCODER_CAP" },
             new[] { "VIDEO_RESOLUTION_CURRENT", "VIDEO_RESOLUTION_CURRENT" }, new[] { "ENCODER_CURRENT", "ENCODER_CURRENT" },
-            new[] { "VIDEO_FPS_CURRENT", "VIDEO_FPS_CURRENT" }, new[] { "AUDIO_IN_LEVEL_OPTION", "AUDIO_IN_LEVEL_OPTION" }
+            new[] { "VIDEO_FPS_CURRENT", "VIDEO_FPS_CURRENT" }, new[] { "AUDIO_IN_LEVEL_OPTION", "AUDIO_IN_LEVEL_OPTION" },
+            new[] { "ISP_GENERATION", "ISP_GENERATION" }   // only a device given one (ISP_GENERATION=C...)
         };
         static readonly string[][] SystemLog =
         {

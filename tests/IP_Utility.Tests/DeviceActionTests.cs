@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Camera;
 using IP_Utility.Function;
 using IP_Utility.Parameter;
+using IP_Utility.XForm;
 using Xunit;
 
 namespace IP_Utility.Tests
@@ -250,6 +253,191 @@ namespace IP_Utility.Tests
             Assert.Equal("1", a["AUTHEN_CONFIG"]);
             Assert.Equal("Ab&cd1234", a.Pwd);
             Assert.Equal("0", other["AUTHEN_CONFIG"]);
+        }
+
+        // devices that answer as some real ones do: slowly, dropping the line on a download, busy, a form field before the file's
+        static int newFirmwareChecks;
+
+        static DeviceActionTests()
+        {
+            Device.Protocols["Slow"] = (d, r) => { Thread.Sleep(1500); return Acti.Http(d, r); };
+            Device.Protocols["Drops"] = (d, r) =>
+            {
+                if (r.Query.EndsWith("CHECK_NEW_FIRMWARE")) Interlocked.Increment(ref newFirmwareChecks);
+                if (r.Query.EndsWith("FIRMWARE_NETWORK")) throw new IOException("line dropped");
+                return Acti.Http(d, r);
+            };
+            Device.Protocols["Busy"] = (d, r) => Reply.Send(r, 503, "text/plain", "Service Unavailable");
+            Device.Protocols["FieldFirst"] = (d, r) => "<html><body><form method=\"POST\" action=\"/cgi-bin/update?FIRMWARE_SAVE\" enctype=\"multipart/form-data\">" +
+                "<input type=\"hidden\" name=\"STEP\" value=\"\"><input type=\"FILE\" name=\"fw1234\" value=\"\"><input type=\"submit\" value=\"Upload\"></form></body></html>";
+        }
+
+        // the device list without the main window: one chosen row per device (ip, port, platform, firmware)
+        static void List(params string[][] rows)
+        {
+            var view = new DataGridView { AllowUserToAddRows = false };
+            foreach (var c in new[] { "DEVICE_SELECT", "DEVICE_WAN_IP", "DEVICE_PORT", "DEVICE_MAC_ADDRESS", "DEVICE_PLATFORM", "DEVICE_FIRMWARE_VERSION",
+                "DEVICE_PRODUCTION_ID", "DEVICE_SERVER_PORT", "DEVICE_GATEWAY", "DEVICE_SUBNETMASK", "DEVICE_STATUS_REPORT", "CMD_RETURN" })
+                view.Columns.Add(c, c);
+            foreach (var r in rows)
+                view.Rows.Add(true, r[0], int.Parse(r[1]), "00:0F:7C:22:00:" + r[0].Split('.')[3].PadLeft(2, '0'), r[2], r[3], "SN-" + r[0].Split('.')[3], "8000", "", "", "", 0);
+            CDataGridView.View = view;
+            Default.CUser = "admin";
+            Default.CPwd = "123456";
+        }
+
+        static int Code(string ip) => (int)Data.QGet(ip, "CMD_RETURN", true);
+
+        [Fact]
+        public void UploadKeyIsTheFileFieldsNameWhenAnotherFieldComesFirst()
+        {
+            var d = cams.Add(NET + 30, port);
+            d.Brand = "FieldFirst";
+            cams.Start();
+            var key = typeof(Update).GetMethod("GetKeyWorld", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { IPAddress.Parse(d.Ip), d.Port, "FIRMWARE" });
+            Assert.Equal("fw1234", key);
+        }
+
+        [Fact]
+        public void TwoPassUpgradeStopsAtAFailedFirstPass()
+        {
+            var d = cams.Add(NET + 31, port, "FIRMWARE_VERSION=A1D-500-V6.08.10-AC");
+            d.Pwd = "other";    // the first pass is refused
+            cams.Start();
+            List(new[] { d.Ip, d.Port.ToString(), "A", "A1D-500-V6.08.10-AC" });
+            var file = Path.Combine(tmp, "A1D-500-V6.08.10-AC.upg");
+            File.WriteAllText(file, "fw");
+            var two = Task.Run(() => Update.NeedUpg2Times(new Upgrade { Ip = IPAddress.Parse(d.Ip), Port = d.Port, File = file, Cmd = "FIRMWARE" }));
+            Assert.True(two.Wait(20000), "waited for a reboot that was not coming");
+            Assert.True(two.Result);
+            Assert.Equal((int)CReturn.DEVICE_UPG_FAIL, Code(d.Ip));
+        }
+
+        [Fact]
+        public void UpgradeOfADeviceWithoutFullFirmwareVersionIsNotSupportedOrOfAnotherModel()
+        {
+            var ip = NET + 32;
+            List(new[] { ip, "80", "A", "" });
+            try
+            {
+                G.CanIspUpgItem = "ISP Image";    // a chosen device takes ISP images: the newest firmware of each is checked first
+                CForm.Update = new Form();
+                Upgrade.Go(new Upgrade { File = string.Empty, Folder = tmp, Auto = true });
+                Until(() => Code(ip) == (int)CReturn.NOT_SUPPORT, 10);
+                G.CanIspUpgItem = string.Empty;
+                var file = Path.Combine(tmp, "A1D-500-V6.11.40-AC.upg");
+                File.WriteAllText(file, "fw");
+                CForm.Update = new Form();
+                Upgrade.Go(new Upgrade { File = file });
+                Until(() => Code(ip) == (int)CReturn.FILE_MODEL_DIFF, 10);
+            }
+            finally { G.CanIspUpgItem = string.Empty; }
+        }
+
+        [Fact]
+        public void IspImageIsOfferedWhenASlowDeviceTakesThem()
+        {
+            var d = cams.Add(NET + 33, port, "ISP_GENERATION='C2'");
+            d.Brand = "Slow";    // answers after 1.5 s
+            cams.Start();
+            List(new[] { d.Ip, d.Port.ToString(), "A", d["FIRMWARE_VERSION"] });
+            G.CanIspUpgItem = string.Empty;
+            try
+            {
+                Upgrade.CanUpgType();
+                Assert.Equal("ISP Image", G.CanIspUpgItem);
+            }
+            finally { G.CanIspUpgItem = string.Empty; }
+        }
+
+        [Fact]
+        public void DownloadCenterAsksOnceAndReportsADroppedDownload()
+        {
+            var d = cams.Add(NET + 34, port, "NEW_FIRMWARE=A1D-500-V6.11.40-AC");
+            d.Brand = "Drops";
+            cams.Start();
+            List(new[] { d.Ip, d.Port.ToString(), "05", d["FIRMWARE_VERSION"] });
+            CForm.Update = new Form();
+            newFirmwareChecks = 0;
+            Upgrade.GoDownLoaderCenter();
+            Until(() => Code(d.Ip) == (int)CReturn.DOWNLOAD_CENTER_DOWNLOAD_FAIL, 15);
+            Assert.Equal(1, newFirmwareChecks);
+        }
+
+        [Fact]
+        public void FirmwareConfirmWithoutPathStaysOnTheChoice()
+        {
+            List();
+            ProgramDir.OnSta(() =>
+            {
+                using (var f = new FirmwareUpdate())
+                {
+                    f.Show();
+                    var confirm = typeof(FirmwareUpdate).GetMethod("Confirm_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                    foreach (var choice in new[] { "radioButton_ManualSelect", "radioButton_AutoSelect" })
+                    {
+                        C<RadioButton>(f, choice).Checked = true;
+                        C<TextBox>(f, "textBox1").Text = "";
+                        confirm.Invoke(f, new object[] { null, EventArgs.Empty });
+                        Assert.True(C<TableLayoutPanel>(f, "tableLayoutPanel1").Visible);    // not the waiting view
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void SaveRebootReportsDevicesThatFailAndCloses()
+        {
+            var acti = cams.Add(NET + 35, port);    // not the ISAPI answer a Hikvision device gives
+            cams.Start();
+            List(new[] { acti.Ip, acti.Port.ToString(), "Hikvision", "" }, new[] { NET + 36, port.ToString(), "UniView_IPC", "" });   // nothing at .36
+            ProgramDir.OnSta(() =>
+            {
+                var f = new SaveReboot();
+                CForm.SaveReboot = f;
+                f.Show();
+                Click(CPictureBox.SaveRebootConfirm);
+                Assert.Equal(CText.IDS_PP_WAITING, C<Label>(f, "label1").Text);
+                Until(() => f.IsDisposed, 30);
+            });
+            Assert.Equal(34, Code(acti.Ip));
+            Assert.Equal(34, Code(NET + 36));
+        }
+
+        [Fact]
+        public void TroubleShootingReportsAnUnreachableDeviceAndAFolderItCannotWrite()
+        {
+            var a = cams.Add(NET + 37, port, "PLATFORM=AB");
+            cams.Start();
+            foreach (var folder in new[] { tmp, Path.Combine(tmp, "gone") })
+            {
+                List(new[] { a.Ip, a.Port.ToString(), "AB", "" }, new[] { NET + 38, port.ToString(), "AB", "" });   // nothing at .38
+                ProgramDir.OnSta(() =>
+                {
+                    var f = new TroubleShooting();
+                    CForm.DeBug = f;
+                    f.Show();
+                    C<TextBox>(f, "tbb_FolderPath").Text = folder;
+                    Click(CPictureBox.DeBugConfirm);
+                    Until(() => f.IsDisposed, 30);
+                });
+                Assert.Equal(5, Code(NET + 38));
+            }
+            Assert.Equal(21, Code(a.Ip));    // could not write in the folder that is gone
+            Assert.Equal(2, Directory.GetFiles(tmp).Length);    // the reachable device's SR_ and BM_ only
+        }
+
+        [Fact]
+        public void ChangeIpReportsABusyUniviewDevice()
+        {
+            var d = cams.Add(NET + 39, port);
+            d.Brand = "Busy";
+            cams.Start();
+            List(new[] { d.Ip, d.Port.ToString(), "UniView_IPC", "" });
+            CForm.ChangeIp = new Form();
+            Default.ConnectType = 0;
+            IP_Utility.Function.ChangeIp.Run1();
+            Until(() => Code(d.Ip) == 5, 15);
         }
     }
 }

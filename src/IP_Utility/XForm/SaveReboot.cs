@@ -36,7 +36,7 @@ namespace IP_Utility.XForm
 		private void pictureBox3_Click(object sender, EventArgs e)
 		{
 			this.label1.Visible = true;
-			this.label1.Text = "The device will reboot. The process will take a few minutes.";
+			this.label1.Text = CText.IDS_PP_WAITING;
 			this.label2.Visible = false;
 			this.pictureBox1.Visible = true;
 			this.SaveRebootConfirm.Visible = false;
@@ -70,7 +70,7 @@ namespace IP_Utility.XForm
 							return;
 						}
 						Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_REBOOT, 34);
-						if (rebootResult.Msg.ToLower().Contains("NotAuthorized".ToLower()))
+						if ((rebootResult.Msg ?? "").ToLower().Contains("NotAuthorized".ToLower()))
 						{
 							Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
 							return;
@@ -104,10 +104,10 @@ namespace IP_Utility.XForm
 								}
 								return;
 							}
-							catch (WebException ex)
+							catch (Exception ex)
 							{
 								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_REBOOT, 34);
-								HttpWebResponse errorResponse = ex.Response as HttpWebResponse;
+								HttpWebResponse errorResponse = (ex as WebException)?.Response as HttpWebResponse;
 								if (errorResponse != null && errorResponse.StatusCode == HttpStatusCode.Unauthorized)
 								{
 									Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);

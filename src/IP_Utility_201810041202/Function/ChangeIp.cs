@@ -191,7 +191,7 @@ namespace IP_Utility.Function
                             {
                                 Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
                             }
-                            else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotFound)
+                            else
                             {
                                 Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
                             }
@@ -461,7 +461,7 @@ namespace IP_Utility.Function
                                     {
                                         Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
                                     }
-                                    else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotFound)
+                                    else
                                     {
                                         Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
                                     }
@@ -643,7 +643,7 @@ namespace IP_Utility.Function
                                    {
                                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
                                    }
-                                   else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotFound)
+                                   else
                                    {
                                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
                                    }

@@ -104,8 +104,13 @@ namespace IP_Utility.Function
                 return false;
             }
             Console.WriteLine("升級兩次 Key = {0} Ver = {1}", key, ver);
-            Update.Go(o);
+            int ret = Update.Go(o);
             string mac = (string)Data.QGet(o.Ip.ToString(), "DEVICE_MAC_ADDRESS", false);
+            if (ret != 22)
+            {
+                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, (int)CReturn.DEVICE_UPG_FAIL);
+                return true;
+            }
             Wait.Ping(mac, o.Ip.ToString(), false, true);
             Wait.Loop(120, mac);
             string status = (string)Data.QGet(mac, "DEVICE_STATUS_REPORT", false);
@@ -135,10 +140,10 @@ namespace IP_Utility.Function
                     return string.Empty;
                 }
 
-                int posend = htmlAll.IndexOf("value=\"\"", StringComparison.Ordinal);
+                int posend = htmlAll.IndexOf("value=\"\"", posstart, StringComparison.Ordinal);
                 if (posend == -1)
                 {
-                    posend = htmlAll.IndexOf("value", StringComparison.Ordinal);
+                    posend = htmlAll.IndexOf("value", posstart, StringComparison.Ordinal);
                 }
                 if (posend == -1)
                 {

@@ -41,6 +41,8 @@ namespace IP_Utility.Function
                     string fwpath = string.Empty;
                     if (o.File == string.Empty)
                     {
+                        if (!(fw.Length > 10))
+                            continue;
                         string fp = XData.GetLastFirmwareFile(o.Folder, fw.Substring(0, 10), fw.Substring(fw.Length - 2, 2), ".upg");
                         Console.WriteLine("GET LAST FILE = {0}", fp);
                         fwpath = FUNC_DATA.GetNameFormPath(fp);
@@ -299,7 +301,9 @@ namespace IP_Utility.Function
                                 }
                                 return;
                             }
-                            StreamReader read = CUrl.CHECK_NEW_FIRMWARE(ip, port);
+                            StreamReader read = src;
+                            read.BaseStream.Position = 0;
+                            read.DiscardBufferedData();
                             string NEW_FIRMWARE_COUNT = "0";
                             while (read.Peek() >= 0)
                             {
@@ -336,10 +340,11 @@ namespace IP_Utility.Function
                                     conn.Method = "GET";
                                     conn.Timeout = 30 * 60 * 1000;
                                     conn.KeepAlive = false;
-                                    WebResponse respon = conn.GetResponse();
-                                    Stream resStream = respon.GetResponseStream();
-                                    StreamReader reader = new StreamReader(resStream);
-                                    String req = reader.ReadToEnd();
+                                    String req;
+                                    using (WebResponse respon = conn.GetResponse())
+                                    using (Stream resStream = respon.GetResponseStream())
+                                    using (StreamReader reader = new StreamReader(resStream))
+                                        req = reader.ReadToEnd();
                                     Console.WriteLine(req);
                                     if (req.IndexOf("ERROR", StringComparison.Ordinal) != -1)
                                         Data.QUpdate(sip, CText.DEVICE_STATUS_REPORT, CText.NEW_DOWNLOAD_CENTER_DOWNLOAD_FAIL, (int)CReturn.DOWNLOAD_CENTER_DOWNLOAD_FAIL);
@@ -364,6 +369,7 @@ namespace IP_Utility.Function
                             }
                             catch (Exception)
                             {
+                                Data.QUpdate(sip, CText.DEVICE_STATUS_REPORT, CText.NEW_DOWNLOAD_CENTER_DOWNLOAD_FAIL, (int)CReturn.DOWNLOAD_CENTER_DOWNLOAD_FAIL);
                             }
                         }
                     });
@@ -385,7 +391,7 @@ namespace IP_Utility.Function
 
         static bool ChcekFwName(string oldfw, string newfw)
         {
-            if (!System.IO.File.Exists(newfw))
+            if (!System.IO.File.Exists(newfw) || oldfw.Length < 10)
             {
                 return false;
             }
@@ -594,7 +600,7 @@ namespace IP_Utility.Function
                          {
                              Data.QCheckSelect(sip, false);
                          }
-                     });
+                     }).Wait();
                  });
              Thread.Sleep(1000);
          });

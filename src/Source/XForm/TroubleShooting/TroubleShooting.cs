@@ -324,7 +324,9 @@ namespace IP_Utility.XForm
 
                 using (var sr = (StreamReader) CUrl.GET_BLACKBOX_MSG(ip, (int) port))
                 {
-                    CUrl.SaveFile(sr, SaveName(ip, path, "BM"));
+                    if (sr.Equals(StreamReader.Null)) { CUrl.UrlError(sip); return; }
+                    try { CUrl.SaveFile(sr, SaveName(ip, path, "BM")); }
+                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, 21); return; }
                 }
                 Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDOK, StatusReport.GetBB);
             });
@@ -342,7 +344,9 @@ namespace IP_Utility.XForm
 
                 using (var sr = (StreamReader) CUrl.SERVER_REPORT(ip, (int) port, -1, 1))
                 {
-                    CUrl.SaveFile(sr, SaveName(ip, path, "SR"));
+                    if (sr.Equals(StreamReader.Null)) { CUrl.UrlError(sip); return; }
+                    try { CUrl.SaveFile(sr, SaveName(ip, path, "SR")); }
+                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, 21); return; }
                 }
                 Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDOK, StatusReport.GetBB);
             });

@@ -70,6 +70,7 @@ namespace IP_Utility.XForm
             }
             else
             {
+                if (string.IsNullOrWhiteSpace(textBox1.Text)) return;
                 var filePath = new DirectoryInfo(textBox1.Text);
                 var upgvar = new Upgrade();
                 // manual switch
