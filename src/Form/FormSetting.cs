@@ -144,7 +144,7 @@ namespace IP_Utility.XForm
 				comboBox_page3_datamode1.Enabled      = true;
 				var index = comboBox_page3_datamode1.SelectedIndex == 0;
 				comboBox_page3_datarate1.Enabled      = index;
-				comboBox_page3_avgdatarate1.Enabled   = true;
+				comboBox_page3_avgdatarate1.Enabled   = index;
 				comboBox_page3_quality1.Enabled       = !index;
 				comboBox_page3_gop1.Enabled           = !index;
 			}

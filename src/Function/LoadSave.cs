@@ -194,6 +194,7 @@ namespace IP_Utility.Function
             if (x == null) return null;
             var s = ((string)x.Attribute("Saving")).Split(',');
             var d = ((string)x.Attribute("Date")).Split(',');
+            if (s[0] == "" || d[0] == "") return null;   //存的時候是 null: 不載入
             var i = 1;
             Func<int> next = () => int.Parse(s[i++]);
             Func<int, int> day = t => t == 1 ? next() % 7 : 0;   //星期日 = 7 => 0

@@ -357,12 +357,12 @@ namespace IP_Utility.Onvif
         }
 
         //设置时间
-        public static SystemDateAndTime SetSystemDateAndTime(string targeturl, SystemDateAndTime dateAndTime)
+        public static SystemDateAndTime SetSystemDateAndTime(string targeturl, SystemDateAndTime dateAndTime, DateTime devicetime)
         {
             SystemDateAndTime systemDateAndTime = new SystemDateAndTime();
 
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/SetSystemDateAndTime");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetSystemDateAndTimeXML(dateAndTime));
+            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetSystemDateAndTimeXML(dateAndTime, devicetime));
             if (!request.Contains("ERROR||"))
             {
 
@@ -393,7 +393,7 @@ namespace IP_Utility.Onvif
             string result = "";
             try
             {
-                byte[] b = System.Text.Encoding.ASCII.GetBytes(xml);
+                byte[] b = System.Text.Encoding.UTF8.GetBytes(xml);
                 deviceClient.ContentLength = b.Length;
                 using (Stream newStream = deviceClient.GetRequestStream())
                 {

@@ -59,9 +59,9 @@ namespace IP_Utility.Onvif
         public static string SetNetworkDefaultGatewayXML(global::IP_Utility.Onvif.NetworkInterfaces interfaces, DateTime deviceTime) =>
             Soap($"<tds:SetNetworkDefaultGateway><tds:IPv4Address>{interfaces.Defaultgateway}</tds:IPv4Address></tds:SetNetworkDefaultGateway>", deviceTime);
 
-        public static string SetSystemDateAndTimeXML(global::IP_Utility.Onvif.SystemDateAndTime dateAndTime) =>
+        public static string SetSystemDateAndTimeXML(global::IP_Utility.Onvif.SystemDateAndTime dateAndTime, DateTime deviceTime) =>
             Soap($"<tds:SetSystemDateAndTime><tds:DateTimeType>{dateAndTime.DateTimeType ?? "Manual"}</tds:DateTimeType><tds:DaylightSavings>{(dateAndTime.DaylightSavings ? "true" : "false")}</tds:DaylightSavings>"
-                + $"<tds:TimeZone><tt:TZ>{Esc(dateAndTime.TimeZone)}</tt:TZ></tds:TimeZone><tds:UTCDateTime>{TimeXml(dateAndTime.UTCDateTime)}</tds:UTCDateTime></tds:SetSystemDateAndTime>", dateAndTime.UTCDateTime);
+                + $"<tds:TimeZone><tt:TZ>{Esc(dateAndTime.TimeZone)}</tt:TZ></tds:TimeZone><tds:UTCDateTime>{TimeXml(dateAndTime.UTCDateTime)}</tds:UTCDateTime></tds:SetSystemDateAndTime>", deviceTime);
 
         public static int SubnetMaskToPrefixLength(string subnetMask) =>
             IPAddress.Parse(subnetMask).GetAddressBytes().Sum(b => Convert.ToString(b, 2).Count(c => c == '1'));

@@ -1,5 +1,6 @@
 // Stand-in for the IP cameras: a Hikvision camera.
-// ISAPI over HTTP with digest authentication (XML in http://www.std-cgi.com/ver20/XMLSchema), and SADP's XML on UDP:
+// ISAPI over HTTP with digest authentication (XML in http://www.std-cgi.com/ver20/XMLSchema, or the namespace of the firmware
+// in the device's XMLNS, e.g. http://www.isapi.org/ver20/XMLSchema), and SADP's XML on UDP:
 // <Probe><Uuid>u</Uuid><Types>inquiry|update|activate</Types>...</Probe> (as stubs/Sadp/sadp.c and the search send it)
 // => <ProbeMatch> with the device's values, or <ProbeMatch><Uuid>u</Uuid><Result>..</Result></ProbeMatch>.
 using System;
@@ -34,7 +35,7 @@ namespace Camera
         public static string Http(Device d, Request req)
         {
             if (!req.Path.StartsWith("/ISAPI/")) return Reply.Send(req, 404, "text/plain", "Not Found");
-            if (d["ACTIVATED"] != "true") return Reply.Send(req, 401, "application/xml", Status(req, 4, "Invalid Operation", "notActivated"));
+            if (d["ACTIVATED"] != "true") return Reply.Send(req, 401, "application/xml", Status(d, req, 4, "Invalid Operation", "notActivated"));
             if (!Reply.Digest(d, req)) return null;
             lock (d.State)
                 switch (req.Method + " " + req.Path.TrimEnd('/'))
@@ -42,45 +43,45 @@ namespace Camera
                     case "GET /ISAPI/System/deviceInfo":
                         return Xml(req, string.Format("<DeviceInfo version=\"2.0\" xmlns=\"{0}\"><deviceName>{1}</deviceName><model>{2}</model><serialNumber>{3}</serialNumber>"
                             + "<macAddress>{4}</macAddress><firmwareVersion>{5}</firmwareVersion><firmwareReleasedDate>{6}</firmwareReleasedDate><deviceType>IPCamera</deviceType></DeviceInfo>",
-                            Ns, d.State["DEVICE_NAME"], d.State["MODEL"], d.State["SERIAL"], d.State["MAC_ADDRESS"].ToLower(), d.State["FIRMWARE_VERSION"], d.State["FIRMWARE_DATE"]));
+                            d["XMLNS"] ?? Ns, d.State["DEVICE_NAME"], d.State["MODEL"], d.State["SERIAL"], d.State["MAC_ADDRESS"].ToLower(), d.State["FIRMWARE_VERSION"], d.State["FIRMWARE_DATE"]));
                     case "GET /ISAPI/System/Network/interfaces":
                         return Xml(req, string.Format("<NetworkInterfaceList version=\"2.0\" xmlns=\"{0}\"><NetworkInterface version=\"2.0\"><id>1</id><IPAddress version=\"2.0\"><ipVersion>v4</ipVersion>"
                             + "<addressingType>{1}</addressingType><ipAddress>{2}</ipAddress><subnetMask>{3}</subnetMask><DefaultGateway><ipAddress>{4}</ipAddress></DefaultGateway></IPAddress>"
                             + "<Link version=\"2.0\"><MACAddress>{5}</MACAddress></Link></NetworkInterface></NetworkInterfaceList>",
-                            Ns, d.State["WAN_TYPE"] == "1" ? "dynamic" : "static", d.Ip, d.State["WAN_NETMASK"], d.State["WAN_GATEWAY"], d.State["MAC_ADDRESS"].ToLower()));
+                            d["XMLNS"] ?? Ns, d.State["WAN_TYPE"] == "1" ? "dynamic" : "static", d.Ip, d.State["WAN_NETMASK"], d.State["WAN_GATEWAY"], d.State["MAC_ADDRESS"].ToLower()));
                     case "GET /ISAPI/Security/adminAccesses":
                         return Xml(req, string.Format("<AdminAccessProtocolList version=\"2.0\" xmlns=\"{0}\"><AdminAccessProtocol version=\"2.0\"><id>1</id><enabled>true</enabled><protocol>HTTP</protocol><portNo>{1}</portNo></AdminAccessProtocol>"
                             + "<AdminAccessProtocol version=\"2.0\"><id>3</id><enabled>true</enabled><protocol>DEV_MANAGE</protocol><portNo>{2}</portNo></AdminAccessProtocol></AdminAccessProtocolList>",
-                            Ns, d.Port, d.State["COMMAND_PORT"]));
+                            d["XMLNS"] ?? Ns, d.Port, d.State["COMMAND_PORT"]));
                     case "PUT /ISAPI/System/time":
                         var body = Encoding.UTF8.GetString(req.Body);
                         var mode = Tag(body, "timeMode");
                         DateTime t;
                         if (mode != "manual" && mode != "NTP" || mode == "manual" && !DateTime.TryParse(Tag(body, "localTime"), out t))
-                            return Reply.Send(req, 400, "application/xml", Status(req, 6, "Invalid Content", "badParameters"));
+                            return Reply.Send(req, 400, "application/xml", Status(d, req, 6, "Invalid Content", "badParameters"));
                         d.State["TIME_MODE"] = mode;
                         d.State["LOCAL_TIME"] = Tag(body, "localTime");
                         if (Tag(body, "timeZone") != "") d.State["TIME_ZONE"] = Tag(body, "timeZone");
-                        return Xml(req, Status(req, 1, "OK", "ok"));
+                        return Xml(req, Status(d, req, 1, "OK", "ok"));
                     case "PUT /ISAPI/System/reboot":
                         d.Reboot();
-                        return Xml(req, Status(req, 1, "OK", "ok"));
+                        return Xml(req, Status(d, req, 1, "OK", "ok"));
                     case "PUT /ISAPI/System/factoryReset":
                         var basic = Regex.IsMatch(req.Query, "(^|&)mode=basic(&|$)");
-                        if (!basic && !Regex.IsMatch(req.Query, "(^|&)mode=full(&|$)")) return Reply.Send(req, 400, "application/xml", Status(req, 6, "Invalid Content", "badParameters"));
+                        if (!basic && !Regex.IsMatch(req.Query, "(^|&)mode=full(&|$)")) return Reply.Send(req, 400, "application/xml", Status(d, req, 6, "Invalid Content", "badParameters"));
                         foreach (var f in d.Factory.Where(f => !Keep.Contains(f.Key) && !Net.Contains(f.Key))) d.Pending[f.Key] = f.Value;
                         d.Reboot();
-                        return Xml(req, Status(req, 7, "Reboot Required", "rebootRequired"));
+                        return Xml(req, Status(d, req, 7, "Reboot Required", "rebootRequired"));
                 }
-            return Reply.Send(req, 404, "application/xml", Status(req, 4, "Invalid Operation", "notSupport"));
+            return Reply.Send(req, 404, "application/xml", Status(d, req, 4, "Invalid Operation", "notSupport"));
         }
 
         static string Xml(Request req, string body) { return Reply.Send(req, 200, "application/xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + body); }
 
-        static string Status(Request req, int code, string text, string sub)
+        static string Status(Device d, Request req, int code, string text, string sub)
         {
             return string.Format("<ResponseStatus version=\"2.0\" xmlns=\"{0}\"><requestURL>{1}</requestURL><statusCode>{2}</statusCode><statusString>{3}</statusString><subStatusCode>{4}</subStatusCode></ResponseStatus>",
-                Ns, req.Path, code, text, sub);
+                d["XMLNS"] ?? Ns, req.Path, code, text, sub);
         }
 
         static string Tag(string xml, string name)

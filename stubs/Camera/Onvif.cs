@@ -97,12 +97,16 @@ namespace Camera
                 "<s:Fault><s:Code><s:Value>s:Sender</s:Value><s:Subcode><s:Value>{0}</s:Value></s:Subcode></s:Code><s:Reason><s:Text xml:lang=\"en\">{0}</s:Text></s:Reason></s:Fault>", code)));
         }
 
-        // UsernameToken: Password = Base64(SHA1(Nonce + Created + password))
+        // UsernameToken: Password = Base64(SHA1(Nonce + Created + password)), Created not stale
         static bool Authorized(Device d, XmlDocument doc)
         {
             Func<string, string> t = n => doc.GetElementsByTagName(n, "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd").Cast<XmlNode>().Select(x => x.InnerText).FirstOrDefault();
             var created = doc.GetElementsByTagName("Created", "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd").Cast<XmlNode>().Select(x => x.InnerText).FirstOrDefault();
+            DateTime at;
             if (t("Username") != d.User || t("Nonce") == null || created == null) return false;
+            // Created by the device's own clock (as set by SetSystemDateAndTime), within 5 minutes
+            if (!DateTime.TryParse(created, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out at)
+                || Math.Abs((at - DateTime.UtcNow.AddSeconds(double.Parse(d["TIME_OFFSET"], CultureInfo.InvariantCulture))).TotalMinutes) > 5) return false;
             using (var sha = SHA1.Create())
                 return Convert.ToBase64String(sha.ComputeHash(Convert.FromBase64String(t("Nonce")).Concat(Encoding.UTF8.GetBytes(created + d.Pwd)).ToArray())) == t("Password");
         }

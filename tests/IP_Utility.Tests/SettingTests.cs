@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Camera;
 using IP_Utility.Function;
+using IP_Utility.Onvif;
 using IP_Utility.Parameter;
 using IP_Utility.XForm;
 using Xunit;
@@ -146,7 +149,8 @@ namespace IP_Utility.Tests
             Zone(w, id);
         }
 
-        // a manual date: ISAPI, ONVIF and Android each take it, the recorder is not supported; with daylight saving ISAPI and ONVIF are not
+        // a manual date: ISAPI, ONVIF (its token dated by the device's clock) and Android each take it, the recorder is not supported;
+        // with daylight saving ISAPI and ONVIF are not; an ONVIF account beyond ASCII
         [Fact]
         public void DateTimeOnTheOtherBrands()
         {
@@ -172,6 +176,10 @@ namespace IP_Utility.Tests
             var offset = (new DateTime(2024, 3, 15, 4, 45, 0, DateTimeKind.Utc) - DateTime.UtcNow).TotalSeconds;
             Assert.InRange(double.Parse(cams[Uni]["TIME_OFFSET"], System.Globalization.CultureInfo.InvariantCulture), offset, offset + 120);
             Assert.Equal(new[] { "2024-03-15 13:45:00", "Asia/Tokyo" }, new[] { cams[And]["TIME"], cams[And]["TIME_ZONE"] });
+            var url = OnvifDeviceClient.Targeturl(Uni, "8080");
+            cams[Uni].User = Default.CUser = "管理者";
+            try { Assert.False(OnvifDeviceClient.GetScopes(url, OnvifDeviceClient.GetSystemDateAndTime(url).UTCDateTime).IsException); }
+            finally { Default.CUser = "admin"; }
         }
 
         [Fact]
@@ -206,7 +214,9 @@ namespace IP_Utility.Tests
                     .Select(k => a[k]).Concat(new[] { "TopLeft", "BottomRight" }.SelectMany(c => new[] { a["Area"][c]["X"], a["Area"][c]["Y"] }))));
                 Assert.Equal(new[] { "1,50,1,10,52,185,1614,2037", "1,70,1,10,0,0,9999,9999", "0,70,1,10,0,0,9999,5000" }, areas);
                 Assert.Equal("{\"Enable\":\"1\"}", u["MD_PLAN_STATUS"]);
-                // without a region to keep (reading it fails first on them): Hikvision is left alone, the recorder is not supported
+                // without a region to keep (reading it fails first on them): Hikvision is left alone, the recorder is not supported,
+                // the Uniview that is off fails
+                cams[Uni].Stop();
                 w = Open();
                 Click(C<PictureBox>(w, "pictureBox_page2_checkbox"));
                 C<RadioButton>(w, "radioButtonMontionAll3").Checked = true;
@@ -214,11 +224,19 @@ namespace IP_Utility.Tests
                 Apply(w);
                 Assert.Equal(new[] { "3", "33" }, Codes(Hik));
                 Assert.Contains(Enr + " 26 Not supported", reports);
+                Assert.Contains("46", Codes(Uni));
+                // a device with one region and no V2_VIDEO_RESOLUTION: region 2 to keep, region 3 the whole view; region 1 is sent
+                lock (cams[Other].State) foreach (var k in new[] { "MOTION_CONFIG2", "MOTION_CONFIG3", "AUTHEN_CONFIG" }) cams[Other].State.Remove(k);
+                typeof(SettingMotion).GetMethod("ACTiFunction", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new object[] { Other, new ListMotionFormat { Region2 = { Old = true }, Region3 = { AllV = true } } });
+                Assert.Equal("1,0,0,0,0,0,0,0,0", cams[Other]["MOTION_CONFIG1"]);
             }, Uni, Hik, Enr);
         }
 
         // one device without H265: it falls back to H264; the devices, one after another, each get the resolution chosen,
-        // also after the Hikvision (no MAX_VIDEO_STREAMS) before them
+        // also after the Hikvision (no MAX_VIDEO_STREAMS) before them; the variable mode leaves no average rate to choose;
+        // stream 1 sent as stream 0 (a device without MAX_VIDEO_STREAMS), an FPS the device does not list (the next one up),
+        // resolutions listed with spaces
         [Fact]
         public void VideoStreamAndAudio()
         {
@@ -231,16 +249,24 @@ namespace IP_Utility.Tests
                 {
                     var w = Open();
                     Click(C<PictureBox>(w, "pictureBox_page3_checkbox"));
+                    C<ComboBox>(w, "comboBox_page3_datamode1").SelectedIndex = 1;   // variable: quality and GOP
                     C<ComboBox>(w, "comboBox_page3_encoder1").Text = "H265";
+                    Assert.False(C<ComboBox>(w, "comboBox_page3_avgdatarate1").Enabled);
                     C<ComboBox>(w, "comboBox_page3_resolution1").Text = "720P";
                     C<ComboBox>(w, "comboBox_page3_fps1").SelectedIndex = 1;   // half the device's maximum
-                    C<ComboBox>(w, "comboBox_page3_datamode1").SelectedIndex = 1;   // variable: quality and GOP
                     C<ComboBox>(w, "comboBox_page3_quality1").Text = "MIDDLE";
                     C<ComboBox>(w, "comboBox_page3_gop1").Text = "4";
                     C<RadioButton>(w, "radioButton_page3_audio_e").Checked = true;
                     C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedIndex = 4;
                     Apply(w);
                     Assert.Equal(new[] { "3", "26", "33" }, Codes(Enr));   // the recorder: not supported, nothing sent
+
+                    Func<string, object[], object> call = (m, a) => typeof(SettingVideoAudio).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, a);
+                    call("SenVideoUrl", new object[] { IPAddress.Parse(Other), 8080, new VideoFormat { StreamNum = 0, Encoder = "H264", Resolution = "720P", Fps = "2",
+                        VideoMode = "MODE1", VideoBitRate = "UNLIMITED", VideoBitRateAvg = "2M", VideoQuality = "HIGH", VideoGop = 3 } });
+                    Assert.Equal(new[] { "N1280x720", "MODE1,5" }, new[] { "VIDEO_RESOLUTION_CURRENT", "VIDEO_FPS_CURRENT" }.Select(k => cams[Other][k].Split(';')[0]));
+                    cams[Other]["VIDEO_RESOLUTION_CAP"] = "N1920x1080, N1280x720, N640x480;N640x480, N320x240";
+                    Assert.Equal("N1280x720", call("GetResolution", new object[] { IPAddress.Parse(Other), 8080, "720P", 1 }));
                 }, Enr, Hik);
             }
             finally { Default.ParallelMax.MaxDegreeOfParallelism = parallel; }
@@ -303,7 +329,8 @@ namespace IP_Utility.Tests
             Assert.Equal("Lobby", cams[Other]["VIDEO_CAMERA_NAME"]);
         }
 
-        // the choices of pages 1-3 come back at the next opening: daylight saving still on, the GOP as chosen
+        // the choices of pages 1-3 come back at the next opening: the sync cycle, daylight saving still on, the GOP as chosen;
+        // a Hikvision answering in its firmware's namespace fails alone; a zone with a hyphen in its cities; the tab page's border
         [Fact]
         public void ChoicesAreBackAtTheNextOpening()
         {
@@ -312,6 +339,7 @@ namespace IP_Utility.Tests
                     var w = Open();
                     Click(C<PictureBox>(w, "pictureBox_page1_checkbox"));
                     C<TextBox>(w, "textBox_ip").Text = "127.0.0.1";
+                    C<ComboBox>(w, "comboBox_cycle").SelectedIndex = 3;
                         Click(C<PictureBox>(w, "pictureBox_page1_timesaving"));
                     C<ComboBox>(w, "comboBox_saving_e_mon").SelectedIndex = 10;
                     Click(C<PictureBox>(w, "pictureBox_page2_checkbox"));
@@ -328,6 +356,7 @@ namespace IP_Utility.Tests
 
                     w = Open();
                     Assert.Equal("127.0.0.1", C<TextBox>(w, "textBox_ip").Text);
+                    Assert.Equal(3, C<ComboBox>(w, "comboBox_cycle").SelectedIndex);
                     Assert.True(CStatus.TimeSaving);   // so Apply sends it on again
                     Assert.Equal(10, C<ComboBox>(w, "comboBox_saving_e_mon").SelectedIndex);
                     Assert.True(CStatus.Montion2 && C<RadioButton>(w, "radioButtonMontionC2").Checked);
@@ -339,16 +368,36 @@ namespace IP_Utility.Tests
                     Assert.Equal(5, C<ComboBox>(w, "radioButton_page3_audio_vol").SelectedItem);
 
                     // a manual date in a half-hour zone: the device takes it (MMdd0000yyyy), it is shown again as that date in that zone
+                    cams[Hik]["XMLNS"] = "http://www.isapi.org/ver20/XMLSchema";
+                    Data.QCheckSelect(Hik, true);
                     ManualDate(w, "Asia/Kolkata");
+                    Click(C<PictureBox>(w, "pictureBox_page1_timesaving"));   // off: ISAPI takes the date
+                    reports.Clear();
                     Apply(w);
                     Assert.Equal("1,031500002024,13:45:00,+05:30", cams[Chosen[0]]["DATE_CONFIG"]);
+                    Assert.Contains("30", Codes(Hik));
                     w = Open();
                     Assert.True(C<RadioButton>(w, "radioButtonTimeManual").Checked);
                     Assert.Equal(new DateTime(2024, 3, 15), C<DateTimePicker>(w, "dateTimePicker1").Value.Date);
                     Assert.Equal(new TimeSpan(13, 45, 0), C<DateTimePicker>(w, "dateTimePicker2").Value.TimeOfDay);
                     Assert.Equal("Asia/Kolkata", ((G.ComboboxItem)C<ComboBox>(w, "comboBox_zone").SelectedItem).Value.Id);
+                    var zone = C<ComboBox>(w, "comboBox_zone");
+                    const string kamchatka = "(UTC+12:00) Petropavlovsk-Kamchatsky - Old";
+                    zone.SelectedIndex = zone.Items.Add(new G.ComboboxItem { Text = kamchatka, Value = TimeZoneInfo.CreateCustomTimeZone("Kamchatka Standard Time", TimeSpan.FromHours(12), kamchatka, "PETT") });
+                    Assert.EndsWith(",+12", SettingDateTime.Load().Datecmd);
+
+                    var page = C<TabPage>(w, "tabPage1");
+                    using (var bmp = new Bitmap(100, 100))
+                    using (var g = Graphics.FromImage(bmp))
+                    {
+                        typeof(Setting).GetMethod("TabBoardColor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(w, new object[] { page, new PaintEventArgs(g, new Rectangle(10, 10, 50, 50)) });
+                        Assert.Equal(new[] { CColor.GyBule.ToArgb(), 0 }, new[] { bmp.GetPixel(0, 30).ToArgb(), bmp.GetPixel(10, 30).ToArgb() });
+                    }
                     w.Close();
             });
+            // the date and daylight saving saved empty (null): nothing to load
+            G.SettingXml = System.Xml.Linq.XElement.Parse("<SETTING><DATE_TIME Saving=\"\" Date=\"2,127.0.0.1,3600,+00\" Zone=\"\"/></SETTING>");
+            Assert.Null(LoadSave.LoadSetting1());
         }
     }
 }

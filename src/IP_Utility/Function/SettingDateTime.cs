@@ -123,7 +123,7 @@ namespace IP_Utility.Function
             var plus = tString.IndexOf("+", StringComparison.Ordinal);
             if (plus != -1)
                 zone = tString.Substring(plus, 6).Replace(":00", "");
-            var minus = tString.IndexOf("-", StringComparison.Ordinal);
+            var minus = tString.IndexOf("-", 0, 5, StringComparison.Ordinal);   //只看時差, 不看城市名
             if (minus != -1)
                 zone = tString.Substring(minus, 6).Replace(":00", "");
 
@@ -208,7 +208,8 @@ namespace IP_Utility.Function
                 {
                     if (!o.Onvifcmd.DaylightSavings)
                     {
-                        var ret = OnvifDeviceClient.SetSystemDateAndTime(OnvifDeviceClient.Targeturl(key, port.ToString()), o.Onvifcmd);
+                        var time = OnvifDeviceClient.GetSystemDateAndTime(OnvifDeviceClient.Targeturl(key, port.ToString()));   //設備的時間: 安全標頭的 Created
+                        var ret = OnvifDeviceClient.SetSystemDateAndTime(OnvifDeviceClient.Targeturl(key, port.ToString()), o.Onvifcmd, time.UTCDateTime);
                         if (ret.IsException)
                         {
                             Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
@@ -249,6 +250,10 @@ namespace IP_Utility.Function
                             {
                                 Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
                             }
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
                         }
                     }
                     else

@@ -110,7 +110,7 @@ namespace IP_Utility.XForm
                 {
                     var date = temp1.Tb.Split('.');
                     textBox_ip.Text = temp1.Tb;
-                    comboBox_cycle.Text = temp1.Tb;
+                    comboBox_cycle.SelectedIndex = Array.IndexOf(new[] { "300", "3600", "21600", "43200", "86400" }, temp1.Tc);
 
                     panel_timeserver.Visible = true;
                     comboBox_cycle.Visible = true;
@@ -514,8 +514,9 @@ namespace IP_Utility.XForm
 
         private void TabBoardColor(object sender, PaintEventArgs e)
         {
-            var tempPen = new Pen(CColor.GyBule, 1);
-            e.Graphics.DrawRectangle(tempPen, e.ClipRectangle.Left, e.ClipRectangle.Top, e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
+            var r = ((Control)sender).ClientRectangle;
+            using (var tempPen = new Pen(CColor.GyBule, 1))
+                e.Graphics.DrawRectangle(tempPen, r.Left, r.Top, r.Width - 1, r.Height - 1);
             OnPaint(e);
         }
     }

@@ -131,6 +131,8 @@ namespace IP_Utility.Function
                     Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
                 else if ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
                     Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                else
+                    Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_CHANGE_SETTING_FAIL, 46);
             }
             catch (Exception)
             {
@@ -160,6 +162,7 @@ namespace IP_Utility.Function
         {
             var ip = IPAddress.Parse(sip);
             var port = (int) Data.QGet(sip, "DEVICE_PORT", true);
+            o = JsonConvert.DeserializeObject<ListMotionFormat>(JsonConvert.SerializeObject(o));   //每台設備一份: 平行時不互相覆寫區域
 
 
             var startX = new List<int>();
@@ -192,6 +195,7 @@ namespace IP_Utility.Function
                         }
 
                         var g = getInfo.Split(',');
+                        if (g.Length < 6) continue;
                         int.TryParse(g[2], out var sx);
                         int.TryParse(g[3], out var sy);
                         int.TryParse(g[4], out var ex);
@@ -218,6 +222,7 @@ namespace IP_Utility.Function
                             Console.WriteLine(getInfo);
 
                             var g = getInfo.Replace("V2_VIDEO_RESOLUTION=", "").Replace("'", "").Split('x');
+                            if (g.Length < 2) continue;
                             int.TryParse(g[0], out width);
                             int.TryParse(g[1], out height);
                         }
@@ -233,10 +238,10 @@ namespace IP_Utility.Function
 
             if (o.Region1.Old)
             {
-                o.Region1.Sx = startX.ElementAt(0);
-                o.Region1.Sy = startY.ElementAt(0);
-                o.Region1.Ex = endX.ElementAt(0);
-                o.Region1.Ey = endY.ElementAt(0);
+                o.Region1.Sx = startX.ElementAtOrDefault(0);
+                o.Region1.Sy = startY.ElementAtOrDefault(0);
+                o.Region1.Ex = endX.ElementAtOrDefault(0);
+                o.Region1.Ey = endY.ElementAtOrDefault(0);
             }
 
             SendMotionURL(ip, port, 1, o.Region1);
@@ -251,10 +256,10 @@ namespace IP_Utility.Function
 
             if (o.Region2.Old)
             {
-                o.Region2.Sx = startX.ElementAt(1);
-                o.Region2.Sy = startY.ElementAt(1);
-                o.Region2.Ex = endX.ElementAt(1);
-                o.Region2.Ey = endY.ElementAt(1);
+                o.Region2.Sx = startX.ElementAtOrDefault(1);
+                o.Region2.Sy = startY.ElementAtOrDefault(1);
+                o.Region2.Ex = endX.ElementAtOrDefault(1);
+                o.Region2.Ey = endY.ElementAtOrDefault(1);
             }
 
             SendMotionURL(ip, port, 2, o.Region2);
@@ -269,10 +274,10 @@ namespace IP_Utility.Function
 
             if (o.Region3.Old)
             {
-                o.Region3.Sx = startX.ElementAt(2);
-                o.Region3.Sy = startY.ElementAt(2);
-                o.Region3.Ex = endX.ElementAt(2);
-                o.Region3.Ey = endY.ElementAt(2);
+                o.Region3.Sx = startX.ElementAtOrDefault(2);
+                o.Region3.Sy = startY.ElementAtOrDefault(2);
+                o.Region3.Ex = endX.ElementAtOrDefault(2);
+                o.Region3.Ey = endY.ElementAtOrDefault(2);
             }
 
             SendMotionURL(ip, port, 3, o.Region3);

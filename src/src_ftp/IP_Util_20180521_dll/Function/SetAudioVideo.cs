@@ -194,7 +194,7 @@ namespace IP_Utility.Function
             string[] fpsArray = val.Split(';');
             if(fpsArray.Length > x.StreamNum - 1)
             {
-                string value = fpsArray[x.StreamNum - 1];                
+                string value = fpsArray[Math.Max(x.StreamNum, 1) - 1];   //串流 0 (沒有多串流的設備) 用第一組                
 
                 int resFps = GetFps(x.Fps,value);
                 
@@ -282,7 +282,7 @@ namespace IP_Utility.Function
                         // VIDEO_RESOLUTION_CAP='N1920x1080, N1280x960, N1280x720', REJECT
                         var strip = lineTrim.Replace("VIDEO_RESOLUTION_CAP=", "").Replace("'", "");
                         Console.WriteLine("{0} =>{1}", ip, lineTrim);
-                        split = strip.Split(',');
+                        split = strip.Split(',').Select(s => s.Trim()).ToArray();
                         defaultRes = split[0];
                         HaveN = defaultRes.IndexOf("N", StringComparison.Ordinal) == -1 ? false : true;                        
 
@@ -371,7 +371,7 @@ namespace IP_Utility.Function
                 foreach (var fp in fpList)
                 {
                     int fpint = Convert.ToInt32(fp);
-                    if (fpint > max)
+                    if (int.TryParse(key, out var want) && fpint > want)   //不在清單上: 取下一個較大的
                     {
                         return fpint;
                     }
