@@ -225,11 +225,15 @@ namespace IP_Utility.Tests
                 Assert.Equal(new[] { "3", "33" }, Codes(Hik));
                 Assert.Contains(Enr + " 26 Not supported", reports);
                 Assert.Contains("46", Codes(Uni));
-                // a device with one region and no V2_VIDEO_RESOLUTION: region 2 to keep, region 3 the whole view; region 1 is sent
+                // a device with one region and no V2_VIDEO_RESOLUTION: region 2 to keep, region 3 the whole view; region 1 is sent;
+                // then off: its region to keep can't be read
+                Action<ListMotionFormat> acti = o => typeof(SettingMotion).GetMethod("ACTiFunction", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { Other, o });
                 lock (cams[Other].State) foreach (var k in new[] { "MOTION_CONFIG2", "MOTION_CONFIG3", "AUTHEN_CONFIG" }) cams[Other].State.Remove(k);
-                typeof(SettingMotion).GetMethod("ACTiFunction", BindingFlags.NonPublic | BindingFlags.Static)
-                    .Invoke(null, new object[] { Other, new ListMotionFormat { Region2 = { Old = true }, Region3 = { AllV = true } } });
+                acti(new ListMotionFormat { Region2 = { Old = true }, Region3 = { AllV = true } });
                 Assert.Equal("1,0,0,0,0,0,0,0,0", cams[Other]["MOTION_CONFIG1"]);
+                cams[Other].Stop();
+                acti(new ListMotionFormat { Region1 = { Old = true } });
+                Assert.Contains("5", Codes(Other));
             }, Uni, Hik, Enr);
         }
 

@@ -174,7 +174,10 @@ namespace IP_Utility.Function
                 using (var response = CUrl.MOTION_CONFIG(ip, port, null))
                 {
                     if (response.Equals(StreamReader.Null))
+                    {
+                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
                         return;
+                    }
 
                     while (response.Peek() >= 0)
                     {
