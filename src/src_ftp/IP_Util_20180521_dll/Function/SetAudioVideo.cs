@@ -194,7 +194,7 @@ namespace IP_Utility.Function
             string[] fpsArray = val.Split(';');
             if(fpsArray.Length > x.StreamNum - 1)
             {
-                string value = fpsArray[Math.Max(x.StreamNum, 1) - 1];   //串流 0 (沒有多串流的設備) 用第一組                
+                string value = fpsArray[Math.Max(x.StreamNum, 1) - 1];   //串流 0 (沒有多串流的設備) 用第一組
 
                 int resFps = GetFps(x.Fps,value);
                 
