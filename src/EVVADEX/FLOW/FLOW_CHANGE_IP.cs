@@ -33,14 +33,12 @@ namespace EVVADEX.FLOW
                 return STATUS.BOOT_ON_TM;
             if (REQ.WanType != 2)
                 return STATUS.CHANGE_IP_OK;
-            var GO_CONNECT = (UID)FUNC_DATA.CD_GET(H.UID_SCAN, REQ.MAC);
-            var GO_IP = GO_CONNECT.IP.ToString();
+            var GO_IP = FUNC_DATA.CD_GET(H.UID_SCAN, REQ.MAC).IP;
             STATUS =
                 GO_IP == REQ.WanIP
                 ? STATUS.CHANGE_IP_SUCCESS
                 : STATUS.CHANGE_IP_FAULT;
             return STATUS;
-
         }
 
         public static void CHANGE_IP_WITH_DHCP_RANGE
@@ -81,7 +79,7 @@ namespace EVVADEX.FLOW
                 STATUS = FUNC_WAIT.BOOT_ON(xUID);
                 if (!FUNC_DATA.IsBootOn(STATUS))
                     return STATUS.BOOT_ON_TM;
-                xUID = (UID)FUNC_DATA.CD_GET(H.UID_SCAN, xUID.MAC);
+                xUID = FUNC_DATA.CD_GET(H.UID_SCAN, xUID.MAC);
                 xConnect.Ip = xUID.IP;
                 FUNC_OUTPUT.STATUS(H, new FILL_STATUS(xUID, STATUS.CHECKING));
                 
@@ -119,7 +117,7 @@ namespace EVVADEX.FLOW
             STATUS = FUNC_WAIT.BOOT_ON(xUID);
             if (!FUNC_DATA.IsBootOn(STATUS))
                 return STATUS.BOOT_ON_TM;
-            xUID = (UID)FUNC_DATA.CD_GET(H.UID_SCAN, xUID.MAC);
+            xUID = FUNC_DATA.CD_GET(H.UID_SCAN, xUID.MAC);
             xConnect.Ip = xUID.IP;
             FUNC_OUTPUT.STATUS(H, new FILL_STATUS(xUID, STATUS.CHECKING));
 

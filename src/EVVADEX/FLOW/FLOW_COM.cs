@@ -45,7 +45,7 @@ namespace EVVADEX.FLOW
             if (STATUS != STATUS.SUCCESS)
                 return STATUS;
 
-            H.COM_STATUS.CD_KILL(xConnect.ToString());
+            H.COM_STATUS.CD_KILL(xConnect.Ip);
             var HEXSTRING = FUNC_DATA.S2H(REQ.SEND_TEXT);
             FUNC_OUTPUT.CONSOLE(H, String.Format("{0} orignal=> {1}  hexstring=> {2}", xConnect.Ip, REQ.SEND_TEXT, HEXSTRING));
             RESULT = xConnect.SEND_URL(URL_CMD.SERIAL_HEX, HEXSTRING);
@@ -55,7 +55,7 @@ namespace EVVADEX.FLOW
 
             FUNC_WAIT.DELAY(1000).Wait();
 
-            return (H.COM_STATUS.CD_FIND(xConnect.Ip.ToString()))
+            return (H.COM_STATUS.CD_FIND(xConnect.Ip))
                 ? STATUS.COM_ECHO_OK
                 : STATUS.COM_ECHO_NG;
         }

@@ -23,7 +23,7 @@ namespace EVVADEX.FLOW
             status = FUNC.FUNC_WAIT.BOOT_ON(uid);
             if (!FUNC.FUNC_DATA.IsBootOn(status)) return STATUS.BOOT_ON_TM;
 
-            uid = (UID)FUNC.FUNC_DATA.CD_GET(H.UID_SCAN, uid.MAC);
+            uid = FUNC.FUNC_DATA.CD_GET(H.UID_SCAN, uid.MAC);
             CN.Ip   = uid.IP;
             CN.Port = uid.PORT;
 
@@ -62,7 +62,7 @@ namespace EVVADEX.FLOW
             status = FUNC.FUNC_WAIT.BOOT_ON(uid);
             if (!FUNC.FUNC_DATA.IsBootOn(status)) return STATUS.BOOT_ON_TM;
 
-            uid = (UID)FUNC.FUNC_DATA.CD_GET(H.UID_SCAN, uid.MAC);
+            uid = FUNC.FUNC_DATA.CD_GET(H.UID_SCAN, uid.MAC);
 
             // 裝置開始確認!!!
             FUNC.FUNC_OUTPUT.STATUS(H, new FILL_STATUS(uid, STATUS.CHECKING));

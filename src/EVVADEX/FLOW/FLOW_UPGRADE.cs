@@ -53,7 +53,7 @@ namespace EVVADEX.FLOW
                     upgTemp = CONFIG_SET(xConnect, REQ.UPGRADE_MODE);
                     break;
                 case UPGRADE_CMD.ENR:
-                    var uid = (UID)FUNC_DATA.CD_GET(xG.UID_SCAN, xConnect.MAC);
+                    var uid = FUNC_DATA.CD_GET(xG.UID_SCAN, xConnect.MAC);
                     var oldFw = uid.FW;
                     if (oldFw != string.Empty && !REQ.NOT_CHECK && !FUNC_DATA.CK_UPG_FILE_FORMAT(name, oldFw)) return STATUS.FILE_FORMAT_NG;
                     upgTemp = FIRMWARE_ENR(xConnect, REQ.UPGRADE_MODE);
@@ -383,7 +383,7 @@ namespace EVVADEX.FLOW
             var xG = xConnect.H;
             if (REQ.UPGRADE_MODE == UPGRADE_MODE._80503736)
             {
-                var UID = (UID)FUNC_DATA.CD_GET(xG.UID_SCAN, xConnect.MAC);
+                var UID = FUNC_DATA.CD_GET(xG.UID_SCAN, xConnect.MAC);
                 if (UID.MAC == string.Empty) return STATUS.CHECK_SOURCE_NOT_FOUND;
                 xConnect.Ip = UID.IP;
                 xConnect.Port = UID.PORT;
@@ -416,7 +416,7 @@ namespace EVVADEX.FLOW
                 case UPGRADE_CMD.CONFIG_SET:
                     return STATUS.UPGRADE_OK;
                 case UPGRADE_CMD.ENR:
-                    var uid = (UID)FUNC_DATA.CD_GET(xG.UID_SCAN, xConnect.MAC);
+                    var uid = FUNC_DATA.CD_GET(xG.UID_SCAN, xConnect.MAC);
                     return  newfw == uid.FW ? STATUS.UPGRADE_OK : STATUS.UPGRADE_NG;
                 case UPGRADE_CMD.OEM:
                     return  STATUS.UPGRADE_OK;
