@@ -82,12 +82,12 @@ namespace EVVADEX.FUNC
         //ISP OLD > Firmware NEW
         public static bool IsNeedUpgIspAfterUpgFw(this string fw, CONNECT xConnect)
         {
-            var form = xConnect.H;
+            var H = xConnect.H;
             var old = fw.Split('-');
             if (old.Length < 3)
                 return false;
 
-            var oldbbb = old.ElementAt(2).Split('.');
+            var oldVer = old.ElementAt(2).Split('.');
             if (old[1] != "311" && old[1] != "500")
                 return false;
 
@@ -96,21 +96,21 @@ namespace EVVADEX.FUNC
                 return false;
 
             var newIsp = FUNC_DATA.SYSTEM_LOG(result).ISP_FIRMWARE;
-            FUNC_OUTPUT.CONSOLE(form, newIsp);
+            FUNC_OUTPUT.CONSOLE(H, newIsp);
             if (newIsp == null || newIsp.Split('-').Length < 4)
                 return false;
-            var newca = newIsp.Split('-').ElementAt(3).Split('.');
-            var tagRrev = newIsp.Split('-').ElementAt(2);
-            int omain, osub, nmain, nsub, npppp;
-            int.TryParse(oldbbb[1], out omain);
-            int.TryParse(oldbbb[2], out osub);
-            int.TryParse(newca[0].Replace("V", ""), out nmain);
-            int.TryParse(newca[1], out nsub);
-            int.TryParse(newca[2], out npppp);
+            var ispVer = newIsp.Split('-').ElementAt(3).Split('.');
+            var ispRev = newIsp.Split('-').ElementAt(2);
+            int omain, osub, nmain, nsub, npatch;
+            int.TryParse(oldVer[1], out omain);
+            int.TryParse(oldVer[2], out osub);
+            int.TryParse(ispVer[0].Replace("V", ""), out nmain);
+            int.TryParse(ispVer[1], out nsub);
+            int.TryParse(ispVer[2], out npatch);
             // 版本依序比較
             var o = new Version(omain, osub);
-            var n = new Version(nmain, nsub, npppp);
-            Console.WriteLine("ISP = {0}-{1}-{2}", nmain, nsub, npppp);
+            var n = new Version(nmain, nsub, npatch);
+            Console.WriteLine("ISP = {0}-{1}-{2}", nmain, nsub, npatch);
             var result2 = false;
             if (old[1] == "311")
             {
@@ -118,7 +118,7 @@ namespace EVVADEX.FUNC
                 if (o >= new Version(12, 12))
                 {
                     result2 = true;
-                    switch (tagRrev)
+                    switch (ispRev)
                     {
                         case "0100":
                             if (n >= new Version(1, 4, 2))
@@ -159,7 +159,7 @@ namespace EVVADEX.FUNC
                 if (o >= new Version(13, 10))
                 {
                     result2 = true;
-                    switch (tagRrev)
+                    switch (ispRev)
                     {
                         case "0100":
                             if (n >= new Version(1, 6, 0))
@@ -204,7 +204,7 @@ namespace EVVADEX.FUNC
                 if (o >= new Version(9, 45))
                 {
                     result2 = true;
-                    switch (tagRrev)
+                    switch (ispRev)
                     {
                         case "0221":
                             if (n >= new Version(1, 3, 7))
@@ -230,7 +230,7 @@ namespace EVVADEX.FUNC
                 if (o >= new Version(10, 25))
                 {
                     result2 = true;
-                    switch (tagRrev)
+                    switch (ispRev)
                     {
                         case "0221":
                             if (n >= new Version(1, 3, 7))
@@ -256,7 +256,7 @@ namespace EVVADEX.FUNC
                 if (o >= new Version(11, 30))
                 {
                     result2 = true;
-                    switch (tagRrev)
+                    switch (ispRev)
                     {
                         case "0221":
                             if (n >= new Version(1, 3, 7))
