@@ -85,9 +85,8 @@ namespace EVVADEX.FLOW {
         }
 
         static string GET_CMD(this OBJ_MD_EXCLUDE_REGIONS req) {
-            string RET = string.Format("{0},{1},{2},{3},{4}",
+            return string.Format("{0},{1},{2},{3},{4}",
                                         (int)req.ONOFF, req.TIMER, req.OBJX, req.OBJY, req.OBJTHD);
-            return RET;
         }
     }
 }
