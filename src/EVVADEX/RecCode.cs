@@ -199,7 +199,7 @@ namespace EVVADEX
         GET_VIDEO_FPS_CAP_NG,
         GET_VIDEO_RESOLUTION_CAP_NG,
 
-        // Upgrage
+        // Upgrade
         UPGRADE_OK,
         UPGRADE_NG,
         FILE_NOT_FOUND,
