@@ -66,7 +66,7 @@ namespace IP_Utility.Function
             if (sr.Equals(StreamReader.Null))
             {
                 ErrorMessage = CText.IDS_ST_TCP_FAIL;
-                Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                 return true;
             }
             while (sr.Peek() >= 0)
@@ -75,7 +75,7 @@ namespace IP_Utility.Function
                 if (line == null || line.IndexOf("ERROR", StringComparison.Ordinal) == -1) continue;
                 ErrorMessage = line.Trim(' ', '\r', '\n');
                 if (!BadAccout(line, ip.ToString()))
-                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_URLSET_FAIL, 44);
+                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_URLSET_FAIL, Code.IDS_ST_URLSET_FAIL);
                 return true;
             }
             ErrorMessage = string.Empty;
@@ -87,12 +87,12 @@ namespace IP_Utility.Function
         {
             if (line == null || (line.IndexOf("bad account", StringComparison.OrdinalIgnoreCase) == -1
                 && line.IndexOf("not authorized", StringComparison.OrdinalIgnoreCase) == -1)) return false;
-            Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+            Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
             return true;
         }
 
         // 連不到設備
-        public static void UrlError(string ip) => Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+        public static void UrlError(string ip) => Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
 
         public static void SaveFile(StreamReader sr, string path) => File.WriteAllText(path, sr.ReadToEnd());
 

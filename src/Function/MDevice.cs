@@ -75,15 +75,15 @@ namespace IP_Utility.Function
                     if (MDevice.ConnectCheck(fm.Ip, fm.Port, timeout))
                     {
                         o.Status = CText.IDS_ST_MANUALADD_OK;
-                        o.Code = 31;
+                        o.Code = Code.IDS_ST_MANUALADD_OK;
                         GetDevice(o);
                     }
                     else
                     {
                         o.Status = CText.IDS_ST_MANUALADD_FAIL;
-                        o.Code = 32;
+                        o.Code = Code.IDS_ST_MANUALADD_FAIL;
                         lock (G.Lip)
-                            if (G.Lip.Contains(o.Ip)) Data.QUpdate(o.Ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_MANUALADD_FAIL, 32);
+                            if (G.Lip.Contains(o.Ip)) Data.QUpdate(o.Ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_MANUALADD_FAIL, Code.IDS_ST_MANUALADD_FAIL);
                             else Data.RowAdd(o);
                     }
                 }
@@ -308,7 +308,7 @@ namespace IP_Utility.Function
                 RealFill(o);
             }
 
-            if (!o.Code.Equals(31)) return;
+            if (!o.Code.Equals(Code.IDS_ST_MANUALADD_OK)) return;
 
             if (G.OnLoadManualDevice) return;
 
@@ -331,7 +331,7 @@ namespace IP_Utility.Function
                 if (reader.Equals(StreamReader.Null))
                 {
                     o.Status = CText.IDS_ST_TCP_FAIL;
-                    o.Code = 5;
+                    o.Code = Code.IDS_ST_TCP_FAIL;
                 }
                 else
                 {
@@ -345,7 +345,7 @@ namespace IP_Utility.Function
                         if (CUrl.BadAccout(str, o.Ip))
                         {
                             o.Status = CText.IDS_ST_AUTH_FAIL;
-                            o.Code = 6;
+                            o.Code = Code.IDS_ST_AUTH_FAIL;
                             break;
                         }
 
@@ -364,7 +364,7 @@ namespace IP_Utility.Function
                 if (reader.Equals(StreamReader.Null))
                 {
                     o.Status = CText.IDS_ST_TCP_FAIL;
-                    o.Code = 5;
+                    o.Code = Code.IDS_ST_TCP_FAIL;
                 }
                 else
                 {
@@ -381,7 +381,7 @@ namespace IP_Utility.Function
                         if (CUrl.BadAccout(str, o.Ip))
                         {
                             o.Status = CText.IDS_ST_AUTH_FAIL;
-                            o.Code = 6;
+                            o.Code = Code.IDS_ST_AUTH_FAIL;
                             break;
                         }
 
@@ -406,7 +406,7 @@ namespace IP_Utility.Function
                     if (o.Platform.Equals("00") || o.Mac == string.Empty)
                     {
                         o.Status = CText.IDS_ST_MANUALADD_FAIL;
-                        o.Code = 32;
+                        o.Code = Code.IDS_ST_MANUALADD_FAIL;
                     }
                 }
             }
@@ -414,14 +414,14 @@ namespace IP_Utility.Function
 
         static void GetDeviceSystemInfo_ENR(RowViewFormat o)
         {
-            if (o.Code != 5) return;
+            if (o.Code != Code.IDS_ST_TCP_FAIL) return;
 
             using (StreamReader reader = CUrl.SYSTEM_INFO_ENR(IPAddress.Parse(o.Ip), o.Port, 1))
             {
                 if (reader.Equals(StreamReader.Null))
                 {
                     o.Status = CText.IDS_ST_TCP_FAIL;
-                    o.Code = 5;
+                    o.Code = Code.IDS_ST_TCP_FAIL;
 
                     return;
                 }
@@ -438,7 +438,7 @@ namespace IP_Utility.Function
                     {
                         SystemLog.Show(nameof(GetDeviceSystemInfo_ENR), ex.Message);
                         o.Status = CText.IDS_ST_MANUALADD_FAIL;
-                        o.Code = 32;
+                        o.Code = Code.IDS_ST_MANUALADD_FAIL;
 
                         return;
                     }
@@ -476,7 +476,7 @@ namespace IP_Utility.Function
                     SystemLog.Show(nameof(GetDeviceSystemInfo_ENR), ex.Message);
 
                     o.Status = CText.IDS_ST_MANUALADD_FAIL;
-                    o.Code = 32;
+                    o.Code = Code.IDS_ST_MANUALADD_FAIL;
 
                     return;
                 }
@@ -486,7 +486,7 @@ namespace IP_Utility.Function
             }
 
             o.Status = CText.IDS_ST_MANUALADD_OK;
-            o.Code = 31;
+            o.Code = Code.IDS_ST_MANUALADD_OK;
         }
 
         private static void RealFill(RowViewFormat o, bool passonly = false)
@@ -494,7 +494,7 @@ namespace IP_Utility.Function
             if (o.Mac == string.Empty) return;
 
             if (passonly)
-                if (!o.Code.Equals(31)) return;
+                if (!o.Code.Equals(Code.IDS_ST_MANUALADD_OK)) return;
 
             lock (G.Mip) G.Mip.Add(o.Ip);
 
@@ -523,7 +523,7 @@ namespace IP_Utility.Function
                 Ip = ip,
                 Port = port,
                 Status = CText.IDS_ST_MANUALADD_OK,
-                Code = 31
+                Code = Code.IDS_ST_MANUALADD_OK
             };
 
             G.OnLoadManualDevice = true;

@@ -200,7 +200,7 @@ namespace IP_Utility.Function
                     Ip = fm.Ip.ToString(),
                     Port = fm.Port,
                     Status = CText.IDS_ST_MANUALADD_OK,
-                    Code = 31
+                    Code = Code.IDS_ST_MANUALADD_OK
                 };
                 try
                 {

@@ -30,7 +30,7 @@ namespace IP_Utility.Function
             RowViewFormat device = (RowViewFormat)data;
 
             EndView();
-            foreach (DataGridViewRow r in CDataGridView.View.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["DEVICE_MAC_ADDRESS"].Value == device.Mac).Where(r => r.Cells["CMD_RETURN"].Value.Equals(11)))
+            foreach (DataGridViewRow r in CDataGridView.View.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["DEVICE_MAC_ADDRESS"].Value == device.Mac).Where(r => r.Cells["CMD_RETURN"].Value.Equals(Code.AutoUpdate)))
             {
                 r.DefaultCellStyle.ForeColor = Color.Black;
                 r.Cells["DEVICE_WAN_IP"].Value = device.Ip;
@@ -43,7 +43,7 @@ namespace IP_Utility.Function
                 r.Cells["DEVICE_STATUS_REPORT"].Value = device.Status;
                 r.Cells["DEVICE_STATUS_REPORT"].Style.ForeColor = GetColor(device.Code);
                 r.Cells["DEVICE_PORT"].Value = device.Port;
-                r.Cells["CMD_RETURN"].Value = 12;
+                r.Cells["CMD_RETURN"].Value = Code.AutoUpdateOk;
                 r.Cells["DEVICE_PLATFORM"].Value = device.Platform;
                 r.Cells["DEVICE_REAL_PRODUCTION_ID"].Value = device.Real_Sn ?? "";
                 r.Cells["DEVICE_SERVER_PORT"].Value = device.ServerPort;
@@ -101,17 +101,17 @@ namespace IP_Utility.Function
             {
                 row.DefaultCellStyle.ForeColor = Color.Gray;
                 row.Cells["DEVICE_STATUS_REPORT"].Value = CText.IDS_ST_IPCONFLICT;
-                row.Cells["CMD_RETURN"].Value = 0x25;
+                row.Cells["CMD_RETURN"].Value = Code.IDS_ST_IPCONFLICT;
             }
             else
             {
                 row.Cells["DEVICE_STATUS_REPORT"].Value = device.Status;
                 row.Cells["DEVICE_STATUS_REPORT"].Style.ForeColor = GetColor(device.Code);
                 row.Cells["CMD_RETURN"].Value = device.Code;
-                if (device.Code == 0x2d)
+                if (device.Code == Code.Hikvision_INACTIVE)
                 {
                     row.Cells["DEVICE_STATUS_REPORT"].Value = CText.Hikvision_INACTIVE;
-                    row.Cells["CMD_RETURN"].Value = 0x2d;
+                    row.Cells["CMD_RETURN"].Value = Code.Hikvision_INACTIVE;
                 }
 
                 AdvInfo.FillAdvInfo(device.Ip, device.Port, device.Platform, row);
@@ -307,57 +307,57 @@ namespace IP_Utility.Function
         {
             switch (code)
             {
-                case 0x2:
+                case Code.Ng:
                     return Color.Red;
-                case 0x5:
+                case Code.IDS_ST_TCP_FAIL:
                     return Color.Red;
-                case 0x6:
+                case Code.IDS_ST_AUTH_FAIL:
                     return Color.Red;
-                case 0x9:
+                case Code.UdpNgListen:
                     return Color.Red;
-                case 0xA:
+                case Code.UdpNgSend:
                     return Color.Red;
-                case 0xD:
+                case Code.IDS_ST_UPLOAD_TM:
                     return Color.Red;
-                case 0x13:
+                case Code.IDS_ST_FAIL_SETIP:
                     return Color.Red;
-                case 0x17:
+                case Code.IDS_ST_UPLOAD_FAIL:
                     return Color.Red;
-                case 0x15:
+                case Code.IDS_ST_FAIL:
                     return Color.Red;
-                case 0x1E:
+                case Code.IDS_ST_UPG_FAIL:
                     return Color.Red;
-                case 0x20:
+                case Code.IDS_ST_MANUALADD_FAIL:
                     return Color.Red;
-                case 0x22:
+                case Code.IDS_ST_FAIL_REBOOT:
                     return Color.Red;
-                case 0x2c:
+                case Code.IDS_ST_URLSET_FAIL:
                     return Color.Red;
-                case 0x19:
+                case Code.IDS_ST_FINDFILE_FW:
                     return Color.Gray;
-                case 0x24:
+                case Code.IDS_PP_VERSION:
                     return Color.Gray;
-                case 0x1a:
+                case Code.NEW_NOT_SUPPORT:
                     return Color.Gray;
-                case 0x27:
+                case Code.NEW_DOWNLOAD_CENTER_ERROR:
                     return Color.Gray;
-                case 0x25:
+                case Code.IDS_ST_IPCONFLICT:
                     return Color.Gray;
-                case 0x3:
+                case Code.IDS_ST_PROCESS:
                     return Color.Gray;
-                case 0x01:
+                case Code.Ok:
                     return Color.Gray;
-                case 0x04:
+                case Code.IDS_ST_UPGRADING:
                     return Color.Gray;
-                case 0x10:
+                case Code.PingOff:
                     return Color.Gray;
-                case 0x0F:
+                case Code.PingOn:
                     return Color.Gray;
-                case 0x0b:
+                case Code.AutoUpdate:
                     return Color.Gray;
-                case 0:
+                case Code.RowAdd:
                     return Color.Black;
-                case 0x2D:
+                case Code.Hikvision_INACTIVE:
                     return Color.Red;
                 default:
                     return Color.Green;

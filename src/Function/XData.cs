@@ -292,7 +292,7 @@ namespace IP_Utility.Function {
                         ServerPort = deviceInfo.dwPort,
                         Status = string.Empty,
                         Name = deviceInfo.szDevDesc.Trim(),
-                        Code = device_Status == 0 ? 0 : 45,
+                        Code = device_Status == 0 ? 0 : Code.Hikvision_INACTIVE,
                         Platform = "Hikvision"
                     };
                 }
@@ -324,7 +324,7 @@ namespace IP_Utility.Function {
                             ServerPort = ProbeMatch.CommandPort,
                             Status = string.Empty,
                             Name = modelName,
-                            Code = ProbeMatch.Activated ? 0 : 45,
+                            Code = ProbeMatch.Activated ? 0 : Code.Hikvision_INACTIVE,
                             Platform = "Hikvision"
                         };
                     }
@@ -352,7 +352,7 @@ namespace IP_Utility.Function {
                 Port = HexToInt(ByteToString(structure.PortHttp)),
                 Status = string.Empty,
                 Name = HexToString(ByteToString(structure.ModelName)),
-                Code = Convert.ToInt32(ByteToString(structure.cap)) == 0 ? 0 : 45,//8是User,Auto是0，如果是32就是密碼保護
+                Code = Convert.ToInt32(ByteToString(structure.cap)) == 0 ? 0 : Code.Hikvision_INACTIVE,//8是User,Auto是0，如果是32就是密碼保護
                 Platform = Platform(ByteToString(structure.Platform))
             };
             if (rowTmp.Mac.Length > 17) rowTmp.Mac = rowTmp.Mac.Substring(0, 17);

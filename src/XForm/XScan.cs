@@ -327,7 +327,7 @@ namespace IP_Utility.XForm
                 Ip = ip,
                 Port = port,
                 Status = CText.IDS_ST_MANUALADD_OK,
-                Code = 31
+                Code = Code.IDS_ST_MANUALADD_OK
             };
             var serializer = new JavaScriptSerializer();
             MDevice.GetDevice(serializer.Deserialize<RowViewFormat>(serializer.Serialize(i)));
