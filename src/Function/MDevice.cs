@@ -545,7 +545,7 @@ namespace IP_Utility.Function
             using (TcpClient client = new TcpClient())
             {
                 var result = client.BeginConnect(ip, port, null, null);
-                var success = result.AsyncWaitHandle;
+                var waitHandle = result.AsyncWaitHandle;
                 try
                 {
                     if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(timeout), false))
@@ -562,7 +562,7 @@ namespace IP_Utility.Function
                 }
                 finally
                 {
-                    success.Close();
+                    waitHandle.Close();
                 }
             }
         }

@@ -40,8 +40,6 @@ namespace IP_Utility.Function {
                 }
 
                 // return hexadecimal string
-                string hashValue = sBuilder.ToString();
-
                 return sBuilder.ToString();
             }
         }
@@ -114,11 +112,11 @@ namespace IP_Utility.Function {
             return result;
         }
 
-        public static byte[] Getbyte(byte[] srcbyte, ref int scrindex, int length) {
-            byte[] sresoult = new byte[length];
-            Array.Copy(srcbyte, scrindex, sresoult, 0, sresoult.Length);
-            scrindex = scrindex + length;
-            return (sresoult);
+        public static byte[] Getbyte(byte[] srcbyte, ref int srcindex, int length) {
+            byte[] result = new byte[length];
+            Array.Copy(srcbyte, srcindex, result, 0, result.Length);
+            srcindex = srcindex + length;
+            return result;
         }
 
         public static object UdpNexcomDataRevice(byte[] replyMsg) {
@@ -241,14 +239,11 @@ namespace IP_Utility.Function {
                                 {
                                     if (i <= 12)
                                     {
-                                        string text2 = macAddr.Substring(i, 2) + ":";
-                                        text += text2;
+                                        text += macAddr.Substring(i, 2) + ":";
                                     }
                                 }
 
                                 text = text.Substring(0, 17).ToUpper();
-                                var absoluteUri = uri.AbsoluteUri;
-                                var host = uri.Host;
                                 data = new RowViewFormat()
                                 {
                                     Ip = uri.Host,
@@ -277,7 +272,6 @@ namespace IP_Utility.Function {
                 var deviceInfo = data.struSadpDeviceInfo;
 
                 if (G.Hikvision_Device.Any(o => deviceInfo.szDevDesc.Trim().ToLower().StartsWith(o.ToLower()))) {
-                    var device_Status = deviceInfo.byActivated;
                     result = new RowViewFormat() {
                         Ip = deviceInfo.szIPv4Address,
                         Gateway = deviceInfo.szIPv4Gateway,
@@ -292,7 +286,7 @@ namespace IP_Utility.Function {
                         ServerPort = deviceInfo.dwPort,
                         Status = string.Empty,
                         Name = deviceInfo.szDevDesc.Trim(),
-                        Code = device_Status == 0 ? 0 : Code.Hikvision_INACTIVE,
+                        Code = deviceInfo.byActivated == 0 ? 0 : Code.Hikvision_INACTIVE,
                         Platform = "Hikvision"
                     };
                 }
@@ -413,8 +407,7 @@ namespace IP_Utility.Function {
                 Console.WriteLine("例外事件 {0}", e.Message);
             }
 
-            var result = fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
-            return result;
+            return fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
         }
 
         public static string GetLastFirmwareFile(string sourcpath, string rev_Head, string fw_ZALVAREL, string fileNameExtension) {
@@ -434,8 +427,7 @@ namespace IP_Utility.Function {
                 Console.WriteLine("例外事件 {0}", e.Message);
             }
 
-            var result = fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
-            return result;
+            return fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
         }
 
         public static byte[] FileToStream(string path) {
@@ -469,52 +461,52 @@ namespace IP_Utility.Function {
         }
 
         public static string PlatformBySysInfo(string platform, string ch = "1") {
-            string paltId;
+            string platformId;
             switch (platform) {
                 case "W":
-                    paltId = "01";
+                    platformId = "01";
                     break;
                 case "A":
-                    paltId = "02";
+                    platformId = "02";
                     break;
                 case "T":
-                    paltId = "03";
+                    platformId = "03";
                     break;
                 case "K":
-                    paltId = "04";
+                    platformId = "04";
                     break;
                 case "E":
                 case "D":
                 case "B":
                 case "I":
-                    paltId = "05";
+                    platformId = "05";
                     break;
                 case "AS":
-                    paltId = "06";
+                    platformId = "06";
                     break;
                 case "AB":
-                    paltId = "07";
+                    platformId = "07";
                     break;
                 case "V":
-                    paltId = ch != null && ch.Equals("1") ? "0A" : "0B";
+                    platformId = ch != null && ch.Equals("1") ? "0A" : "0B";
                     break;
                 case "V2":
-                    paltId = ch != null && ch.Equals("8") ? "0C" : "0D";
+                    platformId = ch != null && ch.Equals("8") ? "0C" : "0D";
                     break;
                 case "AB2L":
-                    paltId = "0E";
+                    platformId = "0E";
                     break;
                 case "C":
-                    paltId = "0F";
+                    platformId = "0F";
                     break;
                 case "AH1":
-                    paltId = "10";
+                    platformId = "10";
                     break;
                 default:
-                    paltId = "00";
+                    platformId = "00";
                     break;
             }
-            return paltId;
+            return platformId;
         }
 
         private static string Platform(string x) {

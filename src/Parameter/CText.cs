@@ -615,9 +615,8 @@ namespace IP_Utility.Parameter
 
             LoadSave.SaveLanguage(ci);
 
-            XDocument xDocument2 = xDocument;
-            XElement xElement = xDocument2.Elements("STRING_TABLE").FirstOrDefault<XElement>();
-            if (xElement == null)
+            XElement table = xDocument.Elements("STRING_TABLE").FirstOrDefault();
+            if (table == null)
             {
                 return;
             }
@@ -625,17 +624,17 @@ namespace IP_Utility.Parameter
             foreach (MemberInfo memberInfo in members)
             {
                 string name = string.Format("{0}", memberInfo.Name).Replace(".", "");
-                if (!xElement.Elements(name).Any<XElement>())
+                if (!table.Elements(name).Any())
                 {
                     continue;
                 }
-                XElement xElement2 = xElement.Element(name);
-                if (xElement2 == null)
+                XElement text = table.Element(name);
+                if (text == null)
                 {
                     continue;
                 }
                 FieldInfo field = typeof(CText).GetField(memberInfo.Name);
-                field.SetValue(null, xElement2.Value);
+                field.SetValue(null, text.Value);
             }
             RefreshMainPage();
         }
