@@ -74,7 +74,7 @@ namespace IP_Utility.Function
                 string line = sr.ReadLine();
                 if (line == null || line.IndexOf("ERROR", StringComparison.Ordinal) == -1) continue;
                 ErrorMessage = line.Trim(' ', '\r', '\n');
-                if (!BadAccout(line, ip.ToString()))
+                if (!BadAccount(line, ip.ToString()))
                     Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_URLSET_FAIL, Code.IDS_ST_URLSET_FAIL);
                 return true;
             }
@@ -83,7 +83,7 @@ namespace IP_Utility.Function
         }
 
         // 帳號密碼錯誤
-        public static bool BadAccout(string line, string ip)
+        public static bool BadAccount(string line, string ip)
         {
             if (line == null || (line.IndexOf("bad account", StringComparison.OrdinalIgnoreCase) == -1
                 && line.IndexOf("not authorized", StringComparison.OrdinalIgnoreCase) == -1)) return false;

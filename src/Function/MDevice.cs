@@ -342,7 +342,7 @@ namespace IP_Utility.Function
 
                         string line = str.Trim(' ', '\r', '\n');
 
-                        if (CUrl.BadAccout(str, o.Ip))
+                        if (CUrl.BadAccount(str, o.Ip))
                         {
                             o.Status = CText.IDS_ST_AUTH_FAIL;
                             o.Code = Code.IDS_ST_AUTH_FAIL;
@@ -378,7 +378,7 @@ namespace IP_Utility.Function
 
                         string line = str.Trim(' ', '\r', '\n');
 
-                        if (CUrl.BadAccout(str, o.Ip))
+                        if (CUrl.BadAccount(str, o.Ip))
                         {
                             o.Status = CText.IDS_ST_AUTH_FAIL;
                             o.Code = Code.IDS_ST_AUTH_FAIL;

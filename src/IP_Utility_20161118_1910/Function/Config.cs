@@ -237,7 +237,7 @@ namespace IP_Utility.Function
                         var line = sr.ReadLine();
                         if (line == null) continue;
 
-                        if (CUrl.BadAccout(line, ip.ToString()))
+                        if (CUrl.BadAccount(line, ip.ToString()))
                         {
                             Error = true;
                             break;

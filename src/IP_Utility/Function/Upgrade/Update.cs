@@ -130,7 +130,7 @@ namespace IP_Utility.Function
                 string htmlAll = src.ReadToEnd();
                 Console.WriteLine(htmlAll);
 
-                if (CUrl.BadAccout(htmlAll, ip.ToString()))
+                if (CUrl.BadAccount(htmlAll, ip.ToString()))
                     return CText.IDS_ST_AUTH_FAIL;
 
 

@@ -474,7 +474,7 @@ namespace IP_Utility.Function
                     {
                         continue;
                     }
-                    if (CUrl.BadAccout(htmlLine, ip.ToString()))
+                    if (CUrl.BadAccount(htmlLine, ip.ToString()))
                         return CText.IDS_ST_AUTH_FAIL;
 
 
