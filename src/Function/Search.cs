@@ -33,25 +33,25 @@ namespace IP_Utility.Function
         {
             //自家設備與 ENR: 同一個請求, EVVADEX FUNC_SCAN 的搜尋請求
             new Probe { Name = "ZalvaRel", Ip = "255.255.255.255", Port = 6005, Request = EVVADEX.FUNC.FUNC_SCAN.SEARCH_REQ,
-                Parse = new Func<byte[], object>[] { b => b.Length < Marshal.SizeOf(typeof(UdpPack.DevSearchResp2Pkt)) ? null : XData.UdpDataRevice(b), XData.UdpDataReviceEnr } },
+                Parse = new Func<byte[], object>[] { b => b.Length < Marshal.SizeOf(typeof(UdpPack.DevSearchResp2Pkt)) ? null : XData.UdpDataReceive(b), XData.UdpDataReceiveEnr } },
             //ONVIF WS-Discovery Probe
             new Probe { Name = "Onvif", Ip = "239.255.255.250", Port = 3702, Request = () => Encoding.UTF8.GetBytes(
                 "<?xml version=\"1.0\" encoding=\"UTF-8\"?><s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://schemas.xmlsoap.org/ws/2004/08/addressing\" xmlns:d=\"http://schemas.xmlsoap.org/ws/2005/04/discovery\" xmlns:dn=\"http://www.onvif.org/ver10/network/wsdl\">" +
                 "<s:Header><a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/04/discovery/Probe</a:Action><a:MessageID>urn:uuid:" + Guid.NewGuid() + "</a:MessageID>" +
                 "<a:ReplyTo><a:Address>http://schemas.xmlsoap.org/ws/2004/08/addressing/role/anonymous</a:Address></a:ReplyTo><a:To s:mustUnderstand=\"1\">urn:schemas-xmlsoap-org:ws:2005:04:discovery</a:To></s:Header>" +
                 "<s:Body><d:Probe><d:Types>dn:NetworkVideoTransmitter</d:Types></d:Probe></s:Body></s:Envelope>"),
-                Parse = new Func<byte[], object>[] { XData.UdpOnvifDataRevice } },
+                Parse = new Func<byte[], object>[] { XData.UdpOnvifDataReceive } },
             //Hikvision SADP XML
             new Probe { Name = "Hikvision", Ip = "239.255.255.250", Port = 37020, Request = () => Encoding.UTF8.GetBytes(
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?><Probe><Uuid>" + Guid.NewGuid().ToString().ToUpper() + "</Uuid><Types>inquiry</Types></Probe>"),
-                Parse = new Func<byte[], object>[] { XData.UdpHikvisionDataRevice } },
+                Parse = new Func<byte[], object>[] { XData.UdpHikvisionDataReceive } },
             //Nexcom: 回覆的 10 byte 標頭
             new Probe { Name = "Nexcom", Ip = "255.255.255.255", Port = 10002, Request = () => new byte[] { 20, 25, 214, 138, 0, 223, 17, 191, 161, 15 },
-                Parse = new Func<byte[], object>[] { XData.UdpNexcomDataRevice } },
+                Parse = new Func<byte[], object>[] { XData.UdpNexcomDataReceive } },
             //DynaColor: 回覆的標頭 "DynaColor," XOR 0xFF 再 base64
             new Probe { Name = "DynaColor", Ip = "255.255.255.255", Port = 10003,
                 Request = () => Encoding.ASCII.GetBytes(Convert.ToBase64String(Encoding.ASCII.GetBytes("DynaColor,").Select(b => (byte)(b ^ 0xFF)).ToArray())),
-                Parse = new Func<byte[], object>[] { XData.UdpDynaColorDataRevice } },
+                Parse = new Func<byte[], object>[] { XData.UdpDynaColorDataReceive } },
         };
 
         static SadpHelper.CallBack sadpCallBack;    //留住委派, 免得被回收
@@ -186,7 +186,7 @@ namespace IP_Utility.Function
         static void SadpDevice(ref SadpHelper.SADP_DEVICE_INFO_V40 lpDeviceInfo, IntPtr pUserData)
         {
             if (lpDeviceInfo.struSadpDeviceInfo.iResult == SadpHelper.SADP_DEC) return;    //設備下線
-            XData.Fill(XData.SDKHikvisionDataRevice(lpDeviceInfo));
+            XData.Fill(XData.SDKHikvisionDataReceive(lpDeviceInfo));
         }
 
         //匯入設備: ManualDeviceList.csv (Ip,Mac,Port) 的設備逐一探測

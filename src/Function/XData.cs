@@ -119,7 +119,7 @@ namespace IP_Utility.Function {
             return result;
         }
 
-        public static object UdpNexcomDataRevice(byte[] replyMsg) {
+        public static object UdpNexcomDataReceive(byte[] replyMsg) {
             object data = null;
             try {
                 if (replyMsg.Length > 50 && replyMsg[0] == 20 && replyMsg[1] == 25 && replyMsg[2] == 214 && replyMsg[3] == 138 &&
@@ -175,7 +175,7 @@ namespace IP_Utility.Function {
             return data;
         }
 
-        public static object UdpDynaColorDataRevice(byte[] source) {
+        public static object UdpDynaColorDataReceive(byte[] source) {
             object data = null;
             try {
                 byte[] base64 = Convert.FromBase64String(Encoding.ASCII.GetString(source).Replace("\0", "").Trim());
@@ -207,7 +207,7 @@ namespace IP_Utility.Function {
             return data;
         }
 
-        public static object UdpOnvifDataRevice(byte[] source) {
+        public static object UdpOnvifDataReceive(byte[] source) {
             object data = null;
             try {
                 string input = Encoding.UTF8.GetString(source, 0, source.Length).Replace("\0", "").Trim();
@@ -266,7 +266,7 @@ namespace IP_Utility.Function {
             return data;
         }
 
-        public static object SDKHikvisionDataRevice(SadpHelper.SADP_DEVICE_INFO_V40 data) {
+        public static object SDKHikvisionDataReceive(SadpHelper.SADP_DEVICE_INFO_V40 data) {
             object result = null;
             try {
                 var deviceInfo = data.struSadpDeviceInfo;
@@ -294,7 +294,7 @@ namespace IP_Utility.Function {
             return result;
         }
 
-        public static object UdpHikvisionDataRevice(byte[] source) {
+        public static object UdpHikvisionDataReceive(byte[] source) {
             object data = null;
             try {
                 string input = Encoding.UTF8.GetString(source, 0, source.Length).Replace("\0", "").Replace("flase", "false").Trim();
@@ -327,7 +327,7 @@ namespace IP_Utility.Function {
             return data;
         }
 
-        public static object UdpDataRevice(byte[] source) {
+        public static object UdpDataReceive(byte[] source) {
             UdpPack.DevSearchResp2Pkt structure = (UdpPack.DevSearchResp2Pkt)UdpPack.BytesToStruct(source, new UdpPack.DevSearchResp2Pkt());
             if (!HexToString(ByteToString(structure.Head)).Equals("ACTi")) {
                 return null;
@@ -353,7 +353,7 @@ namespace IP_Utility.Function {
             return rowTmp;
         }
 
-        public static object UdpDataReviceEnr(byte[] source) {
+        public static object UdpDataReceiveEnr(byte[] source) {
             try {
                 string input = HexToString(ByteToString(source));
                 if (input.IndexOf("80503736", StringComparison.Ordinal) != -1) return null;

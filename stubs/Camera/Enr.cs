@@ -47,7 +47,7 @@ namespace Camera
 
         static string Esc(string s) { return SecurityElement.Escape(s ?? ""); }
 
-        // the search answer of ENR recorders and Android devices (XData.UdpDataReviceEnr)
+        // the search answer of ENR recorders and Android devices (XData.UdpDataReceiveEnr)
         public static byte[] Search(Device d)
         {
             return Encoding.UTF8.GetBytes(string.Format("<ENR><IP>{0}</IP><HttpPort>{1}</HttpPort><Serial>{2}</Serial><MAC>{3}</MAC><Firmware>{4}</Firmware><Model>{5}</Model><Platform>{6}</Platform></ENR>",

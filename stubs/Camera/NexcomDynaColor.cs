@@ -1,6 +1,6 @@
 // Stand-in for the IP cameras: Nexcom and DynaColor devices, found by their UDP search only (list only in the program).
-// Nexcom: the 10-byte probe 14 19 D6 8A 00 DF 11 BF A1 0F => a binary record (XData.UdpNexcomDataRevice);
-// DynaColor: base64 of "DynaColor," XOR 0xFF => base64 of ("DynaColor," + CSV) XOR 0xFF (XData.UdpDynaColorDataRevice).
+// Nexcom: the 10-byte probe 14 19 D6 8A 00 DF 11 BF A1 0F => a binary record (XData.UdpNexcomDataReceive);
+// DynaColor: base64 of "DynaColor," XOR 0xFF => base64 of ("DynaColor," + CSV) XOR 0xFF (XData.UdpDynaColorDataReceive).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -61,7 +61,7 @@ namespace EVVADEX.FUNC
                         R = U.Receive(ref EP);
                     }
                     catch (SocketException) { continue; }
-                    var E = XData.UdpDataReviceEnr(R) as RowViewFormat;   // ENR 的回覆: <ENR>...</ENR>
+                    var E = XData.UdpDataReceiveEnr(R) as RowViewFormat;   // ENR 的回覆: <ENR>...</ENR>
                     if (E != null) { FUNC_DATA.CD_STORE(H.UID_SCAN, E.Mac, new UID(H, E.Mac.ToUpper(), E.Ip, E.Port, E.Fw, E.Sn)); continue; }
                     if (R.Length < 268) continue;
                     var P = (UdpPack.DevSearchResp2Pkt)UdpPack.BytesToStruct(R, new UdpPack.DevSearchResp2Pkt());
