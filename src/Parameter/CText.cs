@@ -7,7 +7,7 @@ using System.Globalization;
 
 namespace IP_Utility.Parameter
 {
-    static class Fu
+    static class StatusLanguage
     {
         public static void ChangeStatusLanguage()
         {
@@ -685,7 +685,7 @@ namespace IP_Utility.Parameter
             CPictureBox.Add.Refresh();
             CPictureBox.Remove.Refresh();
             CDataGridView.View.Refresh();
-            Fu.ChangeStatusLanguage();
+            StatusLanguage.ChangeStatusLanguage();
         }
     }
 }
