@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
+using IP_Utility.Parameter;
 
 namespace IP_Utility.Properties
 {
@@ -9,8 +10,8 @@ namespace IP_Utility.Properties
     /// </summary>
     internal static class Resources
     {
-        static readonly Color Blue = Color.FromArgb(20, 96, 178);
-        static readonly Color LightBlue = Color.FromArgb(198, 218, 237);
+        static readonly Color Blue = CColor.GyBule;
+        static readonly Color LightBlue = CColor.GyLightBule;
 
         static Icon icon;   //一個 handle 給所有視窗, 不再每次讀都建新的
 
