@@ -66,7 +66,7 @@ namespace IP_Utility.Function
             if (sr.Equals(StreamReader.Null))
             {
                 ErrorMessage = CText.IDS_ST_TCP_FAIL;
-                Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                 return true;
             }
             while (sr.Peek() >= 0)
@@ -74,8 +74,8 @@ namespace IP_Utility.Function
                 string line = sr.ReadLine();
                 if (line == null || line.IndexOf("ERROR", StringComparison.Ordinal) == -1) continue;
                 ErrorMessage = line.Trim(' ', '\r', '\n');
-                if (!BadAccout(line, ip.ToString()))
-                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_URLSET_FAIL, 44);
+                if (!BadAccount(line, ip.ToString()))
+                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_URLSET_FAIL, Code.IDS_ST_URLSET_FAIL);
                 return true;
             }
             ErrorMessage = string.Empty;
@@ -83,16 +83,16 @@ namespace IP_Utility.Function
         }
 
         // 帳號密碼錯誤
-        public static bool BadAccout(string line, string ip)
+        public static bool BadAccount(string line, string ip)
         {
             if (line == null || (line.IndexOf("bad account", StringComparison.OrdinalIgnoreCase) == -1
                 && line.IndexOf("not authorized", StringComparison.OrdinalIgnoreCase) == -1)) return false;
-            Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+            Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
             return true;
         }
 
         // 連不到設備
-        public static void UrlError(string ip) => Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+        public static void UrlError(string ip) => Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
 
         public static void SaveFile(StreamReader sr, string path) => File.WriteAllText(path, sr.ReadToEnd());
 

@@ -40,8 +40,6 @@ namespace IP_Utility.Function {
                 }
 
                 // return hexadecimal string
-                string hashValue = sBuilder.ToString();
-
                 return sBuilder.ToString();
             }
         }
@@ -114,14 +112,14 @@ namespace IP_Utility.Function {
             return result;
         }
 
-        public static byte[] Getbyte(byte[] srcbyte, ref int scrindex, int length) {
-            byte[] sresoult = new byte[length];
-            Array.Copy(srcbyte, scrindex, sresoult, 0, sresoult.Length);
-            scrindex = scrindex + length;
-            return (sresoult);
+        public static byte[] Getbyte(byte[] srcbyte, ref int srcindex, int length) {
+            byte[] result = new byte[length];
+            Array.Copy(srcbyte, srcindex, result, 0, result.Length);
+            srcindex = srcindex + length;
+            return result;
         }
 
-        public static object UdpNexcomDataRevice(byte[] replyMsg) {
+        public static object UdpNexcomDataReceive(byte[] replyMsg) {
             object data = null;
             try {
                 if (replyMsg.Length > 50 && replyMsg[0] == 20 && replyMsg[1] == 25 && replyMsg[2] == 214 && replyMsg[3] == 138 &&
@@ -177,7 +175,7 @@ namespace IP_Utility.Function {
             return data;
         }
 
-        public static object UdpDynaColorDataRevice(byte[] source) {
+        public static object UdpDynaColorDataReceive(byte[] source) {
             object data = null;
             try {
                 byte[] base64 = Convert.FromBase64String(Encoding.ASCII.GetString(source).Replace("\0", "").Trim());
@@ -209,7 +207,7 @@ namespace IP_Utility.Function {
             return data;
         }
 
-        public static object UdpOnvifDataRevice(byte[] source) {
+        public static object UdpOnvifDataReceive(byte[] source) {
             object data = null;
             try {
                 string input = Encoding.UTF8.GetString(source, 0, source.Length).Replace("\0", "").Trim();
@@ -241,14 +239,11 @@ namespace IP_Utility.Function {
                                 {
                                     if (i <= 12)
                                     {
-                                        string text2 = macAddr.Substring(i, 2) + ":";
-                                        text += text2;
+                                        text += macAddr.Substring(i, 2) + ":";
                                     }
                                 }
 
                                 text = text.Substring(0, 17).ToUpper();
-                                var absoluteUri = uri.AbsoluteUri;
-                                var host = uri.Host;
                                 data = new RowViewFormat()
                                 {
                                     Ip = uri.Host,
@@ -271,13 +266,12 @@ namespace IP_Utility.Function {
             return data;
         }
 
-        public static object SDKHikvisionDataRevice(SadpHelper.SADP_DEVICE_INFO_V40 data) {
+        public static object SDKHikvisionDataReceive(SadpHelper.SADP_DEVICE_INFO_V40 data) {
             object result = null;
             try {
                 var deviceInfo = data.struSadpDeviceInfo;
 
                 if (G.Hikvision_Device.Any(o => deviceInfo.szDevDesc.Trim().ToLower().StartsWith(o.ToLower()))) {
-                    var device_Status = deviceInfo.byActivated;
                     result = new RowViewFormat() {
                         Ip = deviceInfo.szIPv4Address,
                         Gateway = deviceInfo.szIPv4Gateway,
@@ -292,7 +286,7 @@ namespace IP_Utility.Function {
                         ServerPort = deviceInfo.dwPort,
                         Status = string.Empty,
                         Name = deviceInfo.szDevDesc.Trim(),
-                        Code = device_Status == 0 ? 0 : 45,
+                        Code = deviceInfo.byActivated == 0 ? 0 : Code.Hikvision_INACTIVE,
                         Platform = "Hikvision"
                     };
                 }
@@ -300,7 +294,7 @@ namespace IP_Utility.Function {
             return result;
         }
 
-        public static object UdpHikvisionDataRevice(byte[] source) {
+        public static object UdpHikvisionDataReceive(byte[] source) {
             object data = null;
             try {
                 string input = Encoding.UTF8.GetString(source, 0, source.Length).Replace("\0", "").Replace("flase", "false").Trim();
@@ -324,7 +318,7 @@ namespace IP_Utility.Function {
                             ServerPort = ProbeMatch.CommandPort,
                             Status = string.Empty,
                             Name = modelName,
-                            Code = ProbeMatch.Activated ? 0 : 45,
+                            Code = ProbeMatch.Activated ? 0 : Code.Hikvision_INACTIVE,
                             Platform = "Hikvision"
                         };
                     }
@@ -333,7 +327,7 @@ namespace IP_Utility.Function {
             return data;
         }
 
-        public static object UdpDataRevice(byte[] source) {
+        public static object UdpDataReceive(byte[] source) {
             UdpPack.DevSearchResp2Pkt structure = (UdpPack.DevSearchResp2Pkt)UdpPack.BytesToStruct(source, new UdpPack.DevSearchResp2Pkt());
             if (!HexToString(ByteToString(structure.Head)).Equals("ACTi")) {
                 return null;
@@ -352,14 +346,14 @@ namespace IP_Utility.Function {
                 Port = HexToInt(ByteToString(structure.PortHttp)),
                 Status = string.Empty,
                 Name = HexToString(ByteToString(structure.ModelName)),
-                Code = Convert.ToInt32(ByteToString(structure.cap)) == 0 ? 0 : 45,//8是User,Auto是0，如果是32就是密碼保護
+                Code = Convert.ToInt32(ByteToString(structure.cap)) == 0 ? 0 : Code.Hikvision_INACTIVE,//8是User,Auto是0，如果是32就是密碼保護
                 Platform = Platform(ByteToString(structure.Platform))
             };
             if (rowTmp.Mac.Length > 17) rowTmp.Mac = rowTmp.Mac.Substring(0, 17);
             return rowTmp;
         }
 
-        public static object UdpDataReviceEnr(byte[] source) {
+        public static object UdpDataReceiveEnr(byte[] source) {
             try {
                 string input = HexToString(ByteToString(source));
                 if (input.IndexOf("80503736", StringComparison.Ordinal) != -1) return null;
@@ -413,8 +407,7 @@ namespace IP_Utility.Function {
                 Console.WriteLine("例外事件 {0}", e.Message);
             }
 
-            var result = fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
-            return result;
+            return fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
         }
 
         public static string GetLastFirmwareFile(string sourcpath, string rev_Head, string fw_ZALVAREL, string fileNameExtension) {
@@ -434,8 +427,7 @@ namespace IP_Utility.Function {
                 Console.WriteLine("例外事件 {0}", e.Message);
             }
 
-            var result = fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
-            return result;
+            return fileName.Equals(string.Empty) ? CText.IDS_ST_FINDFILE_FW : finalPath;
         }
 
         public static byte[] FileToStream(string path) {
@@ -469,52 +461,52 @@ namespace IP_Utility.Function {
         }
 
         public static string PlatformBySysInfo(string platform, string ch = "1") {
-            string paltId;
+            string platformId;
             switch (platform) {
                 case "W":
-                    paltId = "01";
+                    platformId = "01";
                     break;
                 case "A":
-                    paltId = "02";
+                    platformId = "02";
                     break;
                 case "T":
-                    paltId = "03";
+                    platformId = "03";
                     break;
                 case "K":
-                    paltId = "04";
+                    platformId = "04";
                     break;
                 case "E":
                 case "D":
                 case "B":
                 case "I":
-                    paltId = "05";
+                    platformId = "05";
                     break;
                 case "AS":
-                    paltId = "06";
+                    platformId = "06";
                     break;
                 case "AB":
-                    paltId = "07";
+                    platformId = "07";
                     break;
                 case "V":
-                    paltId = ch != null && ch.Equals("1") ? "0A" : "0B";
+                    platformId = ch != null && ch.Equals("1") ? "0A" : "0B";
                     break;
                 case "V2":
-                    paltId = ch != null && ch.Equals("8") ? "0C" : "0D";
+                    platformId = ch != null && ch.Equals("8") ? "0C" : "0D";
                     break;
                 case "AB2L":
-                    paltId = "0E";
+                    platformId = "0E";
                     break;
                 case "C":
-                    paltId = "0F";
+                    platformId = "0F";
                     break;
                 case "AH1":
-                    paltId = "10";
+                    platformId = "10";
                     break;
                 default:
-                    paltId = "00";
+                    platformId = "00";
                     break;
             }
-            return paltId;
+            return platformId;
         }
 
         private static string Platform(string x) {
