@@ -348,7 +348,7 @@ namespace IP_Utility.XForm
 		#region [3] help
 		private void pictureBox10_Click(object sender, EventArgs e)
 		{
-			var monHelp = new MontinHelp();
+			var monHelp = new MotionHelp();
 			Console.WriteLine(@"OpenForm {0}", monHelp.Name);
 			monHelp.Location = new Point(CForm.Main.Location.X + CForm.Main.Size.Width / 2 - monHelp.Width / 2,
 			                             CForm.Main.Location.Y + CForm.Main.Size.Height / 2 - monHelp.Height / 2);
