@@ -212,13 +212,13 @@ namespace IP_Utility.XForm
             if (temp9 != null)
             {
                 pictureBoxMotionC1.Image = temp9.Region1.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
-                CStatus.Montion1 = temp9.Region1.Enable.Equals(1);
+                CStatus.Motion1 = temp9.Region1.Enable.Equals(1);
 
                 pictureBoxMotionC2.Image = temp9.Region2.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
-                CStatus.Montion2 = temp9.Region2.Enable.Equals(1);
+                CStatus.Motion2 = temp9.Region2.Enable.Equals(1);
 
                 pictureBoxMotionC3.Image = temp9.Region3.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
-                CStatus.Montion3 = temp9.Region3.Enable.Equals(1);
+                CStatus.Motion3 = temp9.Region3.Enable.Equals(1);
 
                 radioButtonMontionAll1.Checked = temp9.Region1.AllV;
                 radioButtonMontionAll2.Checked = temp9.Region2.AllV;

@@ -507,9 +507,9 @@ namespace IP_Utility.XForm
                 pictureBoxMotionC2.Image = Resources.UnCheck;
                 pictureBoxMotionC3.Image = Resources.UnCheck;
                 _motionAllc = false;
-                S.Montion1 = false;
-                S.Montion2 = false;
-                S.Montion3 = false;
+                S.Motion1 = false;
+                S.Motion2 = false;
+                S.Motion3 = false;
             }
             else
             {
@@ -518,31 +518,31 @@ namespace IP_Utility.XForm
                 pictureBoxMotionC2.Image = Resources.Check;
                 pictureBoxMotionC3.Image = Resources.Check;
                 _motionAllc = true;
-                S.Montion1 = true;
-                S.Montion2 = true;
-                S.Montion3 = true;
+                S.Motion1 = true;
+                S.Motion2 = true;
+                S.Motion3 = true;
             }
         }
 
         private void pictureBoxMotionC1_Click(object sender, EventArgs e)
         {
             bool l;
-            pictureBoxMotionC1.Image = (l = S.Montion1) ? Resources.UnCheck : Resources.Check;
-            S.Montion1 = !l;
+            pictureBoxMotionC1.Image = (l = S.Motion1) ? Resources.UnCheck : Resources.Check;
+            S.Motion1 = !l;
         }
 
         private void pictureBoxMotionC2_Click(object sender, EventArgs e)
         {
             bool l;
-            pictureBoxMotionC2.Image = (l = S.Montion2) ? Resources.UnCheck : Resources.Check;
-            S.Montion2 = !l;
+            pictureBoxMotionC2.Image = (l = S.Motion2) ? Resources.UnCheck : Resources.Check;
+            S.Motion2 = !l;
         }
 
         private void pictureBoxMotionC3_Click(object sender, EventArgs e)
         {
             bool l;
-            pictureBoxMotionC3.Image = (l = S.Montion3) ? Resources.UnCheck : Resources.Check;
-            S.Montion3 = !l;
+            pictureBoxMotionC3.Image = (l = S.Motion3) ? Resources.UnCheck : Resources.Check;
+            S.Motion3 = !l;
         }
 
         private ListMotionFormat LoadMontion()
@@ -564,7 +564,7 @@ namespace IP_Utility.XForm
             {
                 Region1 = new MotionFormat
                 {
-                    Enable = S.Montion1 ? 1 : 0,
+                    Enable = S.Motion1 ? 1 : 0,
                     AllV = radioButtonMontionAll1.Checked,
                     Old = radioButtonMontionB1.Checked,
                     Sx = sx1,
@@ -577,7 +577,7 @@ namespace IP_Utility.XForm
                 },
                 Region2 = new MotionFormat
                 {
-                    Enable = S.Montion2 ? 1 : 0,
+                    Enable = S.Motion2 ? 1 : 0,
                     AllV = radioButtonMontionAll2.Checked,
                     Old = radioButtonMontionB2.Checked,
                     Sx = sx2,
@@ -590,7 +590,7 @@ namespace IP_Utility.XForm
                 },
                 Region3 = new MotionFormat
                 {
-                    Enable = S.Montion3 ? 1 : 0,
+                    Enable = S.Motion3 ? 1 : 0,
                     AllV = radioButtonMontionAll3.Checked,
                     Old = radioButtonMontionB3.Checked,
                     Sx = sx3,

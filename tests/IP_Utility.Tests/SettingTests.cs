@@ -37,7 +37,7 @@ namespace IP_Utility.Tests
             // the window starts on the machine's zone among the listed ones; Mono lists only zone.tab's zones (no Etc/UTC)
             Environment.SetEnvironmentVariable("TZ", "Europe/London");
             TimeZoneInfo.ClearCachedData();
-            CStatus.Montion1 = CStatus.Montion2 = CStatus.Montion3 = false;   // a static registry, kept from the last window
+            CStatus.Motion1 = CStatus.Motion2 = CStatus.Motion3 = false;   // a static registry, kept from the last window
             cams.Add(Hik, 8080, "BRAND=Hikvision");   // the first row: the jobs reach it before the own-brand devices
             foreach (var ip in Chosen.Concat(new[] { Other }))
                 cams.Add(ip, 8080, "MOTION_CONFIG3=3,1,5,6,7,8,80,1,10", "V2_AUDIO_ENABLED=0");
@@ -363,7 +363,7 @@ namespace IP_Utility.Tests
                     Assert.Equal(3, C<ComboBox>(w, "comboBox_cycle").SelectedIndex);
                     Assert.True(CStatus.TimeSaving);   // so Apply sends it on again
                     Assert.Equal(10, C<ComboBox>(w, "comboBox_saving_e_mon").SelectedIndex);
-                    Assert.True(CStatus.Montion2 && C<RadioButton>(w, "radioButtonMontionC2").Checked);
+                    Assert.True(CStatus.Motion2 && C<RadioButton>(w, "radioButtonMontionC2").Checked);
                     Assert.Equal("640", C<TextBox>(w, "textBoxMotionEX2").Text);
                     Assert.True(C<RadioButton>(w, "radioButton_page3_stream2").Checked);
                     Assert.Equal(1, C<ComboBox>(w, "comboBox_page3_datamode2").SelectedIndex);

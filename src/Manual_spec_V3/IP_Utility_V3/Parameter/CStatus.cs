@@ -28,9 +28,9 @@ namespace IP_Utility.Parameter
         public static bool ConfigResetCancel;
         public static bool UpdateConfirm;
         public static bool TimeServer;
-        public static bool Montion1;
-        public static bool Montion2;
-        public static bool Montion3;
+        public static bool Motion1;
+        public static bool Motion2;
+        public static bool Motion3;
         public static bool XUrlAdd;
         public static bool DeBugConfirm;
         public static bool ConfigGetSelect;
