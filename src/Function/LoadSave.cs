@@ -183,12 +183,12 @@ namespace IP_Utility.Function
         }
 
         //日光節約 "type,t1,mon,wk,time[,day],t2,mon,wk,time[,day]" 與日期 "1,MMdd0000yyyy,HH:mm:ss,zone" 或 "2,ip,sec,zone" (SettingDateTime.Load), 與所選時區的 Id
-        public static void SaveSetting1(DateTimeSetting s)
+        public static void SaveDateTime(DateTimeSetting s)
         {
             Put(new XElement("DATE_TIME", new XAttribute("Saving", s.Savingcmd ?? ""), new XAttribute("Date", s.Datecmd ?? ""), new XAttribute("Zone", s.ZoneId ?? "")));
         }
 
-        public static DateTimeSavingFormat LoadSetting1()
+        public static DateTimeSavingFormat LoadDateTime()
         {
             var x = G.SettingXml?.Element("DATE_TIME");
             if (x == null) return null;
@@ -204,34 +204,34 @@ namespace IP_Utility.Function
             return f;
         }
 
-        public static void SaveSetting2(ListMotionFormat o)
+        public static void SaveMotion(ListMotionFormat o)
         {
             Put(new XElement("MOTION", ToXml("REGION", o.Region1), ToXml("REGION", o.Region2), ToXml("REGION", o.Region3)));
         }
 
-        public static ListMotionFormat LoadSetting2()
+        public static ListMotionFormat LoadMotion()
         {
             var r = G.SettingXml?.Element("MOTION")?.Elements("REGION").Select(FromXml<MotionFormat>).ToList();
             return r == null || r.Count < 3 ? null : new ListMotionFormat { Region1 = r[0], Region2 = r[1], Region3 = r[2] };
         }
 
-        public static void SaveSetting3(VideoFormat s1, VideoFormat s2, VideoFormat s3)
+        public static void SaveVideo(VideoFormat s1, VideoFormat s2, VideoFormat s3)
         {
             Put(new XElement("VIDEO", ToXml("STREAM", s1), ToXml("STREAM", s2), ToXml("STREAM", s3)));
         }
 
         //streamNo 1..3
-        public static VideoFormat LoadSetting3(int streamNo)
+        public static VideoFormat LoadVideo(int streamNo)
         {
             return FromXml<VideoFormat>(G.SettingXml?.Element("VIDEO")?.Elements("STREAM").ElementAtOrDefault(streamNo - 1));
         }
 
-        public static void SaveSetting3_1(AudioFormat o)
+        public static void SaveAudio(AudioFormat o)
         {
             Put(ToXml("AUDIO", o));
         }
 
-        public static AudioFormat LoadSetting3_1()
+        public static AudioFormat LoadAudio()
         {
             return FromXml<AudioFormat>(G.SettingXml?.Element("AUDIO"));
         }

@@ -89,7 +89,7 @@ namespace IP_Utility.XForm
             label_page1_saving1.Text = CText.IDS_UI_DT_STIME;
             label_page1_saving2.Text = CText.IDS_UI_DT_ETIME;
             
-            var temp1 = LoadSave.LoadSetting1();
+            var temp1 = LoadSave.LoadDateTime();
             if (temp1 != null)
             {
                 comboBox_saving_s_type.SelectedIndex = temp1.B1;
@@ -208,7 +208,7 @@ namespace IP_Utility.XForm
             comboBox_montionSec2.SelectedIndex = 1;
             comboBox_montionSec3.SelectedIndex = 1;
 
-            var temp9 = LoadSave.LoadSetting2();
+            var temp9 = LoadSave.LoadMotion();
             if (temp9 != null)
             {
                 pictureBoxMotionC1.Image = temp9.Region1.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
@@ -380,10 +380,10 @@ namespace IP_Utility.XForm
             radioButton_page3_audio_sen.Items.Add(CText.IDS_AUDIO_LOW);
             radioButton_page3_audio_sen.SelectedIndex = 0;
 
-            var temp7 = LoadSave.LoadSetting3(1);
-            var temp8 = LoadSave.LoadSetting3(2);
-            var temp8d = LoadSave.LoadSetting3(3);
-            var temp8a = LoadSave.LoadSetting3_1();
+            var temp7 = LoadSave.LoadVideo(1);
+            var temp8 = LoadSave.LoadVideo(2);
+            var temp8d = LoadSave.LoadVideo(3);
+            var temp8a = LoadSave.LoadAudio();
             if (temp7 != null)
             {
                 radioButton_page3_stream2.Checked = !temp8.StreamNum.Equals(0);

@@ -603,7 +603,7 @@ namespace IP_Utility.XForm
                 }
             };
 
-            LoadSave.SaveSetting2(montion);
+            LoadSave.SaveMotion(montion);
 
             return montion;
         }

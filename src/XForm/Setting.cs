@@ -314,7 +314,7 @@ namespace IP_Utility.XForm
                 if (CStatus.SettingPage1Do)
                 {
                     cmd1 = SettingDateTime.Load();
-                    LoadSave.SaveSetting1(cmd1);
+                    LoadSave.SaveDateTime(cmd1);
                 }
 
                 if (CStatus.SettingPage2Do)
@@ -328,8 +328,8 @@ namespace IP_Utility.XForm
                     cmd5 = LoadPage3Stream2();
                     cmd6 = LoadPage3Stream3();
                     cmd7 = LoadPage3Audio();
-                    LoadSave.SaveSetting3(cmd4, cmd5, cmd6);
-                    LoadSave.SaveSetting3_1(cmd7);
+                    LoadSave.SaveVideo(cmd4, cmd5, cmd6);
+                    LoadSave.SaveAudio(cmd7);
                 }
 
                 if (CStatus.SettingPage4Do)

@@ -401,7 +401,7 @@ namespace IP_Utility.Tests
             });
             // the date and daylight saving saved empty (null): nothing to load
             G.SettingXml = System.Xml.Linq.XElement.Parse("<SETTING><DATE_TIME Saving=\"\" Date=\"2,127.0.0.1,3600,+00\" Zone=\"\"/></SETTING>");
-            Assert.Null(LoadSave.LoadSetting1());
+            Assert.Null(LoadSave.LoadDateTime());
         }
     }
 }
