@@ -6,20 +6,20 @@ namespace IP_Utility.Function
 {
     class DateTimeSavingFormat
     {
-        public bool A { get; set; }
-        public int B1 { get; set; }
-        public int C1 { get; set; }
-        public int D1 { get; set; }
-        public string E1 { get; set; }
-        public int F1 { get; set; }
-        public int B2 { get; set; }
-        public int C2 { get; set; }
-        public int D2 { get; set; }
-        public string E2 { get; set; }
-        public int F2 { get; set; }
-        public bool Ta { get; set; }
-        public string Tb { get; set; }
-        public string Tc { get; set; }
-        public string Td { get; set; }
+        public bool Saving { get; set; }
+        public int StartType { get; set; }
+        public int StartMonth { get; set; }
+        public int StartWeek { get; set; }
+        public string StartTime { get; set; }
+        public int StartDay { get; set; }
+        public int EndType { get; set; }
+        public int EndMonth { get; set; }
+        public int EndWeek { get; set; }
+        public string EndTime { get; set; }
+        public int EndDay { get; set; }
+        public bool TimeServer { get; set; }
+        public string ServerOrDate { get; set; }
+        public string PeriodOrTime { get; set; }
+        public string ZoneId { get; set; }
     }
 }

@@ -198,9 +198,9 @@ namespace IP_Utility.Function
             var i = 1;
             Func<int> next = () => int.Parse(s[i++]);
             Func<int, int> day = t => t == 1 ? next() % 7 : 0;   //星期日 = 7 => 0
-            var f = new DateTimeSavingFormat { A = s[0] == "1", Ta = d[0] == "2", Tb = d[0] == "2" ? d[1] : d[1].Remove(4, 4), Tc = d[2], Td = (string)x.Attribute("Zone") };
-            f.B1 = next() - 1; f.C1 = next() - 1; f.D1 = next() - 1; f.E1 = s[i++]; f.F1 = day(f.B1 + 1);
-            f.B2 = next() - 1; f.C2 = next() - 1; f.D2 = next() - 1; f.E2 = s[i++]; f.F2 = day(f.B2 + 1);
+            var f = new DateTimeSavingFormat { Saving = s[0] == "1", TimeServer = d[0] == "2", ServerOrDate = d[0] == "2" ? d[1] : d[1].Remove(4, 4), PeriodOrTime = d[2], ZoneId = (string)x.Attribute("Zone") };
+            f.StartType = next() - 1; f.StartMonth = next() - 1; f.StartWeek = next() - 1; f.StartTime = s[i++]; f.StartDay = day(f.StartType + 1);
+            f.EndType = next() - 1; f.EndMonth = next() - 1; f.EndWeek = next() - 1; f.EndTime = s[i++]; f.EndDay = day(f.EndType + 1);
             return f;
         }
 

@@ -92,25 +92,25 @@ namespace IP_Utility.XForm
             var temp1 = LoadSave.LoadDateTime();
             if (temp1 != null)
             {
-                comboBox_saving_s_type.SelectedIndex = temp1.B1;
-                comboBox_saving_s_mon.SelectedIndex = temp1.C1;
-                comboBox_saving_s_week.SelectedIndex = temp1.D1;
-                comboBox_saving_s_time.Text = temp1.E1;
-                comboBox_saving_s_day.SelectedIndex = temp1.F1;
-                comboBox_saving_e_type.SelectedIndex = temp1.B2;
-                comboBox_saving_e_mon.SelectedIndex = temp1.C2;
-                comboBox_saving_e_week.SelectedIndex = temp1.D2;
-                comboBox_saving_e_time.Text = temp1.E2;
-                comboBox_saving_e_day.SelectedIndex = temp1.F2;
+                comboBox_saving_s_type.SelectedIndex = temp1.StartType;
+                comboBox_saving_s_mon.SelectedIndex = temp1.StartMonth;
+                comboBox_saving_s_week.SelectedIndex = temp1.StartWeek;
+                comboBox_saving_s_time.Text = temp1.StartTime;
+                comboBox_saving_s_day.SelectedIndex = temp1.StartDay;
+                comboBox_saving_e_type.SelectedIndex = temp1.EndType;
+                comboBox_saving_e_mon.SelectedIndex = temp1.EndMonth;
+                comboBox_saving_e_week.SelectedIndex = temp1.EndWeek;
+                comboBox_saving_e_time.Text = temp1.EndTime;
+                comboBox_saving_e_day.SelectedIndex = temp1.EndDay;
 
-                pictureBox_page1_timesaving.Image = temp1.A ? Resources.Check : Resources.UnCheck;
-                tableLayoutPanel_timesaving.Visible = CStatus.TimeSaving = temp1.A;
+                pictureBox_page1_timesaving.Image = temp1.Saving ? Resources.Check : Resources.UnCheck;
+                tableLayoutPanel_timesaving.Visible = CStatus.TimeSaving = temp1.Saving;
 
-                if (temp1.Ta)
+                if (temp1.TimeServer)
                 {
-                    var date = temp1.Tb.Split('.');
-                    textBox_ip.Text = temp1.Tb;
-                    comboBox_cycle.SelectedIndex = Array.IndexOf(new[] { "300", "3600", "21600", "43200", "86400" }, temp1.Tc);
+                    var date = temp1.ServerOrDate.Split('.');
+                    textBox_ip.Text = temp1.ServerOrDate;
+                    comboBox_cycle.SelectedIndex = Array.IndexOf(new[] { "300", "3600", "21600", "43200", "86400" }, temp1.PeriodOrTime);
 
                     panel_timeserver.Visible = true;
                     comboBox_cycle.Visible = true;
@@ -125,19 +125,19 @@ namespace IP_Utility.XForm
                 else
                 {
                     int a;
-                    int.TryParse(temp1.Tb.Substring(0, 2), out a);
+                    int.TryParse(temp1.ServerOrDate.Substring(0, 2), out a);
                     int b;
-                    int.TryParse(temp1.Tb.Substring(2, 2), out b);
+                    int.TryParse(temp1.ServerOrDate.Substring(2, 2), out b);
                     int c;
-                    int.TryParse(temp1.Tb.Substring(4, 4), out c);
+                    int.TryParse(temp1.ServerOrDate.Substring(4, 4), out c);
                     dateTimePicker1.Value = new DateTime(c, a, b);
 
                     int d;
-                    int.TryParse(temp1.Tc.Substring(0, 2), out d);
+                    int.TryParse(temp1.PeriodOrTime.Substring(0, 2), out d);
                     int e;
-                    int.TryParse(temp1.Tc.Substring(3, 2), out e);
+                    int.TryParse(temp1.PeriodOrTime.Substring(3, 2), out e);
                     int f;
-                    int.TryParse(temp1.Tc.Substring(6, 2), out f);
+                    int.TryParse(temp1.PeriodOrTime.Substring(6, 2), out f);
                     dateTimePicker2.Value = new DateTime(c, a, b, d, e, f);
 
                     panel_timeserver.Visible = false;
@@ -153,10 +153,10 @@ namespace IP_Utility.XForm
 
                     CStatus.TimeServer = false;
                 }
-                radioButtonTimeAuto.Checked = temp1.Ta;
-                radioButtonTimeManual.Checked = !temp1.Ta;
+                radioButtonTimeAuto.Checked = temp1.TimeServer;
+                radioButtonTimeManual.Checked = !temp1.TimeServer;
 
-                foreach (var item in comboBox_zone.Items.Cast<G.ComboboxItem>().Where(item => item.Value.Id == temp1.Td))
+                foreach (var item in comboBox_zone.Items.Cast<G.ComboboxItem>().Where(item => item.Value.Id == temp1.ZoneId))
                     comboBox_zone.SelectedItem = item;
             }
             else
