@@ -89,28 +89,27 @@ namespace IP_Utility.XForm
             label_page1_saving1.Text = CText.IDS_UI_DT_STIME;
             label_page1_saving2.Text = CText.IDS_UI_DT_ETIME;
             
-            var temp1 = LoadSave.LoadDateTime();
-            if (temp1 != null)
+            var dateTime = LoadSave.LoadDateTime();
+            if (dateTime != null)
             {
-                comboBox_saving_s_type.SelectedIndex = temp1.StartType;
-                comboBox_saving_s_mon.SelectedIndex = temp1.StartMonth;
-                comboBox_saving_s_week.SelectedIndex = temp1.StartWeek;
-                comboBox_saving_s_time.Text = temp1.StartTime;
-                comboBox_saving_s_day.SelectedIndex = temp1.StartDay;
-                comboBox_saving_e_type.SelectedIndex = temp1.EndType;
-                comboBox_saving_e_mon.SelectedIndex = temp1.EndMonth;
-                comboBox_saving_e_week.SelectedIndex = temp1.EndWeek;
-                comboBox_saving_e_time.Text = temp1.EndTime;
-                comboBox_saving_e_day.SelectedIndex = temp1.EndDay;
+                comboBox_saving_s_type.SelectedIndex = dateTime.StartType;
+                comboBox_saving_s_mon.SelectedIndex = dateTime.StartMonth;
+                comboBox_saving_s_week.SelectedIndex = dateTime.StartWeek;
+                comboBox_saving_s_time.Text = dateTime.StartTime;
+                comboBox_saving_s_day.SelectedIndex = dateTime.StartDay;
+                comboBox_saving_e_type.SelectedIndex = dateTime.EndType;
+                comboBox_saving_e_mon.SelectedIndex = dateTime.EndMonth;
+                comboBox_saving_e_week.SelectedIndex = dateTime.EndWeek;
+                comboBox_saving_e_time.Text = dateTime.EndTime;
+                comboBox_saving_e_day.SelectedIndex = dateTime.EndDay;
 
-                pictureBox_page1_timesaving.Image = temp1.Saving ? Resources.Check : Resources.UnCheck;
-                tableLayoutPanel_timesaving.Visible = CStatus.TimeSaving = temp1.Saving;
+                pictureBox_page1_timesaving.Image = dateTime.Saving ? Resources.Check : Resources.UnCheck;
+                tableLayoutPanel_timesaving.Visible = CStatus.TimeSaving = dateTime.Saving;
 
-                if (temp1.TimeServer)
+                if (dateTime.TimeServer)
                 {
-                    var date = temp1.ServerOrDate.Split('.');
-                    textBox_ip.Text = temp1.ServerOrDate;
-                    comboBox_cycle.SelectedIndex = Array.IndexOf(new[] { "300", "3600", "21600", "43200", "86400" }, temp1.PeriodOrTime);
+                    textBox_ip.Text = dateTime.ServerOrDate;
+                    comboBox_cycle.SelectedIndex = Array.IndexOf(new[] { "300", "3600", "21600", "43200", "86400" }, dateTime.PeriodOrTime);
 
                     panel_timeserver.Visible = true;
                     comboBox_cycle.Visible = true;
@@ -124,21 +123,21 @@ namespace IP_Utility.XForm
                 }
                 else
                 {
-                    int a;
-                    int.TryParse(temp1.ServerOrDate.Substring(0, 2), out a);
-                    int b;
-                    int.TryParse(temp1.ServerOrDate.Substring(2, 2), out b);
-                    int c;
-                    int.TryParse(temp1.ServerOrDate.Substring(4, 4), out c);
-                    dateTimePicker1.Value = new DateTime(c, a, b);
+                    int month;
+                    int.TryParse(dateTime.ServerOrDate.Substring(0, 2), out month);
+                    int day;
+                    int.TryParse(dateTime.ServerOrDate.Substring(2, 2), out day);
+                    int year;
+                    int.TryParse(dateTime.ServerOrDate.Substring(4, 4), out year);
+                    dateTimePicker1.Value = new DateTime(year, month, day);
 
-                    int d;
-                    int.TryParse(temp1.PeriodOrTime.Substring(0, 2), out d);
-                    int e;
-                    int.TryParse(temp1.PeriodOrTime.Substring(3, 2), out e);
-                    int f;
-                    int.TryParse(temp1.PeriodOrTime.Substring(6, 2), out f);
-                    dateTimePicker2.Value = new DateTime(c, a, b, d, e, f);
+                    int hour;
+                    int.TryParse(dateTime.PeriodOrTime.Substring(0, 2), out hour);
+                    int minute;
+                    int.TryParse(dateTime.PeriodOrTime.Substring(3, 2), out minute);
+                    int second;
+                    int.TryParse(dateTime.PeriodOrTime.Substring(6, 2), out second);
+                    dateTimePicker2.Value = new DateTime(year, month, day, hour, minute, second);
 
                     panel_timeserver.Visible = false;
                     comboBox_cycle.Visible = false;
@@ -153,10 +152,10 @@ namespace IP_Utility.XForm
 
                     CStatus.TimeServer = false;
                 }
-                radioButtonTimeAuto.Checked = temp1.TimeServer;
-                radioButtonTimeManual.Checked = !temp1.TimeServer;
+                radioButtonTimeAuto.Checked = dateTime.TimeServer;
+                radioButtonTimeManual.Checked = !dateTime.TimeServer;
 
-                foreach (var item in comboBox_zone.Items.Cast<G.ComboboxItem>().Where(item => item.Value.Id == temp1.ZoneId))
+                foreach (var item in comboBox_zone.Items.Cast<G.ComboboxItem>().Where(item => item.Value.Id == dateTime.ZoneId))
                     comboBox_zone.SelectedItem = item;
             }
             else
@@ -208,54 +207,54 @@ namespace IP_Utility.XForm
             comboBox_montionSec2.SelectedIndex = 1;
             comboBox_montionSec3.SelectedIndex = 1;
 
-            var temp9 = LoadSave.LoadMotion();
-            if (temp9 != null)
+            var motion = LoadSave.LoadMotion();
+            if (motion != null)
             {
-                pictureBoxMotionC1.Image = temp9.Region1.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
-                CStatus.Motion1 = temp9.Region1.Enable.Equals(1);
+                pictureBoxMotionC1.Image = motion.Region1.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
+                CStatus.Motion1 = motion.Region1.Enable.Equals(1);
 
-                pictureBoxMotionC2.Image = temp9.Region2.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
-                CStatus.Motion2 = temp9.Region2.Enable.Equals(1);
+                pictureBoxMotionC2.Image = motion.Region2.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
+                CStatus.Motion2 = motion.Region2.Enable.Equals(1);
 
-                pictureBoxMotionC3.Image = temp9.Region3.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
-                CStatus.Motion3 = temp9.Region3.Enable.Equals(1);
+                pictureBoxMotionC3.Image = motion.Region3.Enable.Equals(1) ? Resources.Check : Resources.UnCheck;
+                CStatus.Motion3 = motion.Region3.Enable.Equals(1);
 
-                radioButtonMontionAll1.Checked = temp9.Region1.AllV;
-                radioButtonMontionAll2.Checked = temp9.Region2.AllV;
-                radioButtonMontionAll3.Checked = temp9.Region3.AllV;
+                radioButtonMontionAll1.Checked = motion.Region1.AllV;
+                radioButtonMontionAll2.Checked = motion.Region2.AllV;
+                radioButtonMontionAll3.Checked = motion.Region3.AllV;
 
-                radioButtonMontionC1.Checked = !temp9.Region1.AllV && !temp9.Region1.Old;
-                radioButtonMontionC2.Checked = !temp9.Region2.AllV && !temp9.Region2.Old;
-                radioButtonMontionC3.Checked = !temp9.Region3.AllV && !temp9.Region3.Old;
+                radioButtonMontionC1.Checked = !motion.Region1.AllV && !motion.Region1.Old;
+                radioButtonMontionC2.Checked = !motion.Region2.AllV && !motion.Region2.Old;
+                radioButtonMontionC3.Checked = !motion.Region3.AllV && !motion.Region3.Old;
 
-                radioButtonMontionB1.Checked = temp9.Region1.Old;
-                radioButtonMontionB2.Checked = temp9.Region2.Old;
-                radioButtonMontionB3.Checked = temp9.Region3.Old;
+                radioButtonMontionB1.Checked = motion.Region1.Old;
+                radioButtonMontionB2.Checked = motion.Region2.Old;
+                radioButtonMontionB3.Checked = motion.Region3.Old;
 
-                comboBox_montionSen1.SelectedIndex = temp9.Region1.Sen;
-                comboBox_montionSen2.SelectedIndex = temp9.Region2.Sen;
-                comboBox_montionSen3.SelectedIndex = temp9.Region3.Sen;
+                comboBox_montionSen1.SelectedIndex = motion.Region1.Sen;
+                comboBox_montionSen2.SelectedIndex = motion.Region2.Sen;
+                comboBox_montionSen3.SelectedIndex = motion.Region3.Sen;
 
-                comboBox_montionSec1.SelectedIndex = temp9.Region1.Sec;
-                comboBox_montionSec2.SelectedIndex = temp9.Region2.Sec;
-                comboBox_montionSec3.SelectedIndex = temp9.Region3.Sec;
+                comboBox_montionSec1.SelectedIndex = motion.Region1.Sec;
+                comboBox_montionSec2.SelectedIndex = motion.Region2.Sec;
+                comboBox_montionSec3.SelectedIndex = motion.Region3.Sec;
 
-                comboBox_montionR1.SelectedIndex = temp9.Region1.Size;
-                comboBox_montionR2.SelectedIndex = temp9.Region2.Size;
-                comboBox_montionR3.SelectedIndex = temp9.Region3.Size;
+                comboBox_montionR1.SelectedIndex = motion.Region1.Size;
+                comboBox_montionR2.SelectedIndex = motion.Region2.Size;
+                comboBox_montionR3.SelectedIndex = motion.Region3.Size;
 
-                textBoxMotionSX1.Text = temp9.Region1.Sx.ToString();
-                textBoxMotionSX2.Text = temp9.Region2.Sx.ToString();
-                textBoxMotionSX3.Text = temp9.Region3.Sx.ToString();
-                textBoxMotionSY1.Text = temp9.Region1.Sy.ToString();
-                textBoxMotionSY2.Text = temp9.Region2.Sy.ToString();
-                textBoxMotionSY3.Text = temp9.Region3.Sy.ToString();
-                textBoxMotionEX1.Text = temp9.Region1.Ex.ToString();
-                textBoxMotionEX2.Text = temp9.Region2.Ex.ToString();
-                textBoxMotionEX3.Text = temp9.Region3.Ex.ToString();
-                textBoxMotionEY1.Text = temp9.Region1.Ey.ToString();
-                textBoxMotionEY2.Text = temp9.Region2.Ey.ToString();
-                textBoxMotionEY3.Text = temp9.Region3.Ey.ToString();
+                textBoxMotionSX1.Text = motion.Region1.Sx.ToString();
+                textBoxMotionSX2.Text = motion.Region2.Sx.ToString();
+                textBoxMotionSX3.Text = motion.Region3.Sx.ToString();
+                textBoxMotionSY1.Text = motion.Region1.Sy.ToString();
+                textBoxMotionSY2.Text = motion.Region2.Sy.ToString();
+                textBoxMotionSY3.Text = motion.Region3.Sy.ToString();
+                textBoxMotionEX1.Text = motion.Region1.Ex.ToString();
+                textBoxMotionEX2.Text = motion.Region2.Ex.ToString();
+                textBoxMotionEX3.Text = motion.Region3.Ex.ToString();
+                textBoxMotionEY1.Text = motion.Region1.Ey.ToString();
+                textBoxMotionEY2.Text = motion.Region2.Ey.ToString();
+                textBoxMotionEY3.Text = motion.Region3.Ey.ToString();
             }
 
             //--Page 3
@@ -283,63 +282,63 @@ namespace IP_Utility.XForm
             radioButton_page3_stream2.Text = CText.IDC_RA_DUAL;
             radioButton_page3_stream3.Text = CText.IDC_RA_TRIPLE;
 
-            var temps = new[] { "H264", "H265", "MPEG4", "MJPEG" };
-            foreach (var tempc in temps)
+            var encoders = new[] { "H264", "H265", "MPEG4", "MJPEG" };
+            foreach (var encoder in encoders)
             {
-                comboBox_page3_encoder1.Items.Add(tempc);
-                comboBox_page3_encoder2.Items.Add(tempc);
-                comboBox_page3_encoder3.Items.Add(tempc);
+                comboBox_page3_encoder1.Items.Add(encoder);
+                comboBox_page3_encoder2.Items.Add(encoder);
+                comboBox_page3_encoder3.Items.Add(encoder);
             }
             comboBox_page3_encoder1.SelectedIndex = 0;
             comboBox_page3_encoder2.SelectedIndex = 0;
             comboBox_page3_encoder3.SelectedIndex = 0;
 
-            var temp2s = new[] { CText.IDS_VAL_MAX, "1080P", "720P", "D1", "VGA", "CIF", "QVGA" };
-            foreach (var temp2C in temp2s)
+            var resolutions = new[] { CText.IDS_VAL_MAX, "1080P", "720P", "D1", "VGA", "CIF", "QVGA" };
+            foreach (var resolution in resolutions)
             {
-                comboBox_page3_resolution1.Items.Add(temp2C);
-                comboBox_page3_resolution2.Items.Add(temp2C);
-                comboBox_page3_resolution3.Items.Add(temp2C);
+                comboBox_page3_resolution1.Items.Add(resolution);
+                comboBox_page3_resolution2.Items.Add(resolution);
+                comboBox_page3_resolution3.Items.Add(resolution);
             }
             comboBox_page3_resolution1.SelectedIndex = 0;
             comboBox_page3_resolution2.SelectedIndex = 0;
             comboBox_page3_resolution3.SelectedIndex = 0;
 
-            var temp3s = new[] { CText.IDS_VAL_MAX, CText.IDS_VAL_HALF, CText.IDS_VAL_QUARTER, "2", "1" };
-            foreach (var temp3c in temp3s)
+            var frameRates = new[] { CText.IDS_VAL_MAX, CText.IDS_VAL_HALF, CText.IDS_VAL_QUARTER, "2", "1" };
+            foreach (var frameRate in frameRates)
             {
-                comboBox_page3_fps1.Items.Add(temp3c);
-                comboBox_page3_fps2.Items.Add(temp3c);
-                comboBox_page3_fps3.Items.Add(temp3c);
+                comboBox_page3_fps1.Items.Add(frameRate);
+                comboBox_page3_fps2.Items.Add(frameRate);
+                comboBox_page3_fps3.Items.Add(frameRate);
             }
             comboBox_page3_fps1.SelectedIndex = 0;
             comboBox_page3_fps2.SelectedIndex = 0;
             comboBox_page3_fps3.SelectedIndex = 0;
 
-            var temp4s = new[] { CText.IDS_VAL_CONSTANT, CText.IDS_VAL_VARIABLE };
-            foreach (var temp4C in temp4s)
+            var dataModes = new[] { CText.IDS_VAL_CONSTANT, CText.IDS_VAL_VARIABLE };
+            foreach (var dataMode in dataModes)
             {
-                comboBox_page3_datamode1.Items.Add(temp4C);
-                comboBox_page3_datamode2.Items.Add(temp4C);
-                comboBox_page3_datamode3.Items.Add(temp4C);
+                comboBox_page3_datamode1.Items.Add(dataMode);
+                comboBox_page3_datamode2.Items.Add(dataMode);
+                comboBox_page3_datamode3.Items.Add(dataMode);
             }
             comboBox_page3_datamode1.SelectedIndex = 0;
             comboBox_page3_datamode2.SelectedIndex = 0;
             comboBox_page3_datamode3.SelectedIndex = 0;
 
-            var temp5s = new[] { "6M", "5.5M", "5M", "4.5M", "4M", "3.5M", "3M", "2.5M", "2M", "1.5M", "1.2M", "1M", "750K", "500K", "384K", "256K", "128K", "56K", "28K" };
+            var bitRates = new[] { "6M", "5.5M", "5M", "4.5M", "4M", "3.5M", "3M", "2.5M", "2M", "1.5M", "1.2M", "1M", "750K", "500K", "384K", "256K", "128K", "56K", "28K" };
             comboBox_page3_datarate1.Items.Add(CText.IDS_MAXBRATE_UNLIMITED);
             comboBox_page3_datarate2.Items.Add(CText.IDS_MAXBRATE_UNLIMITED);
             comboBox_page3_datarate3.Items.Add(CText.IDS_MAXBRATE_UNLIMITED);
-            foreach (var temp5C in temp5s)
+            foreach (var bitRate in bitRates)
             {
-                comboBox_page3_datarate1.Items.Add(temp5C);
-                comboBox_page3_datarate2.Items.Add(temp5C);
-                comboBox_page3_datarate3.Items.Add(temp5C);
+                comboBox_page3_datarate1.Items.Add(bitRate);
+                comboBox_page3_datarate2.Items.Add(bitRate);
+                comboBox_page3_datarate3.Items.Add(bitRate);
 
-                comboBox_page3_avgdatarate1.Items.Add(temp5C);
-                comboBox_page3_avgdatarate2.Items.Add(temp5C);
-                comboBox_page3_avgdatarate3.Items.Add(temp5C);
+                comboBox_page3_avgdatarate1.Items.Add(bitRate);
+                comboBox_page3_avgdatarate2.Items.Add(bitRate);
+                comboBox_page3_avgdatarate3.Items.Add(bitRate);
             }
             comboBox_page3_datarate1.SelectedIndex = 0;
             comboBox_page3_datarate2.SelectedIndex = 0;
@@ -350,11 +349,11 @@ namespace IP_Utility.XForm
             comboBox_page3_avgdatarate3.SelectedIndex = 4;
 
             comboBox_page3_quality1.Items.Clear();
-            foreach (var temp6C in Quality)
+            foreach (var quality in Quality)
             {
-                comboBox_page3_quality1.Items.Add(temp6C);
-                comboBox_page3_quality2.Items.Add(temp6C);
-                comboBox_page3_quality3.Items.Add(temp6C);
+                comboBox_page3_quality1.Items.Add(quality);
+                comboBox_page3_quality2.Items.Add(quality);
+                comboBox_page3_quality3.Items.Add(quality);
             }
             comboBox_page3_quality1.SelectedIndex = 0;
             comboBox_page3_quality2.SelectedIndex = 0;
@@ -380,64 +379,64 @@ namespace IP_Utility.XForm
             radioButton_page3_audio_sen.Items.Add(CText.IDS_AUDIO_LOW);
             radioButton_page3_audio_sen.SelectedIndex = 0;
 
-            var temp7 = LoadSave.LoadVideo(1);
-            var temp8 = LoadSave.LoadVideo(2);
-            var temp8d = LoadSave.LoadVideo(3);
-            var temp8a = LoadSave.LoadAudio();
-            if (temp7 != null)
+            var stream1 = LoadSave.LoadVideo(1);
+            var stream2 = LoadSave.LoadVideo(2);
+            var stream3 = LoadSave.LoadVideo(3);
+            var audio = LoadSave.LoadAudio();
+            if (stream1 != null)
             {
-                radioButton_page3_stream2.Checked = !temp8.StreamNum.Equals(0);
-                radioButton_page3_stream3.Checked = !temp8d.StreamNum.Equals(0);
+                radioButton_page3_stream2.Checked = !stream2.StreamNum.Equals(0);
+                radioButton_page3_stream3.Checked = !stream3.StreamNum.Equals(0);
 
-                comboBox_page3_encoder1.Text = temp7.Encoder;
-                comboBox_page3_encoder2.Text = temp8.Encoder;
-                comboBox_page3_encoder3.Text = temp8d.Encoder;
+                comboBox_page3_encoder1.Text = stream1.Encoder;
+                comboBox_page3_encoder2.Text = stream2.Encoder;
+                comboBox_page3_encoder3.Text = stream3.Encoder;
 
-                Console.WriteLine(@"{0}-{1}-{2}", temp7.Resolution, temp8.Resolution, temp8d.Resolution);
-                if (temp7.Resolution != null)
-                    comboBox_page3_resolution1.Text = temp7.Resolution;
+                Console.WriteLine(@"{0}-{1}-{2}", stream1.Resolution, stream2.Resolution, stream3.Resolution);
+                if (stream1.Resolution != null)
+                    comboBox_page3_resolution1.Text = stream1.Resolution;
                 else
                     comboBox_page3_resolution1.SelectedIndex = 0;
-                if (temp8.Resolution != null)
-                    comboBox_page3_resolution2.Text = temp8.Resolution;
+                if (stream2.Resolution != null)
+                    comboBox_page3_resolution2.Text = stream2.Resolution;
                 else
                     comboBox_page3_resolution2.SelectedIndex = 0;
-                if (temp8d.Resolution != null)
-                    comboBox_page3_resolution3.Text = temp8d.Resolution;
+                if (stream3.Resolution != null)
+                    comboBox_page3_resolution3.Text = stream3.Resolution;
                 else
                     comboBox_page3_resolution3.SelectedIndex = 0;
 
-                comboBox_page3_fps1.Text = temp7.Fps;
-                comboBox_page3_fps2.Text = temp8.Fps;
-                comboBox_page3_fps3.Text = temp8d.Fps;
+                comboBox_page3_fps1.Text = stream1.Fps;
+                comboBox_page3_fps2.Text = stream2.Fps;
+                comboBox_page3_fps3.Text = stream3.Fps;
 
-                comboBox_page3_datamode1.SelectedIndex = temp7.VideoMode == @"MODE1" ? 0 : 1;
-                comboBox_page3_datamode2.SelectedIndex = temp8.VideoMode == @"MODE1" ? 0 : 1;
-                comboBox_page3_datamode3.SelectedIndex = temp8d.VideoMode == @"MODE1" ? 0 : 1;
+                comboBox_page3_datamode1.SelectedIndex = stream1.VideoMode == @"MODE1" ? 0 : 1;
+                comboBox_page3_datamode2.SelectedIndex = stream2.VideoMode == @"MODE1" ? 0 : 1;
+                comboBox_page3_datamode3.SelectedIndex = stream3.VideoMode == @"MODE1" ? 0 : 1;
 
-                comboBox_page3_datarate1.Text = temp7.VideoBitRate;
-                comboBox_page3_datarate2.Text = temp8.VideoBitRate;
-                comboBox_page3_datarate3.Text = temp8d.VideoBitRate;
+                comboBox_page3_datarate1.Text = stream1.VideoBitRate;
+                comboBox_page3_datarate2.Text = stream2.VideoBitRate;
+                comboBox_page3_datarate3.Text = stream3.VideoBitRate;
 
-                comboBox_page3_avgdatarate1.Text = temp7.VideoBitRateAvg;
-                comboBox_page3_avgdatarate2.Text = temp8.VideoBitRateAvg;
-                comboBox_page3_avgdatarate3.Text = temp8d.VideoBitRateAvg;
+                comboBox_page3_avgdatarate1.Text = stream1.VideoBitRateAvg;
+                comboBox_page3_avgdatarate2.Text = stream2.VideoBitRateAvg;
+                comboBox_page3_avgdatarate3.Text = stream3.VideoBitRateAvg;
 
-                comboBox_page3_quality1.Text = temp7.VideoQuality;
-                comboBox_page3_quality2.Text = temp8.VideoQuality;
-                comboBox_page3_quality3.Text = temp8d.VideoQuality;
+                comboBox_page3_quality1.Text = stream1.VideoQuality;
+                comboBox_page3_quality2.Text = stream2.VideoQuality;
+                comboBox_page3_quality3.Text = stream3.VideoQuality;
 
-                comboBox_page3_gop1.SelectedIndex = temp7.VideoGop - 1;
-                comboBox_page3_gop2.SelectedIndex = temp8.VideoGop - 1;
-                comboBox_page3_gop3.SelectedIndex = temp8d.VideoGop - 1;
+                comboBox_page3_gop1.SelectedIndex = stream1.VideoGop - 1;
+                comboBox_page3_gop2.SelectedIndex = stream2.VideoGop - 1;
+                comboBox_page3_gop3.SelectedIndex = stream3.VideoGop - 1;
             }
-            if (temp8a != null)
+            if (audio != null)
             {
-                radioButton_page3_audio_e.Checked = temp8a.Enable.Equals(1);
+                radioButton_page3_audio_e.Checked = audio.Enable.Equals(1);
 
-                radioButton_page3_audio_sen.SelectedIndex = temp8a.Mode == @"HIGH" ? 0 : 1;
+                radioButton_page3_audio_sen.SelectedIndex = audio.Mode == @"HIGH" ? 0 : 1;
 
-                radioButton_page3_audio_vol.SelectedItem = temp8a.Volume;
+                radioButton_page3_audio_vol.SelectedItem = audio.Volume;
             }
 
             //--Page 4
@@ -446,11 +445,11 @@ namespace IP_Utility.XForm
             label_page4_field1.Text = CText.IDS_UI_URL_CGI;
             label_page4_field2.Text = CText.IDS_UI_URL_COMMAND;
 
-            var dgvCombolumn = CDataGridView.XUrl.Columns["URL_CMD"];
-            if (dgvCombolumn != null) dgvCombolumn.HeaderText = CText.IDS_UI_URL_COMMAND;
+            var urlCmdColumn = CDataGridView.XUrl.Columns["URL_CMD"];
+            if (urlCmdColumn != null) urlCmdColumn.HeaderText = CText.IDS_UI_URL_COMMAND;
 
-            foreach (var temp1C in Cgi)
-                comboBox_page4_cgi.Items.Add(temp1C);
+            foreach (var cgi in Cgi)
+                comboBox_page4_cgi.Items.Add(cgi);
             comboBox_page4_cgi.SelectedIndex = 0;
 
             LoadSave.XUrlCmdLoad();
@@ -515,8 +514,8 @@ namespace IP_Utility.XForm
         private void TabBoardColor(object sender, PaintEventArgs e)
         {
             var r = ((Control)sender).ClientRectangle;
-            using (var tempPen = new Pen(CColor.GyBule, 1))
-                e.Graphics.DrawRectangle(tempPen, r.Left, r.Top, r.Width - 1, r.Height - 1);
+            using (var pen = new Pen(CColor.GyBule, 1))
+                e.Graphics.DrawRectangle(pen, r.Left, r.Top, r.Width - 1, r.Height - 1);
             OnPaint(e);
         }
     }

@@ -545,7 +545,7 @@ namespace IP_Utility.XForm
             S.Motion3 = !l;
         }
 
-        private ListMotionFormat LoadMontion()
+        private ListMotionFormat LoadMotion()
         {
             int.TryParse(textBoxMotionSX1.Text, out int sx1);
             int.TryParse(textBoxMotionSX2.Text, out int sx2);
@@ -560,7 +560,7 @@ namespace IP_Utility.XForm
             int.TryParse(textBoxMotionEY2.Text, out int ey2);
             int.TryParse(textBoxMotionEY3.Text, out int ey3);
 
-            var montion = new ListMotionFormat
+            var motion = new ListMotionFormat
             {
                 Region1 = new MotionFormat
                 {
@@ -603,9 +603,9 @@ namespace IP_Utility.XForm
                 }
             };
 
-            LoadSave.SaveMotion(montion);
+            LoadSave.SaveMotion(motion);
 
-            return montion;
+            return motion;
         }
 
         private void radioButton_page3_stream1_CheckedChanged(object sender, EventArgs e)

@@ -253,13 +253,13 @@ namespace IP_Utility.XForm
         private RadioButton radioButtonTimeLocal;
         private TextBox textBox_ip;
 
-        DateTimeSetting cmd1 = null;
-        ListMotionFormat cmd2 = null;
-        VideoFormat cmd4 = null;
-        VideoFormat cmd5 = null;
-        VideoFormat cmd6 = null;
-        AudioFormat cmd7 = null;
-        List<List<string>> cmd8 = null;
+        DateTimeSetting _dateTime = null;
+        ListMotionFormat _motion = null;
+        VideoFormat _stream1 = null;
+        VideoFormat _stream2 = null;
+        VideoFormat _stream3 = null;
+        AudioFormat _audio = null;
+        List<List<string>> _urlCmds = null;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -285,14 +285,14 @@ namespace IP_Utility.XForm
 
         private void SettingConfirm_Click(object sender, EventArgs e)
         {
-            if (LoadSettingParametric())
+            if (LoadSettingParameters())
             {
                 RunSettingUpload();
             }
         }
 
         
-        bool LoadSettingParametric()
+        bool LoadSettingParameters()
         {
             if (!CStatus.SettingPage1Do && !CStatus.SettingPage2Do && !CStatus.SettingPage3Do && !CStatus.SettingPage4Do)
             {
@@ -313,27 +313,27 @@ namespace IP_Utility.XForm
 
                 if (CStatus.SettingPage1Do)
                 {
-                    cmd1 = SettingDateTime.Load();
-                    LoadSave.SaveDateTime(cmd1);
+                    _dateTime = SettingDateTime.Load();
+                    LoadSave.SaveDateTime(_dateTime);
                 }
 
                 if (CStatus.SettingPage2Do)
                 {
-                    cmd2 = LoadMontion();
+                    _motion = LoadMotion();
                 }
 
                 if (CStatus.SettingPage3Do)
                 {
-                    cmd4 = LoadPage3Stream1();
-                    cmd5 = LoadPage3Stream2();
-                    cmd6 = LoadPage3Stream3();
-                    cmd7 = LoadPage3Audio();
-                    LoadSave.SaveVideo(cmd4, cmd5, cmd6);
-                    LoadSave.SaveAudio(cmd7);
+                    _stream1 = LoadPage3Stream1();
+                    _stream2 = LoadPage3Stream2();
+                    _stream3 = LoadPage3Stream3();
+                    _audio = LoadPage3Audio();
+                    LoadSave.SaveVideo(_stream1, _stream2, _stream3);
+                    LoadSave.SaveAudio(_audio);
                 }
 
                 if (CStatus.SettingPage4Do)
-                    cmd8 = LoadUrlCmd();
+                    _urlCmds = LoadUrlCmd();
 
                 return true;
             }
@@ -352,19 +352,19 @@ namespace IP_Utility.XForm
             Task.Factory.StartNew(() =>
             {
                 FUNC_WAIT.DELAY(50).Wait();
-                SettingDateTime.Run(cmd1);
+                SettingDateTime.Run(_dateTime);
 
                 FUNC_WAIT.DELAY(50).Wait();
-                SettingMotion.Run(cmd2);
+                SettingMotion.Run(_motion);
 
                 FUNC_WAIT.DELAY(50).Wait();
-                SettingVideoAudio.RunVideoStream(cmd4, cmd5, cmd6);
+                SettingVideoAudio.RunVideoStream(_stream1, _stream2, _stream3);
 
                 FUNC_WAIT.DELAY(50).Wait();
-                SettingVideoAudio.RunAudio(cmd7);
+                SettingVideoAudio.RunAudio(_audio);
 
                 FUNC_WAIT.DELAY(50).Wait();
-                SettingURLCommand.Run(cmd8);
+                SettingURLCommand.Run(_urlCmds);
 
                 foreach (string ip in Data.Select("DEVICE_WAN_IP", true).Where(ip => Data.QGet(ip, "CMD_RETURN",true).Equals (3)))
                 {
