@@ -489,8 +489,7 @@ namespace IP_Utility.XForm
             {
                 for (var i = 1; i <= 31; i++)
                 {
-                    var temp = string.Format("{0:00}", i);
-                    comboBox_saving_s_week.Items.Add(temp);
+                    comboBox_saving_s_week.Items.Add(string.Format("{0:00}", i));
                 }
                 comboBox_saving_s_day.Visible = false;
                 comboBox_saving_s_time.Location = new Point(244, 31);

@@ -13,15 +13,15 @@ namespace IP_Utility.XForm
 {
 	public partial class Setting : Form
 	{
-		#region [Array]
+		#region Array
 		private static readonly string[] Quality = { "HIGH", "MIDDLE", "LOW", "NONE" };
 		private static readonly string[] Cgi = { "SYSTEM", "ENCODER", "UPDATE", "TEST" };
 
 		#endregion
 
-		#region [ # ] Event
+		#region Event
 
-		#region [1] Page3
+		#region Page3
 		private void radioButton_page3_stream2_CheckedChanged(object sender, EventArgs e)
 		{
 			if (!radioButton_page3_stream2.Checked) return;
@@ -44,13 +44,13 @@ namespace IP_Utility.XForm
 			else
 			{
 				foreach (var qty in Quality) comboBox_page3_quality2.Items.Add(qty);
-				var index = (comboBox_page3_datamode2.SelectedIndex == 0);
+				var constantRate = (comboBox_page3_datamode2.SelectedIndex == 0);
 				comboBox_page3_quality2.SelectedIndex = 0;
 				comboBox_page3_datamode2.Enabled      = true;
-				comboBox_page3_datarate2.Enabled      = index;
-				comboBox_page3_avgdatarate2.Enabled   = index;
-				comboBox_page3_quality2.Enabled       = !index;
-				comboBox_page3_gop2.Enabled           = !index;
+				comboBox_page3_datarate2.Enabled      = constantRate;
+				comboBox_page3_avgdatarate2.Enabled   = constantRate;
+				comboBox_page3_quality2.Enabled       = !constantRate;
+				comboBox_page3_gop2.Enabled           = !constantRate;
 			}
 
 			comboBox_page3_encoder3.Enabled    = false;
@@ -85,13 +85,13 @@ namespace IP_Utility.XForm
 			else
 			{
 				foreach (var qty in Quality) comboBox_page3_quality2.Items.Add(qty);
-				var index = (comboBox_page3_datamode2.SelectedIndex == 0);
+				var constantRate = (comboBox_page3_datamode2.SelectedIndex == 0);
 				comboBox_page3_quality2.SelectedIndex = 0;
 				comboBox_page3_datamode2.Enabled      = true;
-				comboBox_page3_datarate2.Enabled      = index;
-				comboBox_page3_avgdatarate2.Enabled   = index;
-				comboBox_page3_quality2.Enabled       = !index;
-				comboBox_page3_gop2.Enabled           = !index;
+				comboBox_page3_datarate2.Enabled      = constantRate;
+				comboBox_page3_avgdatarate2.Enabled   = constantRate;
+				comboBox_page3_quality2.Enabled       = !constantRate;
+				comboBox_page3_gop2.Enabled           = !constantRate;
 			}
 
 			comboBox_page3_encoder3.Enabled    = true;
@@ -114,11 +114,11 @@ namespace IP_Utility.XForm
 				foreach (var qty in Quality) comboBox_page3_quality3.Items.Add(qty);
 				comboBox_page3_quality3.SelectedIndex = 0;
 				comboBox_page3_datamode3.Enabled      = true;
-				var index = comboBox_page3_datamode3.SelectedIndex == 0;
-				comboBox_page3_datarate3.Enabled      = index;
-				comboBox_page3_avgdatarate3.Enabled   = index;
-				comboBox_page3_quality3.Enabled       = !index;
-				comboBox_page3_gop3.Enabled           = !index;
+				var constantRate = comboBox_page3_datamode3.SelectedIndex == 0;
+				comboBox_page3_datarate3.Enabled      = constantRate;
+				comboBox_page3_avgdatarate3.Enabled   = constantRate;
+				comboBox_page3_quality3.Enabled       = !constantRate;
+				comboBox_page3_gop3.Enabled           = !constantRate;
 			}
 		}
 
@@ -142,11 +142,11 @@ namespace IP_Utility.XForm
 				foreach (var qty in Quality) comboBox_page3_quality1.Items.Add(qty);
 				comboBox_page3_quality1.SelectedIndex = 0;
 				comboBox_page3_datamode1.Enabled      = true;
-				var index = comboBox_page3_datamode1.SelectedIndex == 0;
-				comboBox_page3_datarate1.Enabled      = index;
-				comboBox_page3_avgdatarate1.Enabled   = index;
-				comboBox_page3_quality1.Enabled       = !index;
-				comboBox_page3_gop1.Enabled           = !index;
+				var constantRate = comboBox_page3_datamode1.SelectedIndex == 0;
+				comboBox_page3_datarate1.Enabled      = constantRate;
+				comboBox_page3_avgdatarate1.Enabled   = constantRate;
+				comboBox_page3_quality1.Enabled       = !constantRate;
+				comboBox_page3_gop1.Enabled           = !constantRate;
 			}
 		}
 
@@ -171,11 +171,11 @@ namespace IP_Utility.XForm
 				foreach (var qty in Quality) comboBox_page3_quality2.Items.Add(qty);
 				comboBox_page3_quality2.SelectedIndex = 0;
 				comboBox_page3_datamode2.Enabled      = true;
-				var index = comboBox_page3_datamode2.SelectedIndex == 0;
-				comboBox_page3_datarate2.Enabled      = index;
-				comboBox_page3_avgdatarate2.Enabled   = index;
-				comboBox_page3_quality2.Enabled       = !index;
-				comboBox_page3_gop2.Enabled           = !index;
+				var constantRate = comboBox_page3_datamode2.SelectedIndex == 0;
+				comboBox_page3_datarate2.Enabled      = constantRate;
+				comboBox_page3_avgdatarate2.Enabled   = constantRate;
+				comboBox_page3_quality2.Enabled       = !constantRate;
+				comboBox_page3_gop2.Enabled           = !constantRate;
 			}
 		}
 
@@ -200,11 +200,11 @@ namespace IP_Utility.XForm
 				foreach (var qty in Quality) comboBox_page3_quality3.Items.Add(qty);
 				comboBox_page3_quality3.SelectedIndex = 0;
 				comboBox_page3_datamode3.Enabled      = true;
-				var index = comboBox_page3_datamode3.SelectedIndex == 0;
-				comboBox_page3_datarate3.Enabled      = index;
-				comboBox_page3_avgdatarate3.Enabled   = index;
-				comboBox_page3_quality3.Enabled       = !index;
-				comboBox_page3_gop3.Enabled           = !index;
+				var constantRate = comboBox_page3_datamode3.SelectedIndex == 0;
+				comboBox_page3_datarate3.Enabled      = constantRate;
+				comboBox_page3_avgdatarate3.Enabled   = constantRate;
+				comboBox_page3_quality3.Enabled       = !constantRate;
+				comboBox_page3_gop3.Enabled           = !constantRate;
 			}
 		}
 
@@ -259,7 +259,7 @@ namespace IP_Utility.XForm
 		private VideoFormat LoadPage3Stream1()
 		{
 			int.TryParse(comboBox_page3_gop1.Text, out int gop);
-			var stream = new VideoFormat
+			return new VideoFormat
 			{
 				StreamNum  = 1,
 				Encoder    = comboBox_page3_encoder1.Text,
@@ -271,13 +271,12 @@ namespace IP_Utility.XForm
 				VideoQuality    = comboBox_page3_quality1.Text,
 				VideoGop        = gop
 			};
-			return stream;
 		}
 
 		private VideoFormat LoadPage3Stream2()
 		{
 			int.TryParse(comboBox_page3_gop2.Text, out int gop);
-			var stream = new VideoFormat
+			return new VideoFormat
 			{
 				StreamNum  = (radioButton_page3_stream2.Checked) ? 2 : (radioButton_page3_stream3.Checked) ? 2 : 0,
 				Encoder    = comboBox_page3_encoder2.Text,
@@ -289,13 +288,12 @@ namespace IP_Utility.XForm
 				VideoQuality    = comboBox_page3_quality2.Text,
 				VideoGop        = gop
 			};
-			return stream;
 		}
 
 		private VideoFormat LoadPage3Stream3()
 		{
 			int.TryParse(comboBox_page3_gop3.Text, out int gop);
-			var stream = new VideoFormat
+			return new VideoFormat
 			{
 				StreamNum  = (radioButton_page3_stream3.Checked) ? 3 : 0,
 				Encoder    = comboBox_page3_encoder3.Text,
@@ -307,22 +305,20 @@ namespace IP_Utility.XForm
 				VideoQuality    = comboBox_page3_quality3.Text,
 				VideoGop        = gop
 			};
-			return stream;
 		}
 
 		private AudioFormat LoadPage3Audio()
 		{
-			var audio = new AudioFormat
+			return new AudioFormat
 			{
 				Enable = (radioButton_page3_audio_e.Checked) ? 1 : 0,
 				Mode   = (radioButton_page3_audio_sen.SelectedIndex.Equals(0) ? "HIGH" : "LOW"),
 				Volume = radioButton_page3_audio_vol.SelectedIndex + 1
 			};
-			return audio;
 		}
 		#endregion
 
-		#region [2] Page4
+		#region Page4
 		private static List<List<string>> LoadUrlCmd()
 		{
 			var array = new List<List<string>>();
@@ -345,7 +341,7 @@ namespace IP_Utility.XForm
 			return array;
 		}
 		#endregion
-		#region [3] help
+		#region Help
 		private void pictureBox10_Click(object sender, EventArgs e)
 		{
 			var monHelp = new MotionHelp();
@@ -394,7 +390,7 @@ namespace IP_Utility.XForm
 			pictureBox12.Image = Resources.Help_Down;
 		}
 		#endregion
-		#region [16] Page8
+		#region Page1
 		private void comboBox_saving_e_type_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			comboBox_saving_e_week.Items.Clear();
@@ -414,8 +410,7 @@ namespace IP_Utility.XForm
 			{
 				for (var i = 1; i <= 31; i++)
 				{
-					var day = string.Format("{0:00}", i);
-					comboBox_saving_e_week.Items.Add(day);
+					comboBox_saving_e_week.Items.Add(string.Format("{0:00}", i));
 				}
 				comboBox_saving_e_day.Visible = false;
 
