@@ -81,20 +81,20 @@ namespace IP_Utility.Function
                     if (streamLimit == 0)
                     {
                         Console.WriteLine("Run Stream 1");
-                        SenVideoUrl(ip, port, stream1.OfStream(0));
+                        SendVideoUrl(ip, port, stream1.OfStream(0));
                     }
                     else
                     {
                         Console.WriteLine("Run Stream 1");
-                        SenVideoUrl(ip, port, stream1);
+                        SendVideoUrl(ip, port, stream1);
 
                         if (streamLimit < 2 || stream2.StreamNum == 0) return;
                         Console.WriteLine("Run Stream 2");
-                        SenVideoUrl(ip, port, stream2);
+                        SendVideoUrl(ip, port, stream2);
 
                         if (streamLimit < 3 || stream3.StreamNum == 0) return;
                         Console.WriteLine("Run Stream 3");
-                        SenVideoUrl(ip, port, stream3);
+                        SendVideoUrl(ip, port, stream3);
                     }
                 }
             });
@@ -163,7 +163,7 @@ namespace IP_Utility.Function
             });           
         }
 
-        private static void SenVideoUrl(IPAddress ip, int port, VideoFormat x )
+        private static void SendVideoUrl(IPAddress ip, int port, VideoFormat x )
         {
             if (x == null) return;
             string resEncoder = GetEncoder(ip, port , x.Encoder);            

@@ -266,7 +266,7 @@ namespace IP_Utility.Tests
                     Assert.Equal(new[] { "3", "26", "33" }, Codes(Enr));   // the recorder: not supported, nothing sent
 
                     Func<string, object[], object> call = (m, a) => typeof(SettingVideoAudio).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, a);
-                    call("SenVideoUrl", new object[] { IPAddress.Parse(Other), 8080, new VideoFormat { StreamNum = 0, Encoder = "H264", Resolution = "720P", Fps = "2",
+                    call("SendVideoUrl", new object[] { IPAddress.Parse(Other), 8080, new VideoFormat { StreamNum = 0, Encoder = "H264", Resolution = "720P", Fps = "2",
                         VideoMode = "MODE1", VideoBitRate = "UNLIMITED", VideoBitRateAvg = "2M", VideoQuality = "HIGH", VideoGop = 3 } });
                     Assert.Equal(new[] { "N1280x720", "MODE1,5" }, new[] { "VIDEO_RESOLUTION_CURRENT", "VIDEO_FPS_CURRENT" }.Select(k => cams[Other][k].Split(';')[0]));
                     cams[Other]["VIDEO_RESOLUTION_CAP"] = "N1920x1080, N1280x720, N640x480;N640x480, N320x240";
