@@ -90,10 +90,10 @@ namespace IP_Utility.Function
 
             var t1 = CComboBox.TimeSavingSType.SelectedIndex + 1;
             var t2 = CComboBox.TimeSavingEType.SelectedIndex + 1;
-            var tpye = 0;
+            var type = 0;
             if (Parameter.CStatus.TimeSaving)
             {
-                tpye = 1;
+                type = 1;
                 onvifcmd.DaylightSavings = true;
                 hikcmd.DaylightSavings = true;
             }
@@ -107,13 +107,13 @@ namespace IP_Utility.Function
             var day2 = CComboBox.TimeSavingEDay.SelectedIndex.Equals(0) ? 7 : CComboBox.TimeSavingEDay.SelectedIndex;
 
             if (t1 == 1 && t2 == 1)
-                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", tpye, t1, mon1, wk1, time1, day1, t2, mon2, wk2, time2, day2);
+                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", type, t1, mon1, wk1, time1, day1, t2, mon2, wk2, time2, day2);
             if (t1 == 1 && t2 == 2)
-                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", tpye, t1, mon1, wk1, time1, day1, t2, mon2, wk2, time2);
+                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", type, t1, mon1, wk1, time1, day1, t2, mon2, wk2, time2);
             if (t1 == 2 && t2 == 1)
-                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", tpye, t1, mon1, wk1, time1, t2, mon2, wk2, time2, day2);
+                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", type, t1, mon1, wk1, time1, t2, mon2, wk2, time2, day2);
             if (t1 == 2 && t2 == 2)
-                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8}", tpye, t1, mon1, wk1, time1, t2, mon2, wk2, time2);
+                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8}", type, t1, mon1, wk1, time1, t2, mon2, wk2, time2);
 
             Console.WriteLine(savingcmd);
 
@@ -149,22 +149,22 @@ namespace IP_Utility.Function
                 datecmd = string.Format("1,{0},{1},{2}", t3, t4, zone);
 
                 var t5 = CDateTimePicker.Date.Value.ToString("yyyy/MM/dd") + " " + CDateTimePicker.Time.Value.ToString("HH:mm:ss");
-                int t75 = 0;
+                int offsetMinutes = 0;
                 if (zone.Contains(":"))
                 {
-                    var tt = zone.Split(':');
-                    t75 = (0 - Convert.ToInt32(tt[0])) * 60;
-                    if (t75 < 0)
-                        t75 -= Convert.ToInt32(tt[1]);
+                    var zoneParts = zone.Split(':');
+                    offsetMinutes = (0 - Convert.ToInt32(zoneParts[0])) * 60;
+                    if (offsetMinutes < 0)
+                        offsetMinutes -= Convert.ToInt32(zoneParts[1]);
                     else
-                        t75 += Convert.ToInt32(tt[1]);
+                        offsetMinutes += Convert.ToInt32(zoneParts[1]);
                 }
                 else
                 {
-                    t75 = (0 - Convert.ToInt32(zone)) * 60;
+                    offsetMinutes = (0 - Convert.ToInt32(zone)) * 60;
                 }
                 var date = Convert.ToDateTime(t5);
-                var toDate = date.AddMinutes(t75);
+                var toDate = date.AddMinutes(offsetMinutes);
                 onvifcmd.UTCDateTime = toDate;
                 onvifcmd.LocalDateTime = date;
                 var i = Parameter.G.TimeZone.FindIndex(data => data == zone);

@@ -24,11 +24,11 @@ namespace IP_Utility.Function
             {
                 if (Data.QGet(sip, "CMD_RETURN", true).Equals(3))
                 {
-                    string platfrom = (string)Data.QGet(sip.ToString(), "DEVICE_PLATFORM", false);
+                    string platform = (string)Data.QGet(sip, "DEVICE_PLATFORM", false);
                     //send url Function Not Support List                
-                    if (G.NoAdvInfo.Contains(platfrom) || platfrom.Equals("Hikvision") || platfrom.Equals("UniView_IPC"))
+                    if (G.NoAdvInfo.Contains(platform) || platform.Equals("Hikvision") || platform.Equals("UniView_IPC"))
                     {
-                        Data.QUpdate(sip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
                         return;
                     }
 
@@ -41,7 +41,7 @@ namespace IP_Utility.Function
                         //沒有 ADD 直接寫入
                         Console.WriteLine("NO ADD DO SINGLE");
                         var cgi = CComboBox.XUrlCgi.Text.ToLower();
-                        var cmdGet = CTextBox.XUrlCmd.Text.ToString();
+                        var cmdGet = CTextBox.XUrlCmd.Text;
 
                         if (cmdGet == string.Empty) return;
                         //目前只接受 ch1
@@ -57,9 +57,9 @@ namespace IP_Utility.Function
                         {
                             //***Update 寫法***
 
-                            var cgi = cmd[0].ToString().ToLower();
-                            var item = cmd[1].ToString();
-                            var fpath = cmd[2].ToString();
+                            var cgi = cmd[0].ToLower();
+                            var item = cmd[1];
+                            var fpath = cmd[2];
 
                             if ((fpath != "") && (cgi == "UPDATE".ToLower()))
                             {

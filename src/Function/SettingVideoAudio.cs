@@ -55,8 +55,8 @@ namespace IP_Utility.Function
                     IPAddress ip = IPAddress.Parse(sip);
                     int port = (int)Data.QGet(sip,"DEVICE_PORT",true);
 
-                    string platfrom = (string)Data.QGet(ip.ToString(), "DEVICE_PLATFORM", false);
-                    if (G.NoAdvInfo.Contains(platfrom))
+                    string platform = (string)Data.QGet(ip.ToString(), "DEVICE_PLATFORM", false);
+                    if (G.NoAdvInfo.Contains(platform))
                     {
                         Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
                         return;
@@ -108,10 +108,10 @@ namespace IP_Utility.Function
                 if (Data.QGet(sip,"CMD_RETURN",true).Equals(3))
                 {                    
                     //只傳入IP address，讓它自行check 是否為IPv4 or IPv6
-                    string platfrom = (string)Data.QGet(sip.ToString(), "DEVICE_PLATFORM", false);
-                    if (G.NoAdvInfo.Contains(platfrom))
+                    string platform = (string)Data.QGet(sip, "DEVICE_PLATFORM", false);
+                    if (G.NoAdvInfo.Contains(platform))
                     {
-                        Data.QUpdate(sip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
                         return;
                     }
                     IPAddress ip = IPAddress.Parse(sip);
@@ -362,7 +362,7 @@ namespace IP_Utility.Function
                 return max / 4;
             }
 
-            if (fpList.Contains(key.ToString()))
+            if (fpList.Contains(key))
             {
                 return Convert.ToInt32(key);
             }
