@@ -132,14 +132,14 @@ namespace IP_Utility.Onvif
             NetworkInterfaces networkInterfaces = new NetworkInterfaces();
 
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/SetNetworkDefaultGateway");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetNetworkDefaultGatewayXML(interfaces, devicetime));
-            if (!request.Contains("ERROR||"))
+            string response = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetNetworkDefaultGatewayXML(interfaces, devicetime));
+            if (!response.Contains("ERROR||"))
             {
 
             }
             else
             {
-                if (request.ToLower().Contains("NotAuthorized".ToLower()))
+                if (response.ToLower().Contains("NotAuthorized".ToLower()))
                 {
                     networkInterfaces.Msg = "NotAuthorized";
                 }
@@ -153,16 +153,16 @@ namespace IP_Utility.Onvif
         {
             NetworkInterfaces networkInterfaces = new NetworkInterfaces();
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/SetNetworkInterfaces");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetNetworkInterfacesXML(interfaces, devicetime));
-            if (!request.Contains("ERROR||"))
+            string response = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetNetworkInterfacesXML(interfaces, devicetime));
+            if (!response.Contains("ERROR||"))
             {
-                System.Xml.Serialization.XmlSerializer serredntity = new System.Xml.Serialization.XmlSerializer(typeof(OnvifXmlLibrary.Envelope));
-                using (StringReader sr = new StringReader(request))
+                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(OnvifXmlLibrary.Envelope));
+                using (StringReader sr = new StringReader(response))
                 {
                     try
                     {
-                        OnvifXmlLibrary.Envelope envelop = (OnvifXmlLibrary.Envelope)serredntity.Deserialize(sr);
-                        networkInterfaces.RebootNeeded = envelop.Body.SetNetworkInterfacesResponse.RebootNeeded;
+                        OnvifXmlLibrary.Envelope envelope = (OnvifXmlLibrary.Envelope)serializer.Deserialize(sr);
+                        networkInterfaces.RebootNeeded = envelope.Body.SetNetworkInterfacesResponse.RebootNeeded;
                     }
                     catch (Exception)
                     {
@@ -172,7 +172,7 @@ namespace IP_Utility.Onvif
             }
             else
             {
-                if (request.ToLower().Contains("NotAuthorized".ToLower()))
+                if (response.ToLower().Contains("NotAuthorized".ToLower()))
                 {
                     networkInterfaces.Msg = "NotAuthorized";
                 }
@@ -187,16 +187,16 @@ namespace IP_Utility.Onvif
             NetworkInterfaces networkInterfaces = new NetworkInterfaces();
 
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/GetNetworkInterfaces");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.GetNetworkInterfacesXML(devicetime));
-            if (!request.Contains("ERROR||"))
+            string response = DeviceClientRequest(deviceClient, OnvifXmlLibrary.GetNetworkInterfacesXML(devicetime));
+            if (!response.Contains("ERROR||"))
             {
-                System.Xml.Serialization.XmlSerializer serredntity = new System.Xml.Serialization.XmlSerializer(typeof(OnvifXmlLibrary.Envelope));
-                using (StringReader sr = new StringReader(request))
+                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(OnvifXmlLibrary.Envelope));
+                using (StringReader sr = new StringReader(response))
                 {
                     try
                     {
-                        OnvifXmlLibrary.Envelope envelop = (OnvifXmlLibrary.Envelope)serredntity.Deserialize(sr);
-                        OnvifXmlLibrary.NetworkInterfaces getNetworkInterfaces = envelop.Body.GetNetworkInterfacesResponse.NetworkInterfaces;
+                        OnvifXmlLibrary.Envelope envelope = (OnvifXmlLibrary.Envelope)serializer.Deserialize(sr);
+                        OnvifXmlLibrary.NetworkInterfaces getNetworkInterfaces = envelope.Body.GetNetworkInterfacesResponse.NetworkInterfaces;
                         OnvifXmlLibrary.Config config = getNetworkInterfaces.IPv4.Config;
                         networkInterfaces.InterfaceToken = getNetworkInterfaces.Token;
                         networkInterfaces.DHCP = config.DHCP;
@@ -219,7 +219,7 @@ namespace IP_Utility.Onvif
             }
             else
             {
-                if (request.ToLower().Contains("NotAuthorized".ToLower()))
+                if (response.ToLower().Contains("NotAuthorized".ToLower()))
                 {
                     networkInterfaces.Msg = "NotAuthorized";
                 }
@@ -234,14 +234,14 @@ namespace IP_Utility.Onvif
             SystemDateAndTime systemDateAndTime = new SystemDateAndTime();
 
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/SystemReboot");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SystemRebootXML(devicetime));
-            if (!request.Contains("ERROR||"))
+            string response = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SystemRebootXML(devicetime));
+            if (!response.Contains("ERROR||"))
             {
 
             }
             else
             {
-                if (request.ToLower().Contains("NotAuthorized".ToLower()))
+                if (response.ToLower().Contains("NotAuthorized".ToLower()))
                 {
                     systemDateAndTime.Msg = "NotAuthorized";
                 }
@@ -256,14 +256,14 @@ namespace IP_Utility.Onvif
         {
             SystemDateAndTime systemDateAndTime = new SystemDateAndTime();
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/SetSystemFactoryDefault");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetSystemFactoryDefaultXML(factoryDefaultType, devicetime));
-            if (!request.Contains("ERROR||"))
+            string response = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetSystemFactoryDefaultXML(factoryDefaultType, devicetime));
+            if (!response.Contains("ERROR||"))
             {
 
             }
             else
             {
-                if (request.ToLower().Contains("NotAuthorized".ToLower()))
+                if (response.ToLower().Contains("NotAuthorized".ToLower()))
                 {
                     systemDateAndTime.Msg = "NotAuthorized";
                 }
@@ -277,16 +277,16 @@ namespace IP_Utility.Onvif
         {
             ScopeInfo scopeInfo = new ScopeInfo();
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/GetScopes");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.GetScopesXML(devicetime));
-            if (!request.Contains("ERROR||"))
+            string response = DeviceClientRequest(deviceClient, OnvifXmlLibrary.GetScopesXML(devicetime));
+            if (!response.Contains("ERROR||"))
             {
-                System.Xml.Serialization.XmlSerializer serredntity = new System.Xml.Serialization.XmlSerializer(typeof(OnvifXmlLibrary.Envelope));
-                using (StringReader sr = new StringReader(request))
+                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(OnvifXmlLibrary.Envelope));
+                using (StringReader sr = new StringReader(response))
                 {
                     try
                     {
-                        OnvifXmlLibrary.Envelope envelop = (OnvifXmlLibrary.Envelope)serredntity.Deserialize(sr);
-                        List<OnvifXmlLibrary.Scopes> scopes = envelop.Body.GetScopesResponse.Scopes;
+                        OnvifXmlLibrary.Envelope envelope = (OnvifXmlLibrary.Envelope)serializer.Deserialize(sr);
+                        List<OnvifXmlLibrary.Scopes> scopes = envelope.Body.GetScopesResponse.Scopes;
                         foreach (OnvifXmlLibrary.Scopes scope in scopes)
                         {
                             scopeInfo.Scopes.Add(scope.ScopeItem);
@@ -301,7 +301,7 @@ namespace IP_Utility.Onvif
             }
             else
             {
-                if (request.ToLower().Contains("NotAuthorized".ToLower()))
+                if (response.ToLower().Contains("NotAuthorized".ToLower()))
                 {
                     scopeInfo.Msg = "NotAuthorized";
                 }
@@ -317,26 +317,26 @@ namespace IP_Utility.Onvif
             SystemDateAndTime systemDateAndTime = new SystemDateAndTime();
 
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/GetSystemDateAndTime");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.GetSystemDateAndTimeXML());
-            if (!request.Contains("ERROR||"))
+            string response = DeviceClientRequest(deviceClient, OnvifXmlLibrary.GetSystemDateAndTimeXML());
+            if (!response.Contains("ERROR||"))
             {
-                System.Xml.Serialization.XmlSerializer serredntity = new System.Xml.Serialization.XmlSerializer(typeof(OnvifXmlLibrary.Envelope));
-                using (StringReader sr = new StringReader(request))
+                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(OnvifXmlLibrary.Envelope));
+                using (StringReader sr = new StringReader(response))
                 {
                     try
                     {
-                        OnvifXmlLibrary.Envelope envelop = (OnvifXmlLibrary.Envelope)serredntity.Deserialize(sr);
-                        OnvifXmlLibrary.SystemDateAndTime systemTime = envelop.Body.GetSystemDateAndTimeResponse.SystemDateAndTime;
+                        OnvifXmlLibrary.Envelope envelope = (OnvifXmlLibrary.Envelope)serializer.Deserialize(sr);
+                        OnvifXmlLibrary.SystemDateAndTime systemTime = envelope.Body.GetSystemDateAndTimeResponse.SystemDateAndTime;
                         systemDateAndTime.DateTimeType = systemTime.DateTimeType;
                         systemDateAndTime.DaylightSavings = systemTime.DaylightSavings;
                         systemDateAndTime.TimeZone = systemTime.TimeZone.TZ;
 
-                        OnvifXmlLibrary.Time deviceUTCtimetime = systemTime.UTCDateTime.Time;
-                        OnvifXmlLibrary.Date deviceUTCdatetime = systemTime.UTCDateTime.Date;
-                        systemDateAndTime.UTCDateTime = Convert.ToDateTime(deviceUTCdatetime.Year + "/" + deviceUTCdatetime.Month + "/" + deviceUTCdatetime.Day + " " + deviceUTCtimetime.Hour + ":" + deviceUTCtimetime.Minute + ":" + deviceUTCtimetime.Second);
-                        OnvifXmlLibrary.Time deviceLocaltimetime = systemTime.LocalDateTime.Time;
-                        OnvifXmlLibrary.Date deviceLocaldatetime = systemTime.LocalDateTime.Date;
-                        systemDateAndTime.LocalDateTime = Convert.ToDateTime(deviceLocaldatetime.Year + "/" + deviceLocaldatetime.Month + "/" + deviceLocaldatetime.Day + " " + deviceLocaltimetime.Hour + ":" + deviceLocaltimetime.Minute + ":" + deviceLocaltimetime.Second);
+                        OnvifXmlLibrary.Time utcTime = systemTime.UTCDateTime.Time;
+                        OnvifXmlLibrary.Date utcDate = systemTime.UTCDateTime.Date;
+                        systemDateAndTime.UTCDateTime = Convert.ToDateTime(utcDate.Year + "/" + utcDate.Month + "/" + utcDate.Day + " " + utcTime.Hour + ":" + utcTime.Minute + ":" + utcTime.Second);
+                        OnvifXmlLibrary.Time localTime = systemTime.LocalDateTime.Time;
+                        OnvifXmlLibrary.Date localDate = systemTime.LocalDateTime.Date;
+                        systemDateAndTime.LocalDateTime = Convert.ToDateTime(localDate.Year + "/" + localDate.Month + "/" + localDate.Day + " " + localTime.Hour + ":" + localTime.Minute + ":" + localTime.Second);
 
                     }
                     catch (Exception)
@@ -347,7 +347,7 @@ namespace IP_Utility.Onvif
             }
             else
             {
-                if (request.ToLower().Contains("NotAuthorized".ToLower()))
+                if (response.ToLower().Contains("NotAuthorized".ToLower()))
                 {
                     systemDateAndTime.Msg = "NotAuthorized";
                 }
@@ -362,14 +362,14 @@ namespace IP_Utility.Onvif
             SystemDateAndTime systemDateAndTime = new SystemDateAndTime();
 
             HttpWebRequest deviceClient = DeviceClient(targeturl, "http://www.onvif.org/ver10/device/wsdl/SetSystemDateAndTime");
-            string request = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetSystemDateAndTimeXML(dateAndTime, devicetime));
-            if (!request.Contains("ERROR||"))
+            string response = DeviceClientRequest(deviceClient, OnvifXmlLibrary.SetSystemDateAndTimeXML(dateAndTime, devicetime));
+            if (!response.Contains("ERROR||"))
             {
 
             }
             else
             {
-                if (request.ToLower().Contains("NotAuthorized".ToLower()))
+                if (response.ToLower().Contains("NotAuthorized".ToLower()))
                 {
                     systemDateAndTime.Msg = "NotAuthorized";
                 }
@@ -378,10 +378,10 @@ namespace IP_Utility.Onvif
             return systemDateAndTime;
         }
 
-        public static HttpWebRequest DeviceClient(string targeturl, string Action)
+        public static HttpWebRequest DeviceClient(string targeturl, string action)
         {
             HttpWebRequest deviceRequest = (HttpWebRequest)WebRequest.Create(targeturl);
-            deviceRequest.Headers.Set("SOAPAction", Action);
+            deviceRequest.Headers.Set("SOAPAction", action);
             deviceRequest.ContentType = "text/xml;charset=\"utf-8\"";
             deviceRequest.Method = "POST";
             return deviceRequest;
