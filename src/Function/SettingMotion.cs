@@ -39,11 +39,11 @@ namespace IP_Utility.Function
             try
             {
                 var ts = DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1));
-                var nowInt = ts.TotalSeconds;
+                var randomKey = ts.TotalSeconds;
 
                 var port = (int) Data.QGet(sip, "DEVICE_PORT", true);
                 var nc = new DigestAuthFixer($"http://{sip}:{port}", Parameter.Default.CUser, Parameter.Default.CPwd);
-                nc.GrabResponse($"/LAPI/V1.0/Channels/0/Alarm/MotionDetection/AreaType?randomKey={nowInt++}", "PUT",
+                nc.GrabResponse($"/LAPI/V1.0/Channels/0/Alarm/MotionDetection/AreaType?randomKey={randomKey++}", "PUT",
                     "{\"Type\":\"0\"}", "application/json");
                 nc.GrabResponse("/LAPI/V1.0/Channel/0/Plan/WeekPlanStatus/MotionDetect", "PUT", "{\"Enable\":\"1\"}",
                     "application/json");
@@ -56,19 +56,19 @@ namespace IP_Utility.Function
                     weekPlanDayData.Day.Add(d);
                 }
 
-                var r = nc.GrabResponse("/LAPI/V1.0/Channel/0/Plan/WeekPlan/MotionDetect", "PUT",
+                nc.GrabResponse("/LAPI/V1.0/Channel/0/Plan/WeekPlan/MotionDetect", "PUT",
                     JsonConvert.SerializeObject(weekPlanDayData), "application/json");
 
                 nc = new DigestAuthFixer($"http://{sip}:{port}", Parameter.Default.CUser, Parameter.Default.CPwd);
                 var rs = nc.GrabResponse(
-                    $"/LAPI/V1.0/Channels/0/Alarm/MotionDetection/Areas/Rectangle?randomKey={nowInt++}", "GET", "",
+                    $"/LAPI/V1.0/Channels/0/Alarm/MotionDetection/Areas/Rectangle?randomKey={randomKey++}", "GET", "",
                     "application/xml");
                 var rootObject = JsonConvert.DeserializeObject<RootObject>(rs);
 
                 var current = JsonConvert.DeserializeObject<RectangleData>(
                     JsonConvert.SerializeObject(rootObject.Response.Data));
                 var rec = new RectangleData();
-                rec.Num = (int) current.Num;
+                rec.Num = current.Num;
                 for (var a = 0; a < rec.Num; a++)
                     rec.RectangleAreas.Add(new RectangleArea
                     {
@@ -84,13 +84,11 @@ namespace IP_Utility.Function
                         }
                     });
 
-                rs = nc.GrabResponse($"/LAPI/V1.0/Channel/0/Media/Video/Mode?randomKey={nowInt++}", "GET", "",
+                rs = nc.GrabResponse($"/LAPI/V1.0/Channel/0/Media/Video/Mode?randomKey={randomKey++}", "GET", "",
                     "application/xml");
                 rootObject = JsonConvert.DeserializeObject<RootObject>(rs);
 
-                var videoMode =
-                    (VideoModeData) JsonConvert.DeserializeObject(JsonConvert.SerializeObject(rootObject.Response.Data),
-                        typeof(VideoModeData));
+                var videoMode = JsonConvert.DeserializeObject<VideoModeData>(JsonConvert.SerializeObject(rootObject.Response.Data));
                 UniSetMotion(rec.RectangleAreas[0], o.Region1, videoMode.Resolution);
                 UniSetMotion(rec.RectangleAreas[1], o.Region2, videoMode.Resolution);
                 UniSetMotion(rec.RectangleAreas[2], o.Region3, videoMode.Resolution);
@@ -122,7 +120,7 @@ namespace IP_Utility.Function
                         else if (o.Region3.AllV && a.ID == 2) a.Area = tag;
                     }
 
-                var x = nc.GrabResponse("/LAPI/V1.0/Channels/0/Alarm/MotionDetection/Areas/Rectangle", "PUT",
+                nc.GrabResponse("/LAPI/V1.0/Channels/0/Alarm/MotionDetection/Areas/Rectangle", "PUT",
                     JsonConvert.SerializeObject(rec), "application/json");
             }
             catch (WebException ex)
