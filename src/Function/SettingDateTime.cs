@@ -196,14 +196,14 @@ namespace IP_Utility.Function
             Parallel.ForEach(Data.Select("DEVICE_MAC_ADDRESS", true), Parameter.Default.ParallelMax, (mac) =>
             {
                 string key = (string)Data.QGet(mac, "DEVICE_WAN_IP", false);
-                if (!Data.QGet(key, "CMD_RETURN", true).Equals(3))
+                if (!Data.QGet(key, "CMD_RETURN", true).Equals(Code.IDS_ST_PROCESS))
                     return;
                 Console.WriteLine("Run DateTime Cmd {0}", key);
                 var i = IPAddress.Parse(key);
                 var port = (int)Data.QGet(key, "DEVICE_PORT", true);
                 var platform = (string)Data.QGet(key, "DEVICE_PLATFORM", false);
                 if (Parameter.G.NoAdvInfo.Contains(platform))
-                    Data.QUpdate(key, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                    Data.QUpdate(key, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                 else if (platform.Contains("UniView"))
                 {
                     if (!o.Onvifcmd.DaylightSavings)
@@ -212,16 +212,16 @@ namespace IP_Utility.Function
                         var ret = OnvifDeviceClient.SetSystemDateAndTime(OnvifDeviceClient.Targeturl(key, port.ToString()), o.Onvifcmd, time.UTCDateTime);
                         if (ret.IsException)
                         {
-                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
+                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, Code.IDS_ST_UPG_FAIL);
                             if (ret.Msg.ToLower().Contains("NotAuthorized".ToLower()))
                             {
-                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                             }
                         }
                     }
                     else
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", "Daylight Saving " + CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", "Daylight Saving " + CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     }
                 }
                 else if (platform.Contains("Hikvision"))
@@ -238,27 +238,27 @@ namespace IP_Utility.Function
                                 var result = (HikvisionXMLLibrary.ResponseStatus)serializer.Deserialize(reader);
                                 if (result.StatusCode != "1")
                                 {
-                                    Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
+                                    Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, Code.IDS_ST_UPG_FAIL);
                                 }
                             }
                         }
                         catch (WebException e1)
                         {
-                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
+                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, Code.IDS_ST_UPG_FAIL);
                             var response = e1.Response as HttpWebResponse;
                             if (response != null && response.StatusCode == HttpStatusCode.Unauthorized)
                             {
-                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                             }
                         }
                         catch (InvalidOperationException)
                         {
-                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
+                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, Code.IDS_ST_UPG_FAIL);
                         }
                     }
                     else
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", "Daylight Saving " + CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", "Daylight Saving " + CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     }
                 }
                 else if (platform.Contains("Android"))
@@ -267,7 +267,7 @@ namespace IP_Utility.Function
                     {
                         if (d1.Equals(StreamReader.Null))
                         {
-                            Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                            Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                             return;
                         }
                     }

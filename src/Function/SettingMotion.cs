@@ -20,7 +20,7 @@ namespace IP_Utility.Function
 
             Parallel.ForEach(Data.Select("DEVICE_WAN_IP", true), Parameter.Default.ParallelMax, sip =>
             {
-                if (!Data.QGet(sip, "CMD_RETURN", true).Equals(3)) return;
+                if (!Data.QGet(sip, "CMD_RETURN", true).Equals(Code.IDS_ST_PROCESS)) return;
                 var type = Data.QGet(sip, "DEVICE_PLATFORM", false);
 
                 if (type.Equals("06") || type.Equals("07") || type.Equals("0E") ||
@@ -126,15 +126,15 @@ namespace IP_Utility.Function
             catch (WebException ex)
             {
                 if ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized)
-                    Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                    Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                 else if ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.NotFound)
-                    Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                    Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                 else
-                    Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_CHANGE_SETTING_FAIL, 46);
+                    Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_CHANGE_SETTING_FAIL, Code.NEW_CHANGE_SETTING_FAIL);
             }
             catch (Exception)
             {
-                Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_CHANGE_SETTING_FAIL, 46);
+                Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_CHANGE_SETTING_FAIL, Code.NEW_CHANGE_SETTING_FAIL);
             }
         }
 
@@ -173,7 +173,7 @@ namespace IP_Utility.Function
                 {
                     if (response.Equals(StreamReader.Null))
                     {
-                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                         return;
                     }
 
@@ -290,7 +290,7 @@ namespace IP_Utility.Function
 
             if (G.NoAdvInfo.Contains(platform))
             {
-                Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
             }
             else
             {

@@ -22,13 +22,13 @@ namespace IP_Utility.Function
             if (cmds == null && CTextBox.XUrlCmd.Text == string.Empty) return;
             Parallel.ForEach(Data.Select("DEVICE_WAN_IP", true), Parameter.Default.ParallelMax, sip =>
             {
-                if (Data.QGet(sip, "CMD_RETURN", true).Equals(3))
+                if (Data.QGet(sip, "CMD_RETURN", true).Equals(Code.IDS_ST_PROCESS))
                 {
                     string platform = (string)Data.QGet(sip, "DEVICE_PLATFORM", false);
                     //send url Function Not Support List                
                     if (G.NoAdvInfo.Contains(platform) || platform.Equals("Hikvision") || platform.Equals("UniView_IPC"))
                     {
-                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         return;
                     }
 

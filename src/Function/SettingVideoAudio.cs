@@ -49,7 +49,7 @@ namespace IP_Utility.Function
             if (stream1 == null) return;
             Parallel.ForEach(Data.Select("DEVICE_WAN_IP",true), Parameter.Default.ParallelMax, sip =>
             {                
-                if (Data.QGet(sip,"CMD_RETURN",true).Equals(3))
+                if (Data.QGet(sip,"CMD_RETURN",true).Equals(Code.IDS_ST_PROCESS))
                 {                    
                     //只傳入IP address，讓它自行check 是否為IPv4 or IPv6
                     IPAddress ip = IPAddress.Parse(sip);
@@ -58,7 +58,7 @@ namespace IP_Utility.Function
                     string platform = (string)Data.QGet(ip.ToString(), "DEVICE_PLATFORM", false);
                     if (G.NoAdvInfo.Contains(platform))
                     {
-                        Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         return;
                     }
                     int streamLimit = 0;
@@ -105,13 +105,13 @@ namespace IP_Utility.Function
             if (x == null) return;
             Parallel.ForEach(Data.Select("DEVICE_WAN_IP",true), Parameter.Default.ParallelMax, sip =>
             {                
-                if (Data.QGet(sip,"CMD_RETURN",true).Equals(3))
+                if (Data.QGet(sip,"CMD_RETURN",true).Equals(Code.IDS_ST_PROCESS))
                 {                    
                     //只傳入IP address，讓它自行check 是否為IPv4 or IPv6
                     string platform = (string)Data.QGet(sip, "DEVICE_PLATFORM", false);
                     if (G.NoAdvInfo.Contains(platform))
                     {
-                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         return;
                     }
                     IPAddress ip = IPAddress.Parse(sip);
@@ -200,7 +200,7 @@ namespace IP_Utility.Function
                 
                 if(resFps == -1)
                 {
-                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", "Fail to set video FPS configurations to devices", 44);
+                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", "Fail to set video FPS configurations to devices", Code.IDS_ST_URLSET_FAIL);
                     return;
                 }
 

@@ -309,7 +309,7 @@ namespace IP_Utility.XForm
             else
             {
                 foreach (string key in Data.Select("DEVICE_WAN_IP",true))
-                    Data.QUpdate(key, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS,3);
+                    Data.QUpdate(key, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
 
                 if (CStatus.SettingPage1Do)
                 {
@@ -366,7 +366,7 @@ namespace IP_Utility.XForm
                 FUNC_WAIT.DELAY(50).Wait();
                 SettingURLCommand.Run(_urlCmds);
 
-                foreach (string ip in Data.Select("DEVICE_WAN_IP", true).Where(ip => Data.QGet(ip, "CMD_RETURN",true).Equals (3)))
+                foreach (string ip in Data.Select("DEVICE_WAN_IP", true).Where(ip => Data.QGet(ip, "CMD_RETURN",true).Equals (Code.IDS_ST_PROCESS)))
                 {
                     Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_GLOBAL, 33);
                 }
