@@ -1,7 +1,3 @@
-using System.Timers;
-using System.Xml.Serialization;
-using System.Windows.Forms;
-
 namespace IP_Utility.Function
 {
     class DateTimeSavingFormat

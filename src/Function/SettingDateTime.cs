@@ -1,4 +1,3 @@
-using IP_Utility.Andriod;
 using IP_Utility.Hikvision;
 using IP_Utility.Onvif;
 using IP_Utility.Parameter;

@@ -3,13 +3,11 @@ using System.Linq;
 using System.IO;
 using System.Net;
 
-using IP_Utility.Properties;
 using IP_Utility.Parameter;
 
 using EVVADEX;
 using G = IP_Utility.Parameter.G;
 using FUNC = EVVADEX.FUNC;
-using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace IP_Utility.Function

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Text;
-using IP_Utility.Parameter;
 
 namespace IP_Utility.Onvif
 {

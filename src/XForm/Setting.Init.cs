@@ -4,13 +4,11 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using IP_Utility.Design;
 using IP_Utility.Function;
 using IP_Utility.Parameter;
 using IP_Utility.Properties;
-using StringFormat = System.Drawing.StringFormat;
 
 #endregion
 

@@ -1,22 +1,14 @@
 using System;
-using System.IO.Compression;
-using System.ServiceModel;
-using System.Xml.Serialization;
 using IP_Utility.Function;
-using mDebug = System.Diagnostics.Debug;
 
 namespace IP_Utility.XForm
 {
     using System.Drawing;
-    using System.Net.NetworkInformation;
-    using System.Security.Cryptography;
     using System.Windows.Forms;
-    using System.Media;
     using Properties;
     using Design;
 
     using Parameter;
-    using System.Drawing.Drawing2D;
 
     using S = Parameter.CStatus;
     using P = Parameter.CPictureBox;

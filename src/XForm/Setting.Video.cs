@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Text;
 using System.Windows.Forms;
 using IP_Utility.Function;
 using IP_Utility.Parameter;
 using IP_Utility.Properties;
-using System.Net.NetworkInformation;
-using System.Net.Sockets;
 
 namespace IP_Utility.XForm
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
-using System.Drawing;
 using EVVADEX.FUNC;
-using EVVADEX.EXT;
-using System.Reflection;
 using System.Threading.Tasks;
 using IP_Utility.Function;
 using IP_Utility.Parameter;

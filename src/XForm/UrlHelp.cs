@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using IP_Utility.Parameter;
 using IP_Utility.Properties;
