@@ -183,12 +183,12 @@ namespace IP_Utility.Function
         }
 
         //日光節約 "type,t1,mon,wk,time[,day],t2,mon,wk,time[,day]" 與日期 "1,MMdd0000yyyy,HH:mm:ss,zone" 或 "2,ip,sec,zone" (SettingDateTime.Load), 與所選時區的 Id
-        public static void SaveSetting1(DateTimeSetting s)
+        public static void SaveDateTime(DateTimeSetting s)
         {
             Put(new XElement("DATE_TIME", new XAttribute("Saving", s.Savingcmd ?? ""), new XAttribute("Date", s.Datecmd ?? ""), new XAttribute("Zone", s.ZoneId ?? "")));
         }
 
-        public static DateTimeSavingFormat LoadSetting1()
+        public static DateTimeSavingFormat LoadDateTime()
         {
             var x = G.SettingXml?.Element("DATE_TIME");
             if (x == null) return null;
@@ -198,40 +198,40 @@ namespace IP_Utility.Function
             var i = 1;
             Func<int> next = () => int.Parse(s[i++]);
             Func<int, int> day = t => t == 1 ? next() % 7 : 0;   //星期日 = 7 => 0
-            var f = new DateTimeSavingFormat { A = s[0] == "1", Ta = d[0] == "2", Tb = d[0] == "2" ? d[1] : d[1].Remove(4, 4), Tc = d[2], Td = (string)x.Attribute("Zone") };
-            f.B1 = next() - 1; f.C1 = next() - 1; f.D1 = next() - 1; f.E1 = s[i++]; f.F1 = day(f.B1 + 1);
-            f.B2 = next() - 1; f.C2 = next() - 1; f.D2 = next() - 1; f.E2 = s[i++]; f.F2 = day(f.B2 + 1);
+            var f = new DateTimeSavingFormat { Saving = s[0] == "1", TimeServer = d[0] == "2", ServerOrDate = d[0] == "2" ? d[1] : d[1].Remove(4, 4), PeriodOrTime = d[2], ZoneId = (string)x.Attribute("Zone") };
+            f.StartType = next() - 1; f.StartMonth = next() - 1; f.StartWeek = next() - 1; f.StartTime = s[i++]; f.StartDay = day(f.StartType + 1);
+            f.EndType = next() - 1; f.EndMonth = next() - 1; f.EndWeek = next() - 1; f.EndTime = s[i++]; f.EndDay = day(f.EndType + 1);
             return f;
         }
 
-        public static void SaveSetting2(ListMotionFormat o)
+        public static void SaveMotion(ListMotionFormat o)
         {
             Put(new XElement("MOTION", ToXml("REGION", o.Region1), ToXml("REGION", o.Region2), ToXml("REGION", o.Region3)));
         }
 
-        public static ListMotionFormat LoadSetting2()
+        public static ListMotionFormat LoadMotion()
         {
             var r = G.SettingXml?.Element("MOTION")?.Elements("REGION").Select(FromXml<MotionFormat>).ToList();
             return r == null || r.Count < 3 ? null : new ListMotionFormat { Region1 = r[0], Region2 = r[1], Region3 = r[2] };
         }
 
-        public static void SaveSetting3(VideoFormat s1, VideoFormat s2, VideoFormat s3)
+        public static void SaveVideo(VideoFormat s1, VideoFormat s2, VideoFormat s3)
         {
             Put(new XElement("VIDEO", ToXml("STREAM", s1), ToXml("STREAM", s2), ToXml("STREAM", s3)));
         }
 
         //streamNo 1..3
-        public static VideoFormat LoadSetting3(int streamNo)
+        public static VideoFormat LoadVideo(int streamNo)
         {
             return FromXml<VideoFormat>(G.SettingXml?.Element("VIDEO")?.Elements("STREAM").ElementAtOrDefault(streamNo - 1));
         }
 
-        public static void SaveSetting3_1(AudioFormat o)
+        public static void SaveAudio(AudioFormat o)
         {
             Put(ToXml("AUDIO", o));
         }
 
-        public static AudioFormat LoadSetting3_1()
+        public static AudioFormat LoadAudio()
         {
             return FromXml<AudioFormat>(G.SettingXml?.Element("AUDIO"));
         }

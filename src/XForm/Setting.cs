@@ -1,632 +1,392 @@
 using System;
-using System.IO.Compression;
-using System.ServiceModel;
-using System.Xml.Serialization;
+using System.Windows.Forms;
+using EVVADEX.FUNC;
+using System.Threading.Tasks;
 using IP_Utility.Function;
-using mDebug = System.Diagnostics.Debug;
-
+using IP_Utility.Parameter;
+using System.Collections.Generic;
+using System.Linq;
+using IP_Utility.Properties;
 namespace IP_Utility.XForm
 {
-    using System.Drawing;
-    using System.Net.NetworkInformation;
-    using System.Security.Cryptography;
-    using System.Windows.Forms;
-    using System.Media;
-    using Properties;
-    using Design;
-
-    using Parameter;
-    using System.Drawing.Drawing2D;
-
-    using S = Parameter.CStatus;
-    using P = Parameter.CPictureBox;
-    using T = Parameter.CText;
-
+    /// <summary>
+    /// Setting collects device settings and uploads them to the devices.
+    /// </summary>
     public partial class Setting : Form
     {
-        private void Setting_FormClosed(object sender, FormClosedEventArgs e)
+        private static bool _motionAllc;
+        private PictureBox pictureBox5;
+        private PictureBox pictureBox4;
+        private PictureBox pictureBox3;
+        private PictureBox pictureBox2;
+        private PictureBox pictureBox1;
+        private CustomTabControl tabControl1;
+        private TabPage tabPage1;
+        private TabPage tabPage2;
+        private TabPage tabPage3;
+        private TabPage tabPage4;
+        private TableLayoutPanel tableLayoutPanel_timesaving;
+        private Panel panel10;
+        private ComboBox comboBox_saving_e_time;
+        private ComboBox comboBox_saving_e_day;
+        private ComboBox comboBox_saving_e_week;
+        private ComboBox comboBox_saving_e_mon;
+        private ComboBox comboBox_saving_e_type;
+        private Label label_page1_saving2;
+        private Label label_page1_saving1;
+        private Panel panel12;
+        private ComboBox comboBox_saving_s_time;
+        private ComboBox comboBox_saving_s_day;
+        private ComboBox comboBox_saving_s_week;
+        private ComboBox comboBox_saving_s_mon;
+        private ComboBox comboBox_saving_s_type;
+        private Panel panel7;
+        private Label label_page1_timesaving;
+        private PictureBox pictureBox_page1_timesaving;
+        private TableLayoutPanel tableLayoutPanel_page1_t1;
+        private Panel panel9;
+        private ComboBox comboBox_zone;
+        private Panel panel6;
+        private Panel panel_timemanualb;
+        private ComboBox comboBox_cycle;
+        private Label label_timeb;
+        private Label label_timea;
+        private Label label_page1_timezone;
+        private Panel panel5;
+        private Panel panel_timemanual;
+        private RadioButton radioButtonTimeManual;
+        private RadioButton radioButtonTimeAuto;
+        private Panel panel1;
+        private Label label_page1_checkmsg;
+        private PictureBox pictureBox_page1_checkbox;
+        private Label label_page1_title;
+        private Label label_page1_line;
+        private PictureBox pictureBox10;
+        private TableLayoutPanel tableLayoutPanel1;
+        private Label label18;
+        private Label label17;
+        private Label label2;
+        private Panel panel29;
+        private PictureBox pictureBoxMotionAllc;
+        private Label label_page_ratio;
+        private Label label_page2_sec;
+        private Label label_page2_sen;
+        private Label label_page2_rule;
+        private Label label_page2_area;
+        private Panel panel28;
+        private ComboBox comboBox_montionSen3;
+        private Panel panel27;
+        private ComboBox comboBox_montionSec3;
+        private Panel panel26;
+        private ComboBox comboBox_montionR3;
+        private Panel panel25;
+        private ComboBox comboBox_montionR2;
+        private Panel panel24;
+        private ComboBox comboBox_montionR1;
+        private Panel panel23;
+        private ComboBox comboBox_montionSec2;
+        private Panel panel21;
+        private ComboBox comboBox_montionSec1;
+        private Panel panel20;
+        private ComboBox comboBox_montionSen1;
+        private Panel panel18;
+        private DateTimePicker dateTimePicker1;
+        private TextBox textBoxMotionEY1;
+        private Label label21;
+        private TextBox textBoxMotionEX1;
+        private Label label20;
+        private TextBox textBoxMotionSY1;
+        private Label label19;
+        private TextBox textBoxMotionSX1;
+        private RadioButton radioButtonMontionB1;
+        private RadioButton radioButtonMontionC1;
+        private RadioButton radioButtonMontionAll1;
+        private Panel panel14;
+        private PictureBox pictureBoxMotionC3;
+        private Panel panel11;
+        private PictureBox pictureBoxMotionC1;
+        private Panel panel15;
+        private PictureBox pictureBoxMotionC2;
+        private Panel panel22;
+        private ComboBox comboBox_montionSen2;
+        private Panel panel8;
+        private TextBox textBoxMotionEY2;
+        private Label label22;
+        private TextBox textBoxMotionEX2;
+        private Label label23;
+        private TextBox textBoxMotionSY2;
+        private Label label24;
+        private TextBox textBoxMotionSX2;
+        private RadioButton radioButtonMontionB2;
+        private RadioButton radioButtonMontionC2;
+        private RadioButton radioButtonMontionAll2;
+        private Panel panel13;
+        private TextBox textBoxMotionEY3;
+        private Label label25;
+        private TextBox textBoxMotionEX3;
+        private Label label26;
+        private TextBox textBoxMotionSY3;
+        private Label label27;
+        private TextBox textBoxMotionSX3;
+        private RadioButton radioButtonMontionB3;
+        private RadioButton radioButtonMontionC3;
+        private RadioButton radioButtonMontionAll3;
+        private Panel panel2;
+        private Label label_page2_checkmsg;
+        private PictureBox pictureBox_page2_checkbox;
+        private Label label_page2_title;
+        private Label label_page2_line;
+        private TableLayoutPanel tableLayoutPanel3;
+        private Panel panel56;
+        private ComboBox radioButton_page3_audio_vol;
+        private Label label_page3_field13;
+        private Label label_page3_field11;
+        private Panel panel54;
+        private RadioButton radioButton_page3_audio_s;
+        private RadioButton radioButton_page3_audio_e;
+        private Label label_page3_field12;
+        private Panel panel55;
+        private ComboBox radioButton_page3_audio_sen;
+        private TableLayoutPanel tableLayoutPanel2;
+        private Panel panel53;
+        private ComboBox comboBox_page3_gop3;
+        private Panel panel52;
+        private ComboBox comboBox_page3_gop2;
+        private Panel panel51;
+        private ComboBox comboBox_page3_gop1;
+        private Label label_page3_field10;
+        private Panel panel50;
+        private ComboBox comboBox_page3_quality3;
+        private Panel panel49;
+        private ComboBox comboBox_page3_quality2;
+        private Panel panel48;
+        private ComboBox comboBox_page3_quality1;
+        private Label label_page3_field9;
+        private Panel panel47;
+        private ComboBox comboBox_page3_avgdatarate3;
+        private Panel panel46;
+        private ComboBox comboBox_page3_avgdatarate2;
+        private Panel panel45;
+        private ComboBox comboBox_page3_avgdatarate1;
+        private Label label_page3_field8;
+        private Panel panel44;
+        private ComboBox comboBox_page3_datarate3;
+        private Panel panel43;
+        private ComboBox comboBox_page3_datarate2;
+        private Panel panel42;
+        private ComboBox comboBox_page3_datarate1;
+        private Label label_page3_field7;
+        private Panel panel41;
+        private ComboBox comboBox_page3_datamode3;
+        private Panel panel40;
+        private ComboBox comboBox_page3_datamode2;
+        private Panel panel39;
+        private ComboBox comboBox_page3_datamode1;
+        private Label label_page3_field6;
+        private Panel panel38;
+        private ComboBox comboBox_page3_fps3;
+        private Panel panel37;
+        private ComboBox comboBox_page3_fps2;
+        private Panel panel36;
+        private ComboBox comboBox_page3_fps1;
+        private Label label_page3_field5;
+        private Panel panel35;
+        private ComboBox comboBox_page3_resolution3;
+        private Panel panel34;
+        private ComboBox comboBox_page3_resolution2;
+        private Panel panel33;
+        private ComboBox comboBox_page3_resolution1;
+        private Label label_page3_field4;
+        private Panel panel32;
+        private ComboBox comboBox_page3_encoder3;
+        private Panel panel31;
+        private ComboBox comboBox_page3_encoder2;
+        private Label label_page3_field3;
+        private Label label_page3_field16;
+        private Label label_page3_field15;
+        private Label label_page3_field14;
+        private Label label_page3_field1;
+        private Panel panel16;
+        private RadioButton radioButton_page3_stream3;
+        private RadioButton radioButton_page3_stream1;
+        private RadioButton radioButton_page3_stream2;
+        private Label label_page3_field2;
+        private Panel panel30;
+        private ComboBox comboBox_page3_encoder1;
+        private Panel panel3;
+        private Label label_page3_checkmsg;
+        private PictureBox pictureBox_page3_checkbox;
+        private Label label_page3_title;
+        private Label label_page3_line;
+        private PictureBox pictureBox12;
+        private TableLayoutPanel tableLayoutPanel4;
+        private Label label_page4_field1;
+        private Panel panel58;
+        private ComboBox comboBox_page4_cgi;
+        private Label label_page4_field2;
+        private Panel panel59;
+        private TextBox textBox_page4_url;
+        private Panel panel4;
+        private Label label_page4_checkmsg;
+        private Label label_page4_title;
+        private PictureBox pictureBox_page4_checkbox;
+        private Label label_page4_line;
+        private Panel panel_timeserver;
+        private PictureBox SettingConfirm;
+        private DateTimePicker dateTimePicker2;
+        private PictureBox pictureBox_url_add;
+        private Panel panel17;
+        private DataGridView dataGridView_url;
+        private DataGridViewImageColumn RUN;
+        private DataGridViewCheckBoxColumn DEVICE_SELECT;
+        private DataGridViewImageColumn DEVICE_SELECT_PIC;
+        private DataGridViewTextBoxColumn NO;
+        private DataGridViewTextBoxColumn URL_CGI;
+        private DataGridViewTextBoxColumn URL_CMD;
+        private DataGridViewTextBoxColumn URL_FILEPATH;
+        private DataGridViewButtonColumn URL_FILE;
+        private DataGridViewButtonColumn URL_REMOVE;
+        private DataGridViewImageColumn dataGridViewImageColumn1;
+        private RadioButton radioButtonTimeLocal;
+        private TextBox textBox_ip;
+
+        DateTimeSetting _dateTime = null;
+        ListMotionFormat _motion = null;
+        VideoFormat _stream1 = null;
+        VideoFormat _stream2 = null;
+        VideoFormat _stream3 = null;
+        AudioFormat _audio = null;
+        List<List<string>> _urlCmds = null;
+
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Creates new instance of the Setting window.
+        /// </summary>
+        public Setting()
         {
-            G.StopStop = true;
-            S.SettingPage1 = true;
-            S.SettingPage2 = false;
-            S.SettingPage3 = false;
-            S.SettingPage4 = false;
-            S.SettingPage1Do = false;
-            S.SettingPage2Do = false;
-            S.SettingPage3Do = false;
-            S.SettingPage4Do = false;
-            S.SettingPage1MouseIn = false;
-            S.SettingPage2MouseIn = false;
-            S.SettingPage3MouseIn = false;
-            S.SettingPage4MouseIn = false;
-            S.TimeSaving = false;
+            InitializeComponent();
+
+            Icon = Resources.IP_Utility;
+
+            ChangeUiSize(false);
+
+            G.StopStop = false;
+
+            LoadSave.OpenXml();
+
+            Set();
+            SetText();
+            SetEvent();
         }
 
-        private static void pictureBox1_Paint(object sender, PaintEventArgs e)
+        private void SettingConfirm_Click(object sender, EventArgs e)
         {
-            var o = sender as PictureBox;
-            if (o == null)
-                return;
-            var p = new DoEvent.Pbox
+            if (LoadSettingParameters())
             {
-                E = e,
-                C = o,
-                Color = Color.Black,
-                Color2 = Color.White
-            };
-
-            if (P.SettingPage1 != null && P.SettingPage1.Name.Equals(o.Name))
-            {
-                p.Text = T.IDS_UI_DT_TITLE;
-                p.Click = S.SettingPage1;
-                p.MouseIn = S.SettingPage1MouseIn;
-            }
-            if (P.SettingPage2 != null && P.SettingPage2.Name.Equals(o.Name))
-            {
-                p.Text = T.IDS_UI_MT_TITLE;
-                p.Click = S.SettingPage2;
-                p.MouseIn = S.SettingPage2MouseIn;
-            }
-            if (P.SettingPage3 != null && P.SettingPage3.Name.Equals(o.Name))
-            {
-                p.Text = T.IDS_UI_AV_TITLE;
-                p.Click = S.SettingPage3;
-                p.MouseIn = S.SettingPage3MouseIn;
-            }
-            if (P.SettingPage4 != null && P.SettingPage4.Name.Equals(o.Name))
-            {
-                p.Text = T.IDS_UI_URL_TITLE;
-                p.Click = S.SettingPage4;
-                p.MouseIn = S.SettingPage4MouseIn;
-            }
-            DoEvent.ReDrawPbString(p);
-        }
-
-        private void pictureBox1_MouseEnter(object sender, EventArgs e)
-        {
-            var p = sender as PictureBox;
-            if (p == null)
-                return;
-            Setmouse(p, true);
-        }
-
-        private void pictureBox1_MouseLeave(object sender, EventArgs e)
-        {
-            var p = sender as PictureBox;
-            if (p == null)
-                return;
-            Setmouse(p, false);
-        }
-
-        private void pictureBox1_Click(object sender, EventArgs e)
-        {
-            var p = sender as PictureBox;
-            if (p == null)
-                return;
-            tabControl1.Focus();
-            if (P.SettingPage1 != null && P.SettingPage1.Name.Equals(p.Name))
-            {
-                if (pictureBox1 != null) pictureBox1.Image = Resources.TabHFocus;
-                if (pictureBox2 != null) pictureBox2.Image = Resources.TabPreFocus;
-                if (pictureBox3 != null) pictureBox3.Image = Resources.TabBody;
-                if (pictureBox4 != null) pictureBox4.Image = Resources.TabBody;
-                if (pictureBox5 != null) pictureBox5.Image = Resources.TabTBody;
-                S.SettingPage1 = true;
-                S.SettingPage2 = false;
-                S.SettingPage3 = false;
-                S.SettingPage4 = false;
-                tabControl1.SelectedIndex = 0;
-                ChangeUiSize(S.SettingPage1Do);
-            }
-            if (P.SettingPage2 != null && P.SettingPage2.Name.Equals(p.Name))
-            {
-                if (pictureBox2 != null) pictureBox2.Image = Resources.TabFocus;
-                if (pictureBox1 != null) pictureBox1.Image = Resources.TabHBody;
-                if (pictureBox3 != null) pictureBox3.Image = Resources.TabPreFocus;
-                if (pictureBox4 != null) pictureBox4.Image = Resources.TabBody;
-                if (pictureBox5 != null) pictureBox5.Image = Resources.TabTBody;
-                S.SettingPage1 = false;
-                S.SettingPage2 = true;
-                S.SettingPage3 = false;
-                S.SettingPage4 = false;
-                tabControl1.SelectedIndex = 1;
-                ChangeUiSize(S.SettingPage2Do);
-            }
-            if (P.SettingPage3 != null && P.SettingPage3.Name.Equals(p.Name))
-            {
-                if (pictureBox3 != null) pictureBox3.Image = Resources.TabFocus;
-                if (pictureBox1 != null) pictureBox1.Image = Resources.TabHBody;
-                if (pictureBox2 != null) pictureBox2.Image = Resources.TabBody;
-                if (pictureBox4 != null) pictureBox4.Image = Resources.TabPreFocus;
-                if (pictureBox5 != null) pictureBox5.Image = Resources.TabTBody;
-                S.SettingPage1 = false;
-                S.SettingPage2 = false;
-                S.SettingPage3 = true;
-                S.SettingPage4 = false;
-                tabControl1.SelectedIndex = 2;
-                ChangeUiSize(S.SettingPage3Do);
-            }
-            if (P.SettingPage4 != null && P.SettingPage4.Name.Equals(p.Name))
-            {
-                if (pictureBox4 != null) pictureBox4.Image = Resources.TabFocus;
-                if (pictureBox1 != null) pictureBox1.Image = Resources.TabHBody;
-                if (pictureBox2 != null) pictureBox2.Image = Resources.TabBody;
-                if (pictureBox3 != null) pictureBox3.Image = Resources.TabBody;
-                if (pictureBox5 != null) pictureBox5.Image = Resources.TabTFocus;
-                S.SettingPage1 = false;
-                S.SettingPage2 = false;
-                S.SettingPage3 = false;
-                S.SettingPage4 = true;
-                tabControl1.SelectedIndex = 3;
-                ChangeUiSize(S.SettingPage4Do);
-            }
-        }
-
-        private static void Setmouse(Control o, bool status)
-        {
-            if (P.SettingPage1 != null && P.SettingPage1.Name.Equals(o.Name)) S.SettingPage1MouseIn = status;
-            if (P.SettingPage2 != null && P.SettingPage2.Name.Equals(o.Name)) S.SettingPage2MouseIn = status;
-            if (P.SettingPage3 != null && P.SettingPage3.Name.Equals(o.Name)) S.SettingPage3MouseIn = status;
-            if (P.SettingPage4 != null && P.SettingPage4.Name.Equals(o.Name)) S.SettingPage4MouseIn = status;
-            o.Refresh();
-        }
-
-        private static void label1_MouseEnter(object sender, EventArgs e)
-        {
-            var o = sender as Label;
-            if (o == null)
-                return;
-            o.ForeColor = CColor.GyBule;
-        }
-
-        private static void radioButton_MouseEnter(object sender, EventArgs e)
-        {
-            var o = sender as RadioButton;
-            if (o == null)
-                return;
-            o.ForeColor = CColor.GyBule;
-        }
-
-        private static void label1_MouseLeave(object sender, EventArgs e)
-        {
-            var o = sender as Label;
-            if (o == null)
-                return;
-            o.ForeColor = DefaultForeColor;
-        }
-
-        private static void radioButton_MouseLeave(object sender, EventArgs e)
-        {
-            var o = sender as RadioButton;
-            if (o == null)
-                return;
-            o.ForeColor = DefaultForeColor;
-        }
-
-        private void ChangeUiSize(bool on = false)
-        {
-            if (on)
-            {
-                Size = new Size(Width, 660);
-                tabControl1.Size = new Size(tabControl1.Width, 500);
-                Location = new Point(Location.X, CForm.Main.Location.Y + 30);
-            }
-            else
-            {
-                Size = new Size(Width, 260);
-                tabControl1.Size = new Size(tabControl1.Width, 100);
-            }
-        }
-
-        private void Page1Enable()
-        {
-            if (S.SettingPage1Do)
-            {
-                pictureBox_page1_checkbox.Image = Resources.UnCheck;
-                S.SettingPage1Do = false;
-                ChangeUiSize();
-            }
-            else
-            {
-                pictureBox_page1_checkbox.Image = Resources.Check;
-                S.SettingPage1Do = true;
-                ChangeUiSize(true);
-                tableLayoutPanel_timesaving.Visible = S.TimeSaving;
-            }
-        }
-
-        private void label_page2_checkmsg_Click(object sender, EventArgs e)
-        {
-            Page2Enable();
-        }
-
-        private void pictureBox12_MouseLeave(object sender, EventArgs e)
-        {
-            pictureBox12.Image = Resources.Help;
-        }
-
-        private void pictureBox_page2_checkbox_Click(object sender, EventArgs e)
-        {
-            Page2Enable();
-        }
-
-        private void Page2Enable()
-        {
-            if (S.SettingPage2Do)
-            {
-                pictureBox_page2_checkbox.Image = Resources.UnCheck;
-                S.SettingPage2Do = false;
-                ChangeUiSize();
-            }
-            else
-            {
-                pictureBox_page2_checkbox.Image = Resources.Check;
-                S.SettingPage2Do = true;
-                ChangeUiSize(true);
-            }
-        }
-
-        private void label_page3_checkmsg_Click(object sender, EventArgs e)
-        {
-            Page3Enable();
-        }
-
-        private void pictureBox_page3_checkbox_Click(object sender, EventArgs e)
-        {
-            Page3Enable();
-        }
-
-        private void Page3Enable()
-        {
-            if (S.SettingPage3Do)
-            {
-                pictureBox_page3_checkbox.Image = Resources.UnCheck;
-                S.SettingPage3Do = false;
-                ChangeUiSize();
-            }
-            else
-            {
-                pictureBox_page3_checkbox.Image = Resources.Check;
-                S.SettingPage3Do = true;
-                ChangeUiSize(true);
-            }
-        }
-
-        private void label_page4_checkmsg_Click(object sender, EventArgs e)
-        {
-            Page4Enable();
-        }
-
-        private void pictureBox_page4_checkbox_Click(object sender, EventArgs e)
-        {
-            Page4Enable();
-        }
-
-        private void Page4Enable()
-        {
-            if (S.SettingPage4Do)
-            {
-                pictureBox_page4_checkbox.Image = Resources.UnCheck;
-                S.SettingPage4Do = false;
-                ChangeUiSize();
-            }
-            else
-            {
-                pictureBox_page4_checkbox.Image = Resources.Check;
-                S.SettingPage4Do = true;
-                ChangeUiSize(true);
+                RunSettingUpload();
             }
         }
 
-        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        
+        bool LoadSettingParameters()
         {
-            switch (tabControl1.SelectedIndex)
+            if (!CStatus.SettingPage1Do && !CStatus.SettingPage2Do && !CStatus.SettingPage3Do && !CStatus.SettingPage4Do)
             {
-                default:
-                    pictureBox1.Image = Resources.TabHFocus;
-                    pictureBox2.Image = Resources.TabPreFocus;
-                    pictureBox3.Image = Resources.TabBody;
-                    pictureBox4.Image = Resources.TabBody;
-                    pictureBox5.Image = Resources.TabTBody;
-                    S.SettingPage1 = true;
-                    S.SettingPage2 = false;
-                    S.SettingPage3 = false;
-                    S.SettingPage4 = false;
-                    tabControl1.SelectedIndex = 0;
-                    ChangeUiSize(S.SettingPage1Do);
-                    break;
-                case 1:
-                    pictureBox2.Image = Resources.TabFocus;
-                    pictureBox1.Image = Resources.TabHBody;
-                    pictureBox3.Image = Resources.TabPreFocus;
-                    pictureBox4.Image = Resources.TabBody;
-                    pictureBox5.Image = Resources.TabTBody;
-                    S.SettingPage1 = false;
-                    S.SettingPage2 = true;
-                    S.SettingPage3 = false;
-                    S.SettingPage4 = false;
-                    tabControl1.SelectedIndex = 1;
-                    ChangeUiSize(S.SettingPage2Do);
-                    break;
-                case 2:
-                    pictureBox3.Image = Resources.TabFocus;
-                    pictureBox1.Image = Resources.TabHBody;
-                    pictureBox2.Image = Resources.TabBody;
-                    pictureBox4.Image = Resources.TabPreFocus;
-                    pictureBox5.Image = Resources.TabTBody;
-                    S.SettingPage1 = false;
-                    S.SettingPage2 = false;
-                    S.SettingPage3 = true;
-                    S.SettingPage4 = false;
-                    tabControl1.SelectedIndex = 2;
-                    ChangeUiSize(S.SettingPage3Do);
-                    break;
-                case 3:
-                    pictureBox4.Image = Resources.TabFocus;
-                    pictureBox1.Image = Resources.TabHBody;
-                    pictureBox2.Image = Resources.TabBody;
-                    pictureBox3.Image = Resources.TabBody;
-                    pictureBox5.Image = Resources.TabTFocus;
-                    S.SettingPage1 = false;
-                    S.SettingPage2 = false;
-                    S.SettingPage3 = false;
-                    S.SettingPage4 = true;
-                    tabControl1.SelectedIndex = 3;
-                    ChangeUiSize(S.SettingPage4Do);
-                    break;
-            }
-        }
+                SimpleMBox mb = new SimpleMBox(CForm.Main);
 
-        private void Setting_Move(object sender, EventArgs e)
-        {
-            switch (tabControl1.SelectedIndex)
-            {
-                default:
-                    tabPage1.Refresh();
-                    break;
-                case 1:
-                    tabPage2.Refresh();
-                    break;
-                case 2:
-                    tabPage3.Refresh();
-                    break;
-                case 3:
-                    tabPage4.Refresh();
-                    break;
-            }
-        }
+                CLabel.MBox.Text = CText.IDS_PP_NOGLOBAL;
 
-        private void radioButton_page1_r1_CheckedChanged(object sender, EventArgs e)
-        {
-            if (radioButtonTimeAuto.Checked)
-            {
-                panel_timeserver.Visible = true;
-                comboBox_cycle.Visible = true;
-                panel_timemanual.Visible = false;
-                panel_timemanualb.Visible = false;
-                label_timea.Text = T.IDS_UI_DT_IP;
-                label_timeb.Text = T.IDS_UI_DT_SYNC;
-                S.TimeServer = true;
-            }
-            if (radioButtonTimeManual.Checked)
-            {
-                panel_timeserver.Visible = false;
-                comboBox_cycle.Visible = false;
-                panel_timemanual.Visible = true;
-                panel_timemanualb.Visible = true;
-                panel_timemanual.Location = new Point(21, 10);
-                panel_timemanualb.Location = new Point(21, 10);
-                label_timea.Text = T.IDS_UI_DT_DATE;
-                label_timeb.Text = T.IDS_UI_DT_TIME;
-                S.TimeServer = false;
-                dateTimePicker1.Enabled = true;
-                dateTimePicker2.Enabled = true;
-                comboBox_zone.Enabled = true;
-            }
-            if (radioButtonTimeLocal.Checked)
-            {
-                panel_timeserver.Visible = false;
-                comboBox_cycle.Visible = false;
-                panel_timemanual.Visible = true;
-                panel_timemanualb.Visible = true;
-                panel_timemanual.Location = new Point(21, 10);
-                panel_timemanualb.Location = new Point(21, 10);
-                label_timea.Text = T.IDS_UI_DT_DATE;
-                label_timeb.Text = T.IDS_UI_DT_TIME;
-                S.TimeServer = false;
-                dateTimePicker1.Enabled = false;
-                dateTimePicker2.Enabled = false;
-                comboBox_zone.Enabled = false;
-                dateTimePicker1.Value = DateTime.Now;
-                dateTimePicker2.Value = DateTime.Now;
-                foreach (G.ComboboxItem z in comboBox_zone.Items)
-                    if (z.Value.Id == TimeZoneInfo.Local.Id) comboBox_zone.SelectedItem = z;
-            }
-        }
+                Console.WriteLine("OpenForm {0}", mb.Name);
 
-        private void pictureBox_page1_timesaving_Click(object sender, EventArgs e)
-        {
-            PageTimesavingClick();
-        }
+                mb.ShowDialog();
 
-        private void label_page1_timesaving_Click(object sender, EventArgs e)
-        {
-            PageTimesavingClick();
-        }
-
-        private void PageTimesavingClick()
-        {
-            if (S.TimeSaving)
-            {
-                pictureBox_page1_timesaving.Image = Resources.UnCheck;
-                S.TimeSaving = false;
-                tableLayoutPanel_timesaving.Visible = false;
-                tabPage1.Refresh();
+                return false;
             }
             else
             {
-                pictureBox_page1_timesaving.Image = Resources.Check;
-                S.TimeSaving = true;
-                tableLayoutPanel_timesaving.Visible = true;
-                tabPage1.Refresh();
-            }
-        }
+                foreach (string key in Data.Select("DEVICE_WAN_IP",true))
+                    Data.QUpdate(key, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
 
-        private void comboBox_saving_s_type_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            comboBox_saving_s_week.Items.Clear();
-            comboBox_saving_s_day.Visible = comboBox_saving_s_type.SelectedIndex.Equals(0);
-            if (comboBox_saving_s_type.SelectedIndex.Equals(0))
-            {
-                comboBox_saving_s_week.Items.Add(T.SELECT_DATE_TIME_FIRST);
-                comboBox_saving_s_week.Items.Add(T.SELECT_DATE_TIME_SECOND);
-                comboBox_saving_s_week.Items.Add(T.SELECT_DATE_TIME_THIRD);
-                comboBox_saving_s_week.Items.Add(T.SELECT_DATE_TIME_LAST);
-                comboBox_saving_s_day.Visible = true;
-                comboBox_saving_s_time.Location = new Point(354, 31);
-            }
-            else
-            {
-                for (var i = 1; i <= 31; i++)
+                if (CStatus.SettingPage1Do)
                 {
-                    var temp = string.Format("{0:00}", i);
-                    comboBox_saving_s_week.Items.Add(temp);
+                    _dateTime = SettingDateTime.Load();
+                    LoadSave.SaveDateTime(_dateTime);
                 }
-                comboBox_saving_s_day.Visible = false;
-                comboBox_saving_s_time.Location = new Point(244, 31);
-            }
-            comboBox_saving_s_week.SelectedIndex = 1;
-        }
 
-        private void pictureBoxMotionAllc_Click(object sender, EventArgs e)
-        {
-            if (_motionAllc)
-            {
-                pictureBoxMotionAllc.Image = Resources.UnCheck;
-                pictureBoxMotionC1.Image = Resources.UnCheck;
-                pictureBoxMotionC2.Image = Resources.UnCheck;
-                pictureBoxMotionC3.Image = Resources.UnCheck;
-                _motionAllc = false;
-                S.Montion1 = false;
-                S.Montion2 = false;
-                S.Montion3 = false;
-            }
-            else
-            {
-                pictureBoxMotionAllc.Image = Resources.Check;
-                pictureBoxMotionC1.Image = Resources.Check;
-                pictureBoxMotionC2.Image = Resources.Check;
-                pictureBoxMotionC3.Image = Resources.Check;
-                _motionAllc = true;
-                S.Montion1 = true;
-                S.Montion2 = true;
-                S.Montion3 = true;
-            }
-        }
-
-        private void pictureBoxMotionC1_Click(object sender, EventArgs e)
-        {
-            bool l;
-            pictureBoxMotionC1.Image = (l = S.Montion1) ? Resources.UnCheck : Resources.Check;
-            S.Montion1 = !l;
-        }
-
-        private void pictureBoxMotionC2_Click(object sender, EventArgs e)
-        {
-            bool l;
-            pictureBoxMotionC2.Image = (l = S.Montion2) ? Resources.UnCheck : Resources.Check;
-            S.Montion2 = !l;
-        }
-
-        private void pictureBoxMotionC3_Click(object sender, EventArgs e)
-        {
-            bool l;
-            pictureBoxMotionC3.Image = (l = S.Montion3) ? Resources.UnCheck : Resources.Check;
-            S.Montion3 = !l;
-        }
-
-        private ListMotionFormat LoadMontion()
-        {
-            int.TryParse(textBoxMotionSX1.Text, out int sx1);
-            int.TryParse(textBoxMotionSX2.Text, out int sx2);
-            int.TryParse(textBoxMotionSX3.Text, out int sx3);
-            int.TryParse(textBoxMotionSY1.Text, out int sy1);
-            int.TryParse(textBoxMotionSY2.Text, out int sy2);
-            int.TryParse(textBoxMotionSY3.Text, out int sy3);
-            int.TryParse(textBoxMotionEX1.Text, out int ex1);
-            int.TryParse(textBoxMotionEX2.Text, out int ex2);
-            int.TryParse(textBoxMotionEX3.Text, out int ex3);
-            int.TryParse(textBoxMotionEY1.Text, out int ey1);
-            int.TryParse(textBoxMotionEY2.Text, out int ey2);
-            int.TryParse(textBoxMotionEY3.Text, out int ey3);
-
-            var montion = new ListMotionFormat
-            {
-                Region1 = new MotionFormat
+                if (CStatus.SettingPage2Do)
                 {
-                    Enable = S.Montion1 ? 1 : 0,
-                    AllV = radioButtonMontionAll1.Checked,
-                    Old = radioButtonMontionB1.Checked,
-                    Sx = sx1,
-                    Sy = sy1,
-                    Ex = ex1,
-                    Ey = ey1,
-                    Sen = comboBox_montionSen1.SelectedIndex,
-                    Sec = comboBox_montionSec1.SelectedIndex,
-                    Size = comboBox_montionR1.SelectedIndex
-                },
-                Region2 = new MotionFormat
-                {
-                    Enable = S.Montion2 ? 1 : 0,
-                    AllV = radioButtonMontionAll2.Checked,
-                    Old = radioButtonMontionB2.Checked,
-                    Sx = sx2,
-                    Sy = sy2,
-                    Ex = ex2,
-                    Ey = ey2,
-                    Sen = comboBox_montionSen2.SelectedIndex,
-                    Sec = comboBox_montionSec2.SelectedIndex,
-                    Size = comboBox_montionR2.SelectedIndex
-                },
-                Region3 = new MotionFormat
-                {
-                    Enable = S.Montion3 ? 1 : 0,
-                    AllV = radioButtonMontionAll3.Checked,
-                    Old = radioButtonMontionB3.Checked,
-                    Sx = sx3,
-                    Sy = sy3,
-                    Ex = ex3,
-                    Ey = ey3,
-                    Sen = comboBox_montionSen3.SelectedIndex,
-                    Sec = comboBox_montionSec3.SelectedIndex,
-                    Size = comboBox_montionR3.SelectedIndex
+                    _motion = LoadMotion();
                 }
-            };
 
-            LoadSave.SaveSetting2(montion);
+                if (CStatus.SettingPage3Do)
+                {
+                    _stream1 = LoadPage3Stream1();
+                    _stream2 = LoadPage3Stream2();
+                    _stream3 = LoadPage3Stream3();
+                    _audio = LoadPage3Audio();
+                    LoadSave.SaveVideo(_stream1, _stream2, _stream3);
+                    LoadSave.SaveAudio(_audio);
+                }
 
-            return montion;
+                if (CStatus.SettingPage4Do)
+                    _urlCmds = LoadUrlCmd();
+
+                return true;
+            }
         }
 
-        private void radioButton_page3_stream1_CheckedChanged(object sender, EventArgs e)
+        void RunSettingUpload()
         {
-            if (!radioButton_page3_stream1.Checked) return;
-            comboBox_page3_encoder2.Enabled = false;
-            comboBox_page3_resolution2.Enabled = false;
-            comboBox_page3_fps2.Enabled = false;
-            comboBox_page3_datamode2.Enabled = false;
-            comboBox_page3_datarate2.Enabled = false;
-            comboBox_page3_avgdatarate2.Enabled = false;
-            comboBox_page3_quality2.Enabled = false;
-            comboBox_page3_gop2.Enabled = false;
-            comboBox_page3_encoder3.Enabled = false;
-            comboBox_page3_resolution3.Enabled = false;
-            comboBox_page3_fps3.Enabled = false;
-            comboBox_page3_datamode3.Enabled = false;
-            comboBox_page3_datarate3.Enabled = false;
-            comboBox_page3_avgdatarate3.Enabled = false;
-            comboBox_page3_quality3.Enabled = false;
-            comboBox_page3_gop3.Enabled = false;
+            Close();
+
+            Task.Factory.StartNew(() =>
+            {
+                CForm.SimpleWait = new SimpleWait();
+                App.OpenForm(CForm.SimpleWait);
+            });
+
+            Task.Factory.StartNew(() =>
+            {
+                FUNC_WAIT.DELAY(50).Wait();
+                SettingDateTime.Run(_dateTime);
+
+                FUNC_WAIT.DELAY(50).Wait();
+                SettingMotion.Run(_motion);
+
+                FUNC_WAIT.DELAY(50).Wait();
+                SettingVideoAudio.RunVideoStream(_stream1, _stream2, _stream3);
+
+                FUNC_WAIT.DELAY(50).Wait();
+                SettingVideoAudio.RunAudio(_audio);
+
+                FUNC_WAIT.DELAY(50).Wait();
+                SettingURLCommand.Run(_urlCmds);
+
+                foreach (string ip in Data.Select("DEVICE_WAN_IP", true).Where(ip => Data.QGet(ip, "CMD_RETURN",true).Equals (Code.IDS_ST_PROCESS)))
+                {
+                    Data.QUpdate(ip, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_GLOBAL, 33);
+                }
+
+                Wait.Sec(1);
+
+                if (CForm.SimpleWait.InvokeRequired)
+                    CForm.SimpleWait.BeginInvoke(new MethodInvoker(() => CForm.SimpleWait.Close()));
+                else
+                    CForm.SimpleWait.Close();
+            });
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
     }
 }

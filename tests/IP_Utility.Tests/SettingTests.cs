@@ -37,7 +37,7 @@ namespace IP_Utility.Tests
             // the window starts on the machine's zone among the listed ones; Mono lists only zone.tab's zones (no Etc/UTC)
             Environment.SetEnvironmentVariable("TZ", "Europe/London");
             TimeZoneInfo.ClearCachedData();
-            CStatus.Montion1 = CStatus.Montion2 = CStatus.Montion3 = false;   // a static registry, kept from the last window
+            CStatus.Motion1 = CStatus.Motion2 = CStatus.Motion3 = false;   // a static registry, kept from the last window
             cams.Add(Hik, 8080, "BRAND=Hikvision");   // the first row: the jobs reach it before the own-brand devices
             foreach (var ip in Chosen.Concat(new[] { Other }))
                 cams.Add(ip, 8080, "MOTION_CONFIG3=3,1,5,6,7,8,80,1,10", "V2_AUDIO_ENABLED=0");
@@ -266,7 +266,7 @@ namespace IP_Utility.Tests
                     Assert.Equal(new[] { "3", "26", "33" }, Codes(Enr));   // the recorder: not supported, nothing sent
 
                     Func<string, object[], object> call = (m, a) => typeof(SettingVideoAudio).GetMethod(m, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, a);
-                    call("SenVideoUrl", new object[] { IPAddress.Parse(Other), 8080, new VideoFormat { StreamNum = 0, Encoder = "H264", Resolution = "720P", Fps = "2",
+                    call("SendVideoUrl", new object[] { IPAddress.Parse(Other), 8080, new VideoFormat { StreamNum = 0, Encoder = "H264", Resolution = "720P", Fps = "2",
                         VideoMode = "MODE1", VideoBitRate = "UNLIMITED", VideoBitRateAvg = "2M", VideoQuality = "HIGH", VideoGop = 3 } });
                     Assert.Equal(new[] { "N1280x720", "MODE1,5" }, new[] { "VIDEO_RESOLUTION_CURRENT", "VIDEO_FPS_CURRENT" }.Select(k => cams[Other][k].Split(';')[0]));
                     cams[Other]["VIDEO_RESOLUTION_CAP"] = "N1920x1080, N1280x720, N640x480;N640x480, N320x240";
@@ -363,7 +363,7 @@ namespace IP_Utility.Tests
                     Assert.Equal(3, C<ComboBox>(w, "comboBox_cycle").SelectedIndex);
                     Assert.True(CStatus.TimeSaving);   // so Apply sends it on again
                     Assert.Equal(10, C<ComboBox>(w, "comboBox_saving_e_mon").SelectedIndex);
-                    Assert.True(CStatus.Montion2 && C<RadioButton>(w, "radioButtonMontionC2").Checked);
+                    Assert.True(CStatus.Motion2 && C<RadioButton>(w, "radioButtonMontionC2").Checked);
                     Assert.Equal("640", C<TextBox>(w, "textBoxMotionEX2").Text);
                     Assert.True(C<RadioButton>(w, "radioButton_page3_stream2").Checked);
                     Assert.Equal(1, C<ComboBox>(w, "comboBox_page3_datamode2").SelectedIndex);
@@ -401,7 +401,7 @@ namespace IP_Utility.Tests
             });
             // the date and daylight saving saved empty (null): nothing to load
             G.SettingXml = System.Xml.Linq.XElement.Parse("<SETTING><DATE_TIME Saving=\"\" Date=\"2,127.0.0.1,3600,+00\" Zone=\"\"/></SETTING>");
-            Assert.Null(LoadSave.LoadSetting1());
+            Assert.Null(LoadSave.LoadDateTime());
         }
     }
 }

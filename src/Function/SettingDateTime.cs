@@ -1,4 +1,3 @@
-using IP_Utility.Andriod;
 using IP_Utility.Hikvision;
 using IP_Utility.Onvif;
 using IP_Utility.Parameter;
@@ -90,10 +89,10 @@ namespace IP_Utility.Function
 
             var t1 = CComboBox.TimeSavingSType.SelectedIndex + 1;
             var t2 = CComboBox.TimeSavingEType.SelectedIndex + 1;
-            var tpye = 0;
+            var type = 0;
             if (Parameter.CStatus.TimeSaving)
             {
-                tpye = 1;
+                type = 1;
                 onvifcmd.DaylightSavings = true;
                 hikcmd.DaylightSavings = true;
             }
@@ -107,13 +106,13 @@ namespace IP_Utility.Function
             var day2 = CComboBox.TimeSavingEDay.SelectedIndex.Equals(0) ? 7 : CComboBox.TimeSavingEDay.SelectedIndex;
 
             if (t1 == 1 && t2 == 1)
-                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", tpye, t1, mon1, wk1, time1, day1, t2, mon2, wk2, time2, day2);
+                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10}", type, t1, mon1, wk1, time1, day1, t2, mon2, wk2, time2, day2);
             if (t1 == 1 && t2 == 2)
-                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", tpye, t1, mon1, wk1, time1, day1, t2, mon2, wk2, time2);
+                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", type, t1, mon1, wk1, time1, day1, t2, mon2, wk2, time2);
             if (t1 == 2 && t2 == 1)
-                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", tpye, t1, mon1, wk1, time1, t2, mon2, wk2, time2, day2);
+                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9}", type, t1, mon1, wk1, time1, t2, mon2, wk2, time2, day2);
             if (t1 == 2 && t2 == 2)
-                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8}", tpye, t1, mon1, wk1, time1, t2, mon2, wk2, time2);
+                savingcmd = string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8}", type, t1, mon1, wk1, time1, t2, mon2, wk2, time2);
 
             Console.WriteLine(savingcmd);
 
@@ -149,22 +148,22 @@ namespace IP_Utility.Function
                 datecmd = string.Format("1,{0},{1},{2}", t3, t4, zone);
 
                 var t5 = CDateTimePicker.Date.Value.ToString("yyyy/MM/dd") + " " + CDateTimePicker.Time.Value.ToString("HH:mm:ss");
-                int t75 = 0;
+                int offsetMinutes = 0;
                 if (zone.Contains(":"))
                 {
-                    var tt = zone.Split(':');
-                    t75 = (0 - Convert.ToInt32(tt[0])) * 60;
-                    if (t75 < 0)
-                        t75 -= Convert.ToInt32(tt[1]);
+                    var zoneParts = zone.Split(':');
+                    offsetMinutes = (0 - Convert.ToInt32(zoneParts[0])) * 60;
+                    if (offsetMinutes < 0)
+                        offsetMinutes -= Convert.ToInt32(zoneParts[1]);
                     else
-                        t75 += Convert.ToInt32(tt[1]);
+                        offsetMinutes += Convert.ToInt32(zoneParts[1]);
                 }
                 else
                 {
-                    t75 = (0 - Convert.ToInt32(zone)) * 60;
+                    offsetMinutes = (0 - Convert.ToInt32(zone)) * 60;
                 }
                 var date = Convert.ToDateTime(t5);
-                var toDate = date.AddMinutes(t75);
+                var toDate = date.AddMinutes(offsetMinutes);
                 onvifcmd.UTCDateTime = toDate;
                 onvifcmd.LocalDateTime = date;
                 var i = Parameter.G.TimeZone.FindIndex(data => data == zone);
@@ -196,14 +195,14 @@ namespace IP_Utility.Function
             Parallel.ForEach(Data.Select("DEVICE_MAC_ADDRESS", true), Parameter.Default.ParallelMax, (mac) =>
             {
                 string key = (string)Data.QGet(mac, "DEVICE_WAN_IP", false);
-                if (!Data.QGet(key, "CMD_RETURN", true).Equals(3))
+                if (!Data.QGet(key, "CMD_RETURN", true).Equals(Code.IDS_ST_PROCESS))
                     return;
                 Console.WriteLine("Run DateTime Cmd {0}", key);
                 var i = IPAddress.Parse(key);
                 var port = (int)Data.QGet(key, "DEVICE_PORT", true);
                 var platform = (string)Data.QGet(key, "DEVICE_PLATFORM", false);
                 if (Parameter.G.NoAdvInfo.Contains(platform))
-                    Data.QUpdate(key, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                    Data.QUpdate(key, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                 else if (platform.Contains("UniView"))
                 {
                     if (!o.Onvifcmd.DaylightSavings)
@@ -212,16 +211,16 @@ namespace IP_Utility.Function
                         var ret = OnvifDeviceClient.SetSystemDateAndTime(OnvifDeviceClient.Targeturl(key, port.ToString()), o.Onvifcmd, time.UTCDateTime);
                         if (ret.IsException)
                         {
-                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
+                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, Code.IDS_ST_UPG_FAIL);
                             if (ret.Msg.ToLower().Contains("NotAuthorized".ToLower()))
                             {
-                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                             }
                         }
                     }
                     else
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", "Daylight Saving " + CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", "Daylight Saving " + CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     }
                 }
                 else if (platform.Contains("Hikvision"))
@@ -238,27 +237,27 @@ namespace IP_Utility.Function
                                 var result = (HikvisionXMLLibrary.ResponseStatus)serializer.Deserialize(reader);
                                 if (result.StatusCode != "1")
                                 {
-                                    Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
+                                    Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, Code.IDS_ST_UPG_FAIL);
                                 }
                             }
                         }
                         catch (WebException e1)
                         {
-                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
+                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, Code.IDS_ST_UPG_FAIL);
                             var response = e1.Response as HttpWebResponse;
                             if (response != null && response.StatusCode == HttpStatusCode.Unauthorized)
                             {
-                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                             }
                         }
                         catch (InvalidOperationException)
                         {
-                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, 30);
+                            Data.QUpdate(i.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, Code.IDS_ST_UPG_FAIL);
                         }
                     }
                     else
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", "Daylight Saving " + CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", "Daylight Saving " + CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     }
                 }
                 else if (platform.Contains("Android"))
@@ -267,7 +266,7 @@ namespace IP_Utility.Function
                     {
                         if (d1.Equals(StreamReader.Null))
                         {
-                            Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                            Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                             return;
                         }
                     }

@@ -3,13 +3,11 @@ using System.Linq;
 using System.IO;
 using System.Net;
 
-using IP_Utility.Properties;
 using IP_Utility.Parameter;
 
 using EVVADEX;
 using G = IP_Utility.Parameter.G;
 using FUNC = EVVADEX.FUNC;
-using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace IP_Utility.Function
@@ -49,16 +47,16 @@ namespace IP_Utility.Function
             if (stream1 == null) return;
             Parallel.ForEach(Data.Select("DEVICE_WAN_IP",true), Parameter.Default.ParallelMax, sip =>
             {                
-                if (Data.QGet(sip,"CMD_RETURN",true).Equals(3))
+                if (Data.QGet(sip,"CMD_RETURN",true).Equals(Code.IDS_ST_PROCESS))
                 {                    
                     //只傳入IP address，讓它自行check 是否為IPv4 or IPv6
                     IPAddress ip = IPAddress.Parse(sip);
                     int port = (int)Data.QGet(sip,"DEVICE_PORT",true);
 
-                    string platfrom = (string)Data.QGet(ip.ToString(), "DEVICE_PLATFORM", false);
-                    if (G.NoAdvInfo.Contains(platfrom))
+                    string platform = (string)Data.QGet(ip.ToString(), "DEVICE_PLATFORM", false);
+                    if (G.NoAdvInfo.Contains(platform))
                     {
-                        Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         return;
                     }
                     int streamLimit = 0;
@@ -81,20 +79,20 @@ namespace IP_Utility.Function
                     if (streamLimit == 0)
                     {
                         Console.WriteLine("Run Stream 1");
-                        SenVideoUrl(ip, port, stream1.OfStream(0));
+                        SendVideoUrl(ip, port, stream1.OfStream(0));
                     }
                     else
                     {
                         Console.WriteLine("Run Stream 1");
-                        SenVideoUrl(ip, port, stream1);
+                        SendVideoUrl(ip, port, stream1);
 
                         if (streamLimit < 2 || stream2.StreamNum == 0) return;
                         Console.WriteLine("Run Stream 2");
-                        SenVideoUrl(ip, port, stream2);
+                        SendVideoUrl(ip, port, stream2);
 
                         if (streamLimit < 3 || stream3.StreamNum == 0) return;
                         Console.WriteLine("Run Stream 3");
-                        SenVideoUrl(ip, port, stream3);
+                        SendVideoUrl(ip, port, stream3);
                     }
                 }
             });
@@ -105,13 +103,13 @@ namespace IP_Utility.Function
             if (x == null) return;
             Parallel.ForEach(Data.Select("DEVICE_WAN_IP",true), Parameter.Default.ParallelMax, sip =>
             {                
-                if (Data.QGet(sip,"CMD_RETURN",true).Equals(3))
+                if (Data.QGet(sip,"CMD_RETURN",true).Equals(Code.IDS_ST_PROCESS))
                 {                    
                     //只傳入IP address，讓它自行check 是否為IPv4 or IPv6
-                    string platfrom = (string)Data.QGet(sip.ToString(), "DEVICE_PLATFORM", false);
-                    if (G.NoAdvInfo.Contains(platfrom))
+                    string platform = (string)Data.QGet(sip, "DEVICE_PLATFORM", false);
+                    if (G.NoAdvInfo.Contains(platform))
                     {
-                        Data.QUpdate(sip.ToString(), "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(sip, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         return;
                     }
                     IPAddress ip = IPAddress.Parse(sip);
@@ -163,7 +161,7 @@ namespace IP_Utility.Function
             });           
         }
 
-        private static void SenVideoUrl(IPAddress ip, int port, VideoFormat x )
+        private static void SendVideoUrl(IPAddress ip, int port, VideoFormat x )
         {
             if (x == null) return;
             string resEncoder = GetEncoder(ip, port , x.Encoder);            
@@ -200,7 +198,7 @@ namespace IP_Utility.Function
                 
                 if(resFps == -1)
                 {
-                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", "Fail to set video FPS configurations to devices", 44);
+                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", "Fail to set video FPS configurations to devices", Code.IDS_ST_URLSET_FAIL);
                     return;
                 }
 
@@ -362,7 +360,7 @@ namespace IP_Utility.Function
                 return max / 4;
             }
 
-            if (fpList.Contains(key.ToString()))
+            if (fpList.Contains(key))
             {
                 return Convert.ToInt32(key);
             }
