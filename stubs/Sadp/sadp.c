@@ -1,6 +1,6 @@
 /* Stand-in for Hikvision's SADP SDK (bin/Sadp.dll, Windows only, needs WinPcap), which can't be had.
  * A Linux shared object built by src/IP_Utility.csproj into bin/Sadp.dll beside the program; it has only the
- * functions the program calls (IP_Utility/Tools/Hikvision/SadpHelper.cs) and talks the SADP XML over UDP:
+ * functions the program calls (src/Hikvision/SadpHelper.cs) and talks the SADP XML over UDP:
  *   search:   <Probe><Uuid>u</Uuid><Types>inquiry</Types></Probe>  -> each device: <ProbeMatch>...</ProbeMatch>
  *             (the fields that XData.UdpHikvisionDataRevice reads), passed on as SADP_DEVICE_INFO_V40
  *   net:      <Probe><Uuid>u</Uuid><Types>update</Types><MAC>..</MAC><Password>..</Password><IPv4Address>..</IPv4Address>
