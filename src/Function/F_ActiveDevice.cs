@@ -12,7 +12,7 @@ namespace IP_Utility.Function
 {
     static class F_ActiveDevice
     {
-        public class Devcie
+        public class Device
         {
             public string Mac = "";
             public string Platform = "";
@@ -34,10 +34,10 @@ namespace IP_Utility.Function
                 var DevicePSn = AllSettedPSn.ToList();
                 var DeviceIp = AllSettedIp.ToList();
 
-                var DeviceList = new List<Devcie>();
+                var DeviceList = new List<Device>();
                 for (var i = 0; i < AllSettedMac.Count(); i++)
                 {
-                    var o = new Devcie();
+                    var o = new Device();
                     o.Mac = DeviceMac[i];
                     o.Platform = DevicePlatform[i];
                     o.Real_Sn = DevicePSn[i];
@@ -54,33 +54,33 @@ namespace IP_Utility.Function
                     {
                         var sRSn = Device.Real_Sn;
                         var sPass = Default.ActivePassword;
-                        var RR = SadpHelper.SADP_ActivateDevice(sRSn, sPass);
-                        if (RR == 1)
+                        var result = SadpHelper.SADP_ActivateDevice(sRSn, sPass);
+                        if (result == 1)
                         {
                             Data.QUpdate(Device.Mac, "DEVICE_STATUS_REPORT", "Activate Success!", (int)CEnum.Status.ActiveSuccess);
                         }
                         else
                         {
-                            var LE = SadpHelper.SADP_GetLastError();
-                            if (LE == SadpHelper.SADP_HAS_ACTIVATED)
+                            var lastError = SadpHelper.SADP_GetLastError();
+                            if (lastError == SadpHelper.SADP_HAS_ACTIVATED)
                             {
                                 Data.QUpdate(Device.Mac, "DEVICE_STATUS_REPORT", "Activated!", (int)CEnum.Status.DangerousActiveFail);
                             }
-                            else if (LE == SadpHelper.SADP_RISK_PASSWORD)
+                            else if (lastError == SadpHelper.SADP_RISK_PASSWORD)
                             {
                                 Data.QUpdate(Device.Mac, "DEVICE_STATUS_REPORT", "High risk password!", (int)CEnum.Status.DangerousActiveFail);
                             }
-                            else if (LE == SadpHelper.SADP_TIMEOUT)
+                            else if (lastError == SadpHelper.SADP_TIMEOUT)
                             {
                                 Data.QUpdate(Device.Mac, "DEVICE_STATUS_REPORT", "Time out!", (int)CEnum.Status.DangerousActiveFail);
                             }
-                            else if (LE == SadpHelper.SADP_DEVICE_DENY)
+                            else if (lastError == SadpHelper.SADP_DEVICE_DENY)
                             {
                                 Data.QUpdate(Device.Mac, "DEVICE_STATUS_REPORT", "Activate failed!", (int)CEnum.Status.DangerousActiveFail);
                             }
                             else
                             {
-                                Data.QUpdate(Device.Mac, "DEVICE_STATUS_REPORT", "Failed! ErrorCode is " + LE, (int)CEnum.Status.DangerousActiveFail);
+                                Data.QUpdate(Device.Mac, "DEVICE_STATUS_REPORT", "Failed! ErrorCode is " + lastError, (int)CEnum.Status.DangerousActiveFail);
                             }
                         }
                     }
