@@ -13,80 +13,80 @@ namespace IP_Utility.Function
     {
         public static int Go(Upgrade o)
         {
-            string keyworld = GetKeyWorld(o.Ip, o.Port, o.Cmd);
-            if (keyworld.Equals(CText.IDS_ST_AUTH_FAIL))
+            string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
+            if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
                 return 6;
             }
-            if (keyworld.Equals(CText.NEW_NOT_SUPPORT))
+            if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
                 return 26;
             }
-            if (keyworld.Length.Equals(0))
+            if (keyword.Length.Equals(0))
             {
                 return 26;
             }
 
-            Console.WriteLine("Your Update Key = {0}", keyworld);
+            Console.WriteLine("Your Update Key = {0}", keyword);
             string cmd = string.Format("http://{0}:{1}/cgi-bin/update?{2}_SAVE",
           o.Ip,
           o.Port,
           o.Cmd.Equals("CONFIG_SET") ? "CONFIG" : o.Cmd);
             Console.WriteLine("Your Update Cmd = {0}", cmd);
             byte[] data = XData.FileToStream(o.File);
-            return Send(cmd, keyworld, o.File, data);
+            return Send(cmd, keyword, o.File, data);
         }
 
         public static int CmdGo(Upgrade o)
         {
-            string keyworld = GetKeyWorld(o.Ip, o.Port, o.Cmd);
-            if (keyworld.Equals(CText.IDS_ST_AUTH_FAIL))
+            string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
+            if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
                 return 6;
             }
-            if (keyworld.Equals(CText.NEW_NOT_SUPPORT))
+            if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
                 return 26;
             }
-            if (keyworld.Length.Equals(0))
+            if (keyword.Length.Equals(0))
             {
                 return 26;
             }
 
-            Console.WriteLine("Your Update Key = {0}", keyworld);
+            Console.WriteLine("Your Update Key = {0}", keyword);
             string cmd = string.Format("http://{0}:{1}/cgi-bin/update?{2}_SAVE",
           o.Ip,
           o.Port,
           o.Cmd);
             Console.WriteLine("Your Update Cmd = {0}", cmd);
             byte[] data = XData.FileToStream(o.File);
-            return Send(cmd, keyworld, o.File, data);
+            return Send(cmd, keyword, o.File, data);
         }
 
         public static int GoEnr(Upgrade o)
         {
-            string keyworld = GetKeyWorld(o.Ip, o.Port, o.Cmd);
-            if (keyworld.Equals(CText.IDS_ST_AUTH_FAIL))
+            string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
+            if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
                 return 6;
             }
-            if (keyworld.Equals(CText.NEW_NOT_SUPPORT))
+            if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
                 return 26;
             }
-            if (keyworld.Length.Equals(0))
+            if (keyword.Length.Equals(0))
             {
                 return 26;
             }
 
-            Console.WriteLine("ENR Your Update Key = {0}", keyworld);
+            Console.WriteLine("ENR Your Update Key = {0}", keyword);
             string cmd = string.Format("http://{0}:{1}/cgi-bin/update?{2}_SAVE",
           o.Ip,
           o.Port,
           o.Cmd);
             byte[] data = XData.FileToStream(o.File);
             Console.WriteLine("ENR Your Update Cmd = {0}", cmd);
-            return Send(cmd, keyworld, o.File, data);
+            return Send(cmd, keyword, o.File, data);
         }
 
         public static bool NeedUpg2Times(Upgrade o)
@@ -119,7 +119,7 @@ namespace IP_Utility.Function
             return true;
         }
 
-        static string GetKeyWorld(IPAddress ip, int port, string cmd)
+        static string GetKeyword(IPAddress ip, int port, string cmd)
         {
             using (StreamReader src = CUrl.UpdateCmd(ip, port, cmd))
             {

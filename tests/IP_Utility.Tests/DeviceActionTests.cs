@@ -294,7 +294,7 @@ namespace IP_Utility.Tests
             var d = cams.Add(NET + 30, port);
             d.Brand = "FieldFirst";
             cams.Start();
-            var key = typeof(Update).GetMethod("GetKeyWorld", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { IPAddress.Parse(d.Ip), d.Port, "FIRMWARE" });
+            var key = typeof(Update).GetMethod("GetKeyword", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { IPAddress.Parse(d.Ip), d.Port, "FIRMWARE" });
             Assert.Equal("fw1234", key);
         }
 
