@@ -150,7 +150,7 @@ namespace IP_Utility.Function
                               {
                                   case 1:
                                       fw = GetIspVer(ip, port);
-                                      if (ChcekFwName(fw, o.File))
+                                      if (CheckFwName(fw, o.File))
                                       {
                                           filePath = o.File;
                                           cmd = "ISP_IMAGE";
@@ -163,7 +163,7 @@ namespace IP_Utility.Function
                                       break;
                                   case 2:
 
-                                      if (ChcekFwName(fw, o.File))
+                                      if (CheckFwName(fw, o.File))
                                       {
                                           filePath = o.File;
                                           cmd = "FIRMWARE_ALL";
@@ -176,7 +176,7 @@ namespace IP_Utility.Function
 
                                       break;
                                   default:
-                                      if (ChcekFwName(fw, o.File))
+                                      if (CheckFwName(fw, o.File))
                                       {
                                           filePath = o.File;
                                           cmd = "FIRMWARE";
@@ -232,7 +232,7 @@ namespace IP_Utility.Function
                     string fw = (string)Data.QGet(mac, CText.DEVICE_FIRMWARE_VERSION, false);
                     o.Ip = ip;
                     string filePath;
-                    if (ChcekFwName(fw, o.File))
+                    if (CheckFwName(fw, o.File))
                     {
                         filePath = o.File;
                     }
@@ -258,7 +258,7 @@ namespace IP_Utility.Function
                 });
         }
 
-        public static void GoDownLoaderCenter()
+        public static void GoDownloadCenter()
         {
             Task.Factory.StartNew(() =>
            {
@@ -389,7 +389,7 @@ namespace IP_Utility.Function
            });
         }
 
-        static bool ChcekFwName(string oldfw, string newfw)
+        static bool CheckFwName(string oldfw, string newfw)
         {
             if (!System.IO.File.Exists(newfw) || oldfw.Length < 10)
             {

@@ -66,7 +66,7 @@ namespace IP_Utility.XForm
             // On-Line Upgrade
             if (radioButton_DownloadCenter.Checked)
             {
-                Upgrade.GoDownLoaderCenter();
+                Upgrade.GoDownloadCenter();
             }
             else
             {

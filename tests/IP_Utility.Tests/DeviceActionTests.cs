@@ -359,7 +359,7 @@ namespace IP_Utility.Tests
             List(new[] { d.Ip, d.Port.ToString(), "05", d["FIRMWARE_VERSION"] });
             CForm.Update = new Form();
             newFirmwareChecks = 0;
-            Upgrade.GoDownLoaderCenter();
+            Upgrade.GoDownloadCenter();
             Until(() => Code(d.Ip) == (int)CReturn.DOWNLOAD_CENTER_DOWNLOAD_FAIL, 15);
             Assert.Equal(1, newFirmwareChecks);
         }
