@@ -60,7 +60,7 @@ namespace IP_Utility.XForm
             Size = new Size(Width, Smallui);
         }
 
-        private void button2_Click(Object sender, EventArgs e)
+        private void Select_Click(Object sender, EventArgs e)
         {
             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK) textBox1.Text = folderBrowserDialog1.SelectedPath;
         }
@@ -105,7 +105,7 @@ namespace IP_Utility.XForm
             CPictureBox.ConfigGetSelect.MouseLeave += DoEvent.PictureBoxMouseLeave;
             CPictureBox.ConfigGetSelect.MouseDown += DoEvent.PictureBoxMouseDown;
             CPictureBox.ConfigGetSelect.MouseUp += DoEvent.PictureBoxMouseUp;
-            pictureBoxselect_Configet.Click += button2_Click;
+            pictureBoxselect_Configet.Click += Select_Click;
         }
         #endregion
 

@@ -65,7 +65,7 @@ namespace IP_Utility.XForm
             Size = new Size(Width, Smallui);
         }
 
-        private void button2_Click(Object sender, EventArgs e)
+        private void Select_Click(Object sender, EventArgs e)
         {
             if (radioButton_Latest.Checked)
             {
@@ -78,7 +78,7 @@ namespace IP_Utility.XForm
             }
         }
 
-        private void radioButton1_CheckedChanged(Object sender, EventArgs e)
+        private void radioButton_CheckedChanged(Object sender, EventArgs e)
         {
             textBox1.Text = "";
             label_path.Text = radioButton_Latest.Checked ? CText.IDS_UI_CR_PATH : CText.IDS_UI_CR_FILE;
@@ -126,7 +126,7 @@ namespace IP_Utility.XForm
             CPictureBox.ConfigSetSelect.MouseLeave += DoEvent.PictureBoxMouseLeave;
             CPictureBox.ConfigSetSelect.MouseDown += DoEvent.PictureBoxMouseDown;
             CPictureBox.ConfigSetSelect.MouseUp += DoEvent.PictureBoxMouseUp;
-            pictureBoxselect_Configset.Click += button2_Click;
+            pictureBoxselect_Configset.Click += Select_Click;
         }
         #endregion
 
@@ -199,7 +199,7 @@ namespace IP_Utility.XForm
             radioButton_Latest.Name = "radioButton_Latest";
             radioButton_Latest.TabIndex = 1;
             radioButton_Latest.Text = "Latest";
-            radioButton_Latest.CheckedChanged += radioButton1_CheckedChanged;
+            radioButton_Latest.CheckedChanged += radioButton_CheckedChanged;
             // 
             // radioButton_Manual
             // 
@@ -208,7 +208,7 @@ namespace IP_Utility.XForm
             radioButton_Manual.Name = "radioButton_Manual";
             radioButton_Manual.TabIndex = 2;
             radioButton_Manual.Text = "Manual";
-            radioButton_Manual.CheckedChanged += radioButton1_CheckedChanged;
+            radioButton_Manual.CheckedChanged += radioButton_CheckedChanged;
             // 
             // tableLayoutPanel1
             // 

@@ -525,7 +525,7 @@ namespace IP_Utility.XForm
             CPictureBox.UpdateSelect.MouseLeave += DoEvent.PictureBoxMouseLeave;
             CPictureBox.UpdateSelect.MouseDown += DoEvent.PictureBoxMouseDown;
             CPictureBox.UpdateSelect.MouseUp += DoEvent.PictureBoxMouseUp;
-            CPictureBox.UpdateSelect.Click += button2_Click;
+            CPictureBox.UpdateSelect.Click += Select_Click;
         }
 
         /// <summary>
@@ -540,11 +540,11 @@ namespace IP_Utility.XForm
         }
 
         /// <summary>
-        ///     Button2 to select FireWare path or file
+        ///     Select the firmware path or file
         /// </summary>
         /// <param name="sender">Object sender</param>
         /// <param name="e">Event argument</param>
-        private void button2_Click(object sender, EventArgs e)
+        private void Select_Click(object sender, EventArgs e)
         {
             // auto
             if (radioButton_AutoSelect.Checked)

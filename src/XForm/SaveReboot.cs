@@ -33,7 +33,7 @@ namespace IP_Utility.XForm
 			this.SetText();
 			SaveReboot.SetEvent();
 		}
-		private void pictureBox3_Click(object sender, EventArgs e)
+		private void Confirm_Click(object sender, EventArgs e)
 		{
 			this.label1.Visible = true;
 			this.label1.Text = CText.IDS_PP_WAITING;
@@ -244,7 +244,7 @@ namespace IP_Utility.XForm
             this.SaveRebootCancel.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.SaveRebootCancel.TabIndex = 64;
             this.SaveRebootCancel.TabStop = false;
-            this.SaveRebootCancel.Click += new System.EventHandler(this.pictureBox2_Click);
+            this.SaveRebootCancel.Click += new System.EventHandler(this.Cancel_Click);
             // 
             // SaveRebootConfirm
             // 
@@ -258,7 +258,7 @@ namespace IP_Utility.XForm
             this.SaveRebootConfirm.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             this.SaveRebootConfirm.TabIndex = 63;
             this.SaveRebootConfirm.TabStop = false;
-            this.SaveRebootConfirm.Click += new System.EventHandler(this.pictureBox3_Click);
+            this.SaveRebootConfirm.Click += new System.EventHandler(this.Confirm_Click);
             // 
             // SaveReboot
             // 
@@ -322,7 +322,7 @@ namespace IP_Utility.XForm
 		{
 			G.StopStop = true;
 		}
-		private void pictureBox2_Click(object sender, EventArgs e)
+		private void Cancel_Click(object sender, EventArgs e)
 		{
 			base.Close();
 		}

@@ -253,7 +253,7 @@ namespace IP_Utility.XForm
             CPictureBox.DeBugConfirm.MouseLeave += DoEvent.PictureBoxMouseLeave;
             CPictureBox.DeBugConfirm.MouseDown += DoEvent.PictureBoxMouseDown;
             CPictureBox.DeBugConfirm.MouseUp += DoEvent.PictureBoxMouseUp;
-            CPictureBox.DeBugConfirm.Click += btn_Comfirm;
+            CPictureBox.DeBugConfirm.Click += btn_Confirm;
 
             CPictureBox.DeBugSelect = pictureBox_debug_select;
             CPictureBox.DeBugSelect.Paint += DoEvent.PictureBoxPaint;
@@ -265,7 +265,7 @@ namespace IP_Utility.XForm
             CPictureBox.DeBugSelect.Click += btn_SelectSaveFolder;
         }
 
-        private void btn_Comfirm(object sender, EventArgs e)
+        private void btn_Confirm(object sender, EventArgs e)
         {
             var filePath = tbb_FolderPath.Text;
             if (string.IsNullOrEmpty(filePath)) return;
