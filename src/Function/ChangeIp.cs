@@ -170,11 +170,11 @@ namespace IP_Utility.Function
                 {
                     if (!IsLAN && !o.Platform.Contains("Android"))
                     {
-                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         return;
                     }
 
-                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 3);
+                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                     if (o.Platform.Contains("UniView"))
                     {
                         try
@@ -185,20 +185,20 @@ namespace IP_Utility.Function
                         {
                             if (ex.Response == null)
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                             }
                             else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.Unauthorized)
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                             }
                             else
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                             }
                         }
                         catch (Exception ee)
                         {
-                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                         }
                     }
                     else if (o.Platform.Contains("Hikvision"))
@@ -221,7 +221,7 @@ namespace IP_Utility.Function
                         {
                             if (sr.Equals(StreamReader.Null))
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                             } else
                             {
                                 var response = sr.ReadToEnd();
@@ -234,7 +234,7 @@ namespace IP_Utility.Function
                                 }
                                 else
                                 {
-                                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                     return;
                                 }
                             }    
@@ -249,7 +249,7 @@ namespace IP_Utility.Function
 
                         var returnResult = UdpSend.SendIpChg(deviceMac, ip, code);
 
-                        if (returnResult == 8)
+                        if (returnResult == Code.UdpOkSend)
                         {
                             var deviceip = (string)Data.QGet(deviceMac, "DEVICE_WAN_IP", false);
                             Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
@@ -263,7 +263,7 @@ namespace IP_Utility.Function
                         }
                         else
                         {
-                            Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                            Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                         }
                     }
 
@@ -276,7 +276,7 @@ namespace IP_Utility.Function
                 {
                     if (!IsLAN)
                     {
-                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         continue;
                     }
 
@@ -440,10 +440,10 @@ namespace IP_Utility.Function
                     Parallel.ForEach(iis, Default.ParallelMax,
                         (o) =>
                         {
-                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 3);
+                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                             if (!IsLAN && !o.Platform.Contains("Android"))
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                             }
                             else if (o.Platform.Contains("UniView"))
                             {
@@ -455,20 +455,20 @@ namespace IP_Utility.Function
                                 {
                                     if (ex.Response == null)
                                     {
-                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                     }
                                     else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.Unauthorized)
                                     {
-                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                                     }
                                     else
                                     {
-                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                     }
                                 }
                                 catch (Exception ee)
                                 {
-                                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                 }
                             }
                             else if (o.Platform.Contains("Hikvision"))
@@ -494,7 +494,7 @@ namespace IP_Utility.Function
                                 {
                                     if (sr.Equals(StreamReader.Null))
                                     {
-                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                         return;
                                     }
                                     else
@@ -509,7 +509,7 @@ namespace IP_Utility.Function
                                         }
                                         else
                                         {
-                                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                             return;
                                         }
                                     }
@@ -521,7 +521,7 @@ namespace IP_Utility.Function
                                 Console.WriteLine("Assign mac {0} ues new ip {1}", deviceMac, ip);
                                 var returnResult = UdpSend.SendIpChg(deviceMac, ip, code);
 
-                                if (returnResult == 8)
+                                if (returnResult == Code.UdpOkSend)
                                 {
                                     var deviceip = (string)Data.QGet(deviceMac, "DEVICE_WAN_IP", false);
                                     Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
@@ -535,7 +535,7 @@ namespace IP_Utility.Function
                                 }
                                 else
                                 {
-                                    Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                    Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                 }
                             }
                         });
@@ -622,11 +622,11 @@ namespace IP_Utility.Function
                            var port = (int)Data.QGet(sip, "DEVICE_PORT", true);
                            if (!IsLAN && !platform.Contains("Android"))
                            {
-                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                            }
                            else if (platform.Contains("UniView"))
                            {
-                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 3);
+                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
 
                                var ipinfo = new IpInfo() { DeviceIp = sip, Port = port.ToString() };
                                try
@@ -637,25 +637,25 @@ namespace IP_Utility.Function
                                {
                                    if (ex.Response == null)
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                    }
                                    else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.Unauthorized)
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                                    }
                                    else
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                    }
                                }
                                catch (Exception ee)
                                {
-                                   Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                   Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                }
                            }
                            else if (platform.Contains("Hikvision"))
                            {
-                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 3);
+                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                            }
                            else if (platform.Contains("Android"))
                            {
@@ -676,7 +676,7 @@ namespace IP_Utility.Function
                                {
                                    if (sr.Equals(StreamReader.Null))
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                        return;
                                    } else
                                    {
@@ -700,7 +700,7 @@ namespace IP_Utility.Function
                                {
                                    if (sr.Equals(StreamReader.Null))
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                        return;
                                    }
                                    else
@@ -715,7 +715,7 @@ namespace IP_Utility.Function
                                        }
                                        else
                                        {
-                                           Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                           Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                            return;
                                        }
                                    }
@@ -776,7 +776,7 @@ namespace IP_Utility.Function
                                var mac = Convert.ToString(Data.QGet(sip, "DEVICE_MAC_ADDRESS"));
                                if (!IsLAN)
                                {
-                                   Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                                   Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                                    continue;
                                }
 
@@ -844,12 +844,12 @@ namespace IP_Utility.Function
             if (Default.WanType.Equals(2))
             {
                 if (Data.QGet(mac, "DEVICE_WAN_IP", false).Equals(ip))
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_SETIP, 18);
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_SETIP, Code.IDS_ST_OK_SETIP);
                 else
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_SETIP, 19);
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_SETIP, Code.IDS_ST_FAIL_SETIP);
             }
             else
-                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_SETIP, 18);
+                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_SETIP, Code.IDS_ST_OK_SETIP);
         }
     }
 }

@@ -30,11 +30,11 @@ namespace IP_Utility.Function
                     var plat = (string)Data.QGet(mac, "DEVICE_PLATFORM", false);
                     if (G.NoAdvInfo.Contains(plat))
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     }
                     else
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 3);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                         Console.WriteLine("ConfigGet {0}:{1}", Ip, dpt);
                         Get(Ip, dpt, path);
                     }
@@ -57,11 +57,11 @@ namespace IP_Utility.Function
                     var plat = (string)Data.QGet(mac, "DEVICE_PLATFORM", false);
                     if (G.NoAdvInfo.Contains(plat))
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     }
                     else
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 3);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                         Console.WriteLine("ConfigSet {0}:{1} Type ={2}", Ip, dpt, manual);
                         //auto : MAC.ini  manual: path.ini
                         string file = manual ? path : XData.GetLastFile(path, mac.Replace(":", ""), "ini");
@@ -95,15 +95,15 @@ namespace IP_Utility.Function
                     var plat = (string)Data.QGet(mac, "DEVICE_PLATFORM", false);
                     if (G.NoAdvInfo.Contains(plat))
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     }
                     else if (plat.Contains("Android"))
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     }
                     else
                     {
-                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 3);
+                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                         if (plat.Contains("UniView"))
                         {
                             SystemDateAndTime systemDateAndTimeCur = OnvifDeviceClient.GetSystemDateAndTime(OnvifDeviceClient.Targeturl(sip, dpt.ToString()));
@@ -116,14 +116,14 @@ namespace IP_Utility.Function
                                     Wait.Loop(60, mac);
                                 }
                                 Wait.UniViewAutoScan(mac, "OK");
-                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_RESET, 42);
+                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_RESET, Code.IDS_ST_OK_RESET);
                             }
                             else
                             {
                                 Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_SETIP, 6);
                                 if (systemDateAndTimeRes.Msg.ToLower().Contains("NotAuthorized".ToLower()))
                                 {
-                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                                 }
                             }
                         }
@@ -145,7 +145,7 @@ namespace IP_Utility.Function
                                             Wait.Loop(60, mac);
                                         }
                                         Wait.HikvisionAutoScan(mac, "OK");
-                                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_RESET, 42);
+                                        Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_RESET, Code.IDS_ST_OK_RESET);
                                     }
                                     else
                                     {
@@ -155,11 +155,11 @@ namespace IP_Utility.Function
                             }
                             catch (System.Net.WebException webEx)
                             {
-                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_RESET, 43);
+                                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_RESET, Code.IDS_ST_FAIL_RESET);
                                 var httpResponse = webEx.Response as System.Net.HttpWebResponse;
                                 if (httpResponse != null && httpResponse.StatusCode == System.Net.HttpStatusCode.Unauthorized)
                                 {
-                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                                 }
                             }
                         }
@@ -171,11 +171,11 @@ namespace IP_Utility.Function
                                     Wait.Ping(mac, sip, false, false);
                                     Wait.Loop(60, mac);
                                     Wait.AutoScan(mac, "OK");
-                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_RESET, 42);
+                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_RESET, Code.IDS_ST_OK_RESET);
                                 }
                                 else
                                 {
-                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_RESET, 43);
+                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_RESET, Code.IDS_ST_FAIL_RESET);
                                 }
                         }
                     }
@@ -196,26 +196,26 @@ namespace IP_Utility.Function
             var mac = (string)Data.QGet(o.Ip.ToString(), "DEVICE_MAC_ADDRESS", false);
             switch (Update.Go(o))
             {
-                case 22:
+                case Code.IDS_ST_REBOOTING:
                     Wait.Ping(mac, o.Ip.ToString(), false, false);
                     Wait.Loop(60, mac);
                     Wait.AutoScan(mac, "OK");
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK, 20);
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK, Code.IDS_ST_OK);
                     break;
-                case 23:
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_UPLOAD_FAIL, 23);
+                case Code.IDS_ST_UPLOAD_FAIL:
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_UPLOAD_FAIL, Code.IDS_ST_UPLOAD_FAIL);
                     break;
-                case 13:
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_UPLOAD_TM, 13);
+                case Code.IDS_ST_UPLOAD_TM:
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_UPLOAD_TM, Code.IDS_ST_UPLOAD_TM);
                     break;
-                case 6:
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                case Code.IDS_ST_AUTH_FAIL:
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                     break;
-                case 26:
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                case Code.NEW_NOT_SUPPORT:
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                     break;
                 default:
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                     break;
             }
         }
@@ -226,7 +226,7 @@ namespace IP_Utility.Function
             {
                 if (sr.Equals(StreamReader.Null))
                 {
-                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL, 21);
+                    Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL, Code.IDS_ST_FAIL);
                     return;
                 }
                 using (var sw = new StreamWriter(SaveName(ip, path)))
@@ -245,7 +245,7 @@ namespace IP_Utility.Function
                         sw.WriteLine(line);
                     }
                     if (!Error) Data.QUpdate(ip.ToString(), "DEVICE_STATUS_REPORT", CText.IDS_ST_OK,
-                            20);
+                            Code.IDS_ST_OK);
                 }
             }
         }

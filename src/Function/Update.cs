@@ -16,15 +16,15 @@ namespace IP_Utility.Function
             string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
             if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
-                return 6;
+                return Code.IDS_ST_AUTH_FAIL;
             }
             if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
             if (keyword.Length.Equals(0))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
 
             Console.WriteLine("Your Update Key = {0}", keyword);
@@ -42,15 +42,15 @@ namespace IP_Utility.Function
             string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
             if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
-                return 6;
+                return Code.IDS_ST_AUTH_FAIL;
             }
             if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
             if (keyword.Length.Equals(0))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
 
             Console.WriteLine("Your Update Key = {0}", keyword);
@@ -68,15 +68,15 @@ namespace IP_Utility.Function
             string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
             if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
-                return 6;
+                return Code.IDS_ST_AUTH_FAIL;
             }
             if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
             if (keyword.Length.Equals(0))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
 
             Console.WriteLine("ENR Your Update Key = {0}", keyword);
@@ -106,7 +106,7 @@ namespace IP_Utility.Function
             Console.WriteLine("升級兩次 Key = {0} Ver = {1}", key, ver);
             int ret = Update.Go(o);
             string mac = (string)Data.QGet(o.Ip.ToString(), "DEVICE_MAC_ADDRESS", false);
-            if (ret != 22)
+            if (ret != Code.IDS_ST_REBOOTING)
             {
                 Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, (int)CReturn.DEVICE_UPG_FAIL);
                 return true;
@@ -170,7 +170,7 @@ namespace IP_Utility.Function
                         var response = responseReader.ReadToEnd();
                         Console.WriteLine("=================WebResponse===================");
                         Console.WriteLine(response);
-                        returnvalue = (response.IndexOf("OK", StringComparison.Ordinal) != -1) ? 22 : 23;
+                        returnvalue = (response.IndexOf("OK", StringComparison.Ordinal) != -1) ? Code.IDS_ST_REBOOTING : Code.IDS_ST_UPLOAD_FAIL;
                     }
                 }
             }
@@ -179,11 +179,11 @@ namespace IP_Utility.Function
                 Console.WriteLine(webEx);
                 if (webEx.Status == WebExceptionStatus.Timeout)
                 {
-                    returnvalue = 13;
+                    returnvalue = Code.IDS_ST_UPLOAD_TM;
                 }
                 else
                 {
-                    returnvalue = 23;
+                    returnvalue = Code.IDS_ST_UPLOAD_FAIL;
                 }
             }
             return returnvalue;

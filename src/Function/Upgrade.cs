@@ -428,7 +428,7 @@ namespace IP_Utility.Function
 
             switch (ret)
             {
-                case 22:
+                case Code.IDS_ST_REBOOTING:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_REBOOTING, (int)CReturn.REBOOTING);
                     Wait.Loop(30, mac);
                     Wait.Ping(mac, o.Ip.ToString(), true, false);
@@ -437,18 +437,18 @@ namespace IP_Utility.Function
                     VerCheck(mac, o.File, o.Mode);
                     break;
 
-                case 23:
+                case Code.IDS_ST_UPLOAD_FAIL:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_UPLOAD_FAIL, (int)CReturn.FTP_FAIL);
                     break;
-                case 13:
+                case Code.IDS_ST_UPLOAD_TM:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_UPLOAD_TM, (int)CReturn.CONN_TIMEOUT);
                     break;
 
-                case 6:
+                case Code.IDS_ST_AUTH_FAIL:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_AUTH_FAIL, (int)CReturn.AUTH_FAIL);
                     break;
 
-                case 26:
+                case Code.NEW_NOT_SUPPORT:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.NEW_NOT_SUPPORT, (int)CReturn.NOT_SUPPORT);
                     break;
                 default:

@@ -52,7 +52,7 @@ namespace IP_Utility.XForm
 					string platform = (string)Data.QGet(mac, "DEVICE_PLATFORM", false);
 					if (G.NoAdvInfo.Contains(platform))
 					{
-						Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+						Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
 						return;
 					}
 					if (platform.Contains("UniView"))
@@ -66,13 +66,13 @@ namespace IP_Utility.XForm
 							Wait.Ping(mac, sip, false, false);
 							Wait.Loop(60, mac);
 							Wait.UniViewAutoScan(mac, "OK");
-							Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_REBOOT, 33);
+							Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_REBOOT, Code.IDS_ST_OK_REBOOT);
 							return;
 						}
-						Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_REBOOT, 34);
+						Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_REBOOT, Code.IDS_ST_FAIL_REBOOT);
 						if ((rebootResult.Msg ?? "").ToLower().Contains("NotAuthorized".ToLower()))
 						{
-							Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+							Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
 							return;
 						}
 					}
@@ -95,7 +95,7 @@ namespace IP_Utility.XForm
 										Wait.Ping(mac, sip, false, false);
 										Wait.Loop(60, mac);
 										Wait.HikvisionAutoScan(mac, "OK");
-										Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_REBOOT, 33);
+										Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_REBOOT, Code.IDS_ST_OK_REBOOT);
 									}
 									else
 									{
@@ -106,11 +106,11 @@ namespace IP_Utility.XForm
 							}
 							catch (Exception ex)
 							{
-								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_REBOOT, 34);
+								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_REBOOT, Code.IDS_ST_FAIL_REBOOT);
 								HttpWebResponse errorResponse = (ex as WebException)?.Response as HttpWebResponse;
 								if (errorResponse != null && errorResponse.StatusCode == HttpStatusCode.Unauthorized)
 								{
-									Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+									Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
 									return;
 								}
 								return;
@@ -122,12 +122,12 @@ namespace IP_Utility.XForm
 							{
 								if (streamReader.Equals(StreamReader.Null))
 								{
-                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
 									return;
 								}
 								Thread.Sleep(5000);
 								Wait.AutoScan(mac, "OK");
-								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_REBOOT, 33);
+								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_REBOOT, Code.IDS_ST_OK_REBOOT);
 								return;
 							}
 						}
@@ -138,11 +138,11 @@ namespace IP_Utility.XForm
 								Wait.Ping(mac, sip, false, false);
 								Wait.Loop(60, mac);
 								Wait.AutoScan(mac, "OK");
-								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_REBOOT, 33);
+								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_REBOOT, Code.IDS_ST_OK_REBOOT);
 							}
 							else
 							{
-								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_REBOOT, 34);
+								Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_REBOOT, Code.IDS_ST_FAIL_REBOOT);
 							}
 						}
 					}

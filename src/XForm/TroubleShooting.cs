@@ -326,7 +326,7 @@ namespace IP_Utility.XForm
                 {
                     if (sr.Equals(StreamReader.Null)) { CUrl.UrlError(sip); return; }
                     try { CUrl.SaveFile(sr, SaveName(ip, path, "BM")); }
-                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, 21); return; }
+                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, Code.IDS_ST_FAIL); return; }
                 }
                 Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDOK, StatusReport.GetBB);
             });
@@ -346,7 +346,7 @@ namespace IP_Utility.XForm
                 {
                     if (sr.Equals(StreamReader.Null)) { CUrl.UrlError(sip); return; }
                     try { CUrl.SaveFile(sr, SaveName(ip, path, "SR")); }
-                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, 21); return; }
+                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, Code.IDS_ST_FAIL); return; }
                 }
                 Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDOK, StatusReport.GetBB);
             });
