@@ -301,14 +301,13 @@ namespace IP_Utility.Function
                                 }
                                 return;
                             }
-                            StreamReader read = src;
-                            read.BaseStream.Position = 0;
-                            read.DiscardBufferedData();
+                            src.BaseStream.Position = 0;
+                            src.DiscardBufferedData();
                             string NEW_FIRMWARE_COUNT = "0";
-                            while (read.Peek() >= 0)
+                            while (src.Peek() >= 0)
                             {
 
-                                String htmlLine = read.ReadLine();
+                                String htmlLine = src.ReadLine();
                                 if (htmlLine == null)
                                 {
                                     continue;
@@ -335,7 +334,7 @@ namespace IP_Utility.Function
                             {
                                 string url = string.Format("http://{0}:{1}/cgi-bin/update?USER={2}&PWD={3}&FIRMWARE_NETWORK", ip, port, Default.CUser, Default.CPwd);
                                 Data.QUpdate(sip, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_UPGRADING, (int)CReturn.UPGRADING);
-                                HttpWebRequest conn = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(new Uri(url));
+                                HttpWebRequest conn = (HttpWebRequest)WebRequest.Create(new Uri(url));
                                 {
                                     conn.Method = "GET";
                                     conn.Timeout = 30 * 60 * 1000;

@@ -322,7 +322,7 @@ namespace IP_Utility.XForm
                     return;
                 }
 
-                using (var sr = (StreamReader) CUrl.GET_BLACKBOX_MSG(ip, (int) port))
+                using (var sr = CUrl.GET_BLACKBOX_MSG(ip, (int) port))
                 {
                     if (sr.Equals(StreamReader.Null)) { CUrl.UrlError(sip); return; }
                     try { CUrl.SaveFile(sr, SaveName(ip, path, "BM")); }
@@ -342,7 +342,7 @@ namespace IP_Utility.XForm
                 // ReSharper disable once UnusedVariable
                 var platform = Data.QGet(sip, "DEVICE_PLATFORM");
 
-                using (var sr = (StreamReader) CUrl.SERVER_REPORT(ip, (int) port, -1, 1))
+                using (var sr = CUrl.SERVER_REPORT(ip, (int) port, -1, 1))
                 {
                     if (sr.Equals(StreamReader.Null)) { CUrl.UrlError(sip); return; }
                     try { CUrl.SaveFile(sr, SaveName(ip, path, "SR")); }
