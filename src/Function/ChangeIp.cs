@@ -43,7 +43,7 @@ namespace IP_Utility.Function
             var port = ipInfo.Port;
             var _NetworkDataForChange = new InterfacesData();
 
-            var reqMan = new Hikvision.DigestAuthFixer("http://" + ip + ":" + port, Default.CUser, Default.CPwd);
+            var reqMan = new DigestAuthFixer("http://" + ip + ":" + port, Default.CUser, Default.CPwd);
             var interfaces = JsonConvert.DeserializeObject<RootObject>(
                             reqMan.GrabResponse($"/LAPI/V1.0/Network/Interfaces/1?randomKey={seconds++}", "GET", "", "application/xml"));
             InterfacesData _recData = JsonConvert.DeserializeObject<InterfacesData>(JsonConvert.SerializeObject(interfaces.Response.Data));
@@ -85,8 +85,8 @@ namespace IP_Utility.Function
                     var AddressList = new AddressList()
                     {
                         Address = ipInfo.Ip,
-                        Netmask = Parameter.Default.Mask,
-                        Gateway = Parameter.Default.Getway,
+                        Netmask = Default.Mask,
+                        Gateway = Default.Getway,
                     };
                     _NetworkDataForChange.IPv4.AddressList.Add(AddressList);
                 }
@@ -100,7 +100,7 @@ namespace IP_Utility.Function
             if (interfaces.Response.StatusCode == 0)
             {
                 Thread.Sleep(3000);
-                Data.QUpdate(ipInfo.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                Data.QUpdate(ipInfo.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                 Wait.UniViewAutoScan(ipInfo.Mac, "OK");
             }
             else
@@ -174,14 +174,14 @@ namespace IP_Utility.Function
                         return;
                     }
 
-                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
+                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                     if (o.Platform.Contains("UniView"))
                     {
                         try
                         {
                             UniviewChangeIp(o, IPGetType.DHCP, false);
                         }
-                        catch (System.Net.WebException ex)
+                        catch (WebException ex)
                         {
                             if (ex.Response == null)
                             {
@@ -252,7 +252,7 @@ namespace IP_Utility.Function
                         if (returnResult == Code.UdpOkSend)
                         {
                             var deviceip = (string)Data.QGet(deviceMac, "DEVICE_WAN_IP", false);
-                            Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                            Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                             Wait.Ping(deviceMac, deviceip, false, false);
                             Wait.Loop(60, deviceMac);
 
@@ -323,7 +323,7 @@ namespace IP_Utility.Function
                 {
                     Thread.Sleep(3000);
                     var deviceip = (string)Data.QGet(o.Mac, "DEVICE_WAN_IP", false);
-                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                     Wait.HikvisionAutoScan(o.Mac, "OK");
 
                     VerCheck(o.Mac, o.Ip);
@@ -392,7 +392,7 @@ namespace IP_Utility.Function
                         else
                             CForm.ChangeIp.Close();
                         G.OnChangeIp = false;
-                        SimpleMBox mBox = new SimpleMBox(Parameter.CForm.Main);
+                        SimpleMBox mBox = new SimpleMBox(CForm.Main);
                         CLabel.MBox.Text = "There is not enough IP address for selected devices.";
                         mBox.ShowDialog();
                         return;
@@ -440,7 +440,7 @@ namespace IP_Utility.Function
                     Parallel.ForEach(iis, Default.ParallelMax,
                         (o) =>
                         {
-                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
+                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                             if (!IsLAN && !o.Platform.Contains("Android"))
                             {
                                 Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
@@ -451,7 +451,7 @@ namespace IP_Utility.Function
                                 {
                                     UniviewChangeIp(o, IPGetType.Static, false);
                                 }
-                                catch (System.Net.WebException ex)
+                                catch (WebException ex)
                                 {
                                     if (ex.Response == null)
                                     {
@@ -524,7 +524,7 @@ namespace IP_Utility.Function
                                 if (returnResult == Code.UdpOkSend)
                                 {
                                     var deviceip = (string)Data.QGet(deviceMac, "DEVICE_WAN_IP", false);
-                                    Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                                    Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                                     Wait.Ping(deviceMac, deviceip, false, false);
                                     Wait.Loop(60, deviceMac);
 
@@ -594,7 +594,7 @@ namespace IP_Utility.Function
                         Parallel.ForEach(okhik, Default.ParallelMax, (o, index) =>
                         {
                             Thread.Sleep(3000);
-                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                             Wait.HikvisionAutoScan(o.Mac, "OK");
                             VerCheck(o.Mac, o.Ip);
                         });
@@ -626,14 +626,14 @@ namespace IP_Utility.Function
                            }
                            else if (platform.Contains("UniView"))
                            {
-                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
+                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
 
                                var ipinfo = new IpInfo() { DeviceIp = sip, Port = port.ToString() };
                                try
                                {
                                    UniviewChangeIp(ipinfo, IPGetType.Static, true);
                                }
-                               catch(System.Net.WebException ex)
+                               catch (WebException ex)
                                {
                                    if (ex.Response == null)
                                    {
@@ -655,7 +655,7 @@ namespace IP_Utility.Function
                            }
                            else if (platform.Contains("Hikvision"))
                            {
-                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
+                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                            }
                            else if (platform.Contains("Android"))
                            {
@@ -681,7 +681,7 @@ namespace IP_Utility.Function
                                    } else
                                    {
                                        var getResult = sr.ReadToEnd();
-                                       var getInfos = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Andriod.Data.GetNetworkInfo>>(getResult);
+                                       var getInfos = JsonConvert.DeserializeObject<List<Andriod.Data.GetNetworkInfo>>(getResult);
                                        getInfo = getInfos.Where(o => o.connectionType == (IsLAN?"Ethernet":"WIFI")).FirstOrDefault();
                                    }
                                }   
@@ -825,7 +825,7 @@ namespace IP_Utility.Function
                        Parallel.ForEach(hiks, Default.ParallelMax, (o, index) =>
                        {
                            var deviceip = (string)Data.QGet(o.Mac, "DEVICE_WAN_IP", false);
-                           Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                           Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
 
                            Wait.HikvisionAutoScan(o.Mac, "OK");
                            VerCheck(o.Mac, o.Ip);
