@@ -146,7 +146,7 @@ namespace IP_Utility.Function
 
                 List<string> ports = pts.ToList();
                 List<string> sports = sps.ToList();
-                List<string> cPort = cp.ToList();
+                List<string> codes = cp.ToList();
 
                 List<IpInfo> iis = new List<IpInfo>();
 
@@ -161,7 +161,7 @@ namespace IP_Utility.Function
                     o.Platform = plat[i];
                     o.Port = ports[i];
                     o.cmdPort = sports[i];
-                    o.code = cPort[i];
+                    o.code = codes[i];
                     iis.Add(o);
                 }
 
@@ -416,7 +416,7 @@ namespace IP_Utility.Function
 
                     List<string> ports = pts.ToList();
                     List<string> sports = sps.ToList();
-                    List<string> cPort = cp.ToList();
+                    List<string> codes = cp.ToList();
 
                     List<IpInfo> iis = new List<IpInfo>();
 
@@ -432,7 +432,7 @@ namespace IP_Utility.Function
                         o.Gateway = igw[i];
                         o.Port = ports[i];
                         o.cmdPort = sports[i];
-                        o.code = cPort[i];
+                        o.code = codes[i];
 
                         iis.Add(o);
                     }

@@ -133,10 +133,10 @@ namespace IP_Utility.Function
                             try
                             {
                                 string postData = digestAuthFixer.GrabResponse("/ISAPI/System/factoryReset?mode=" + (ResetType == "Hard" ? "full" : "basic"), "PUT", "", "application/xml");
-                                XmlSerializer ResponseStatus = new XmlSerializer(typeof(HikvisionXMLLibrary.ResponseStatus));
+                                XmlSerializer xmlSerializer = new XmlSerializer(typeof(HikvisionXMLLibrary.ResponseStatus));
                                 using (StringReader readerResponseStatus = new StringReader(postData))
                                 {
-                                    HikvisionXMLLibrary.ResponseStatus responseStatus = (HikvisionXMLLibrary.ResponseStatus)ResponseStatus.Deserialize(readerResponseStatus);
+                                    HikvisionXMLLibrary.ResponseStatus responseStatus = (HikvisionXMLLibrary.ResponseStatus)xmlSerializer.Deserialize(readerResponseStatus);
                                     if (responseStatus.StatusCode == "7")
                                     {
                                         if (ResetType == "Hard")

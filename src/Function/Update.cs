@@ -91,14 +91,14 @@ namespace IP_Utility.Function
 
         public static bool NeedUpg2Times(Upgrade o)
         {
-            string fnp = Path.GetFileName(o.File);
-            if (fnp.Length < 13)
+            string fileName = Path.GetFileName(o.File);
+            if (fileName.Length < 13)
             {
                 return false;
             }
-            string key = fnp.Substring(0, 10);
+            string key = fileName.Substring(0, 10);
             int ver;
-            int.TryParse(fnp.Substring(3 + 8, 2), out ver);
+            int.TryParse(fileName.Substring(3 + 8, 2), out ver);
             if (ver >= 9 || !key.Equals("A1D-500-V6"))
             {
                 return false;

@@ -312,13 +312,13 @@ namespace IP_Utility.Function
                                 {
                                     continue;
                                 }
-                                String strAry = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
-                                if (strAry.IndexOf("NEW_FIRMWARE_COUNT", StringComparison.Ordinal) == -1)
+                                String trimmed = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
+                                if (trimmed.IndexOf("NEW_FIRMWARE_COUNT", StringComparison.Ordinal) == -1)
                                 {
                                     continue;
                                 }
 
-                                NEW_FIRMWARE_COUNT = strAry.Replace("NEW_FIRMWARE_COUNT=", "").Replace("'", "");
+                                NEW_FIRMWARE_COUNT = trimmed.Replace("NEW_FIRMWARE_COUNT=", "").Replace("'", "");
                                 break;
                             }
 
@@ -477,13 +477,13 @@ namespace IP_Utility.Function
                         return CText.IDS_ST_AUTH_FAIL;
 
 
-                    String strAry = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
+                    String trimmed = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
 
-                    if (strAry.IndexOf("ISP Firmware Version ", StringComparison.Ordinal) == -1)
+                    if (trimmed.IndexOf("ISP Firmware Version ", StringComparison.Ordinal) == -1)
                     {
                         continue;
                     }
-                    return XData.Right(strAry, 19).Replace("ISP-F", "ISP-U").Trim();
+                    return XData.Right(trimmed, 19).Replace("ISP-F", "ISP-U").Trim();
                 }
 
             }
@@ -574,14 +574,14 @@ namespace IP_Utility.Function
 
 
 
-                                     String strAry = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
+                                     String trimmed = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
 
-                                     if (strAry.IndexOf("ISP_GENERATION =", StringComparison.Ordinal) == -1)
+                                     if (trimmed.IndexOf("ISP_GENERATION =", StringComparison.Ordinal) == -1)
                                      {
                                          continue;
                                      }
-                                     cgkey = string.Format("{0}\n", strAry.Replace("ISP_GENERATION =", "").Replace("'", ""));
-                                     Console.WriteLine(strAry);
+                                     cgkey = string.Format("{0}\n", trimmed.Replace("ISP_GENERATION =", "").Replace("'", ""));
+                                     Console.WriteLine(trimmed);
                                      break;
                                  }
 
