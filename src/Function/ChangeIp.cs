@@ -286,8 +286,7 @@ namespace IP_Utility.Function
                     param.byDhcpEnable = 1;
 
                     var result = new SadpHelper.SADP_DEV_RET_NET_PARAM();
-                    var restSize = (UInt32)Marshal.SizeOf(result);
-                    IntPtr ptrComand = Marshal.AllocHGlobal((int)restSize);
+                    IntPtr ptrComand = Marshal.AllocHGlobal(Marshal.SizeOf(result));
                     Marshal.StructureToPtr(result, ptrComand, false);
 
                     var re = SadpHelper.SADP_ModifyDeviceNetParam_V40(o.Mac.ToLower().Replace(":", "-"), Default.CPwd, ref param, ref result, (uint)Marshal.SizeOf(result));
@@ -558,8 +557,7 @@ namespace IP_Utility.Function
                                 param.byDhcpEnable = 0;
 
                                 var result = new SadpHelper.SADP_DEV_RET_NET_PARAM();
-                                var restSize = (UInt32)Marshal.SizeOf(result);
-                                IntPtr ptrComand = Marshal.AllocHGlobal((int)restSize);
+                                IntPtr ptrComand = Marshal.AllocHGlobal(Marshal.SizeOf(result));
                                 Marshal.StructureToPtr(result, ptrComand, false);
 
                                 var re = SadpHelper.SADP_ModifyDeviceNetParam_V40(o.Mac.ToLower().Replace(":", "-"), Default.CPwd, ref param, ref result, (uint)Marshal.SizeOf(result));
@@ -789,8 +787,7 @@ namespace IP_Utility.Function
                                param.byDhcpEnable = 0;
 
                                var result = new SadpHelper.SADP_DEV_RET_NET_PARAM();
-                               var restSize = (UInt32)Marshal.SizeOf(result);
-                               IntPtr ptrComand = Marshal.AllocHGlobal((int)restSize);
+                               IntPtr ptrComand = Marshal.AllocHGlobal(Marshal.SizeOf(result));
                                Marshal.StructureToPtr(result, ptrComand, false);
 
                                var re = SadpHelper.SADP_ModifyDeviceNetParam_V40(mac.ToLower().Replace(":", "-"), Default.CPwd, ref param, ref result, (uint)Marshal.SizeOf(result));

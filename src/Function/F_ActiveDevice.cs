@@ -52,9 +52,7 @@ namespace IP_Utility.Function
                 {
                     if (Device.Platform == "Hikvision")
                     {
-                        var sRSn = Device.Real_Sn;
-                        var sPass = Default.ActivePassword;
-                        var result = SadpHelper.SADP_ActivateDevice(sRSn, sPass);
+                        var result = SadpHelper.SADP_ActivateDevice(Device.Real_Sn, Default.ActivePassword);
                         if (result == 1)
                         {
                             Data.QUpdate(Device.Mac, "DEVICE_STATUS_REPORT", "Activate Success!", (int)CEnum.Status.ActiveSuccess);
