@@ -294,7 +294,7 @@ namespace IP_Utility.Tests
             var d = cams.Add(NET + 30, port);
             d.Brand = "FieldFirst";
             cams.Start();
-            var key = typeof(Update).GetMethod("GetKeyWorld", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { IPAddress.Parse(d.Ip), d.Port, "FIRMWARE" });
+            var key = typeof(Update).GetMethod("GetKeyword", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { IPAddress.Parse(d.Ip), d.Port, "FIRMWARE" });
             Assert.Equal("fw1234", key);
         }
 
@@ -359,7 +359,7 @@ namespace IP_Utility.Tests
             List(new[] { d.Ip, d.Port.ToString(), "05", d["FIRMWARE_VERSION"] });
             CForm.Update = new Form();
             newFirmwareChecks = 0;
-            Upgrade.GoDownLoaderCenter();
+            Upgrade.GoDownloadCenter();
             Until(() => Code(d.Ip) == (int)CReturn.DOWNLOAD_CENTER_DOWNLOAD_FAIL, 15);
             Assert.Equal(1, newFirmwareChecks);
         }

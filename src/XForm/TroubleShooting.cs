@@ -253,7 +253,7 @@ namespace IP_Utility.XForm
             CPictureBox.DeBugConfirm.MouseLeave += DoEvent.PictureBoxMouseLeave;
             CPictureBox.DeBugConfirm.MouseDown += DoEvent.PictureBoxMouseDown;
             CPictureBox.DeBugConfirm.MouseUp += DoEvent.PictureBoxMouseUp;
-            CPictureBox.DeBugConfirm.Click += btn_Comfirm;
+            CPictureBox.DeBugConfirm.Click += btn_Confirm;
 
             CPictureBox.DeBugSelect = pictureBox_debug_select;
             CPictureBox.DeBugSelect.Paint += DoEvent.PictureBoxPaint;
@@ -265,7 +265,7 @@ namespace IP_Utility.XForm
             CPictureBox.DeBugSelect.Click += btn_SelectSaveFolder;
         }
 
-        private void btn_Comfirm(object sender, EventArgs e)
+        private void btn_Confirm(object sender, EventArgs e)
         {
             var filePath = tbb_FolderPath.Text;
             if (string.IsNullOrEmpty(filePath)) return;
@@ -322,11 +322,11 @@ namespace IP_Utility.XForm
                     return;
                 }
 
-                using (var sr = (StreamReader) CUrl.GET_BLACKBOX_MSG(ip, (int) port))
+                using (var sr = CUrl.GET_BLACKBOX_MSG(ip, (int) port))
                 {
                     if (sr.Equals(StreamReader.Null)) { CUrl.UrlError(sip); return; }
                     try { CUrl.SaveFile(sr, SaveName(ip, path, "BM")); }
-                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, 21); return; }
+                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, Code.IDS_ST_FAIL); return; }
                 }
                 Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDOK, StatusReport.GetBB);
             });
@@ -342,11 +342,11 @@ namespace IP_Utility.XForm
                 // ReSharper disable once UnusedVariable
                 var platform = Data.QGet(sip, "DEVICE_PLATFORM");
 
-                using (var sr = (StreamReader) CUrl.SERVER_REPORT(ip, (int) port, -1, 1))
+                using (var sr = CUrl.SERVER_REPORT(ip, (int) port, -1, 1))
                 {
                     if (sr.Equals(StreamReader.Null)) { CUrl.UrlError(sip); return; }
                     try { CUrl.SaveFile(sr, SaveName(ip, path, "SR")); }
-                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, 21); return; }
+                    catch (Exception) { Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDS_ST_FAIL, Code.IDS_ST_FAIL); return; }
                 }
                 Data.QUpdate(sip, "DEVICE_STATUS_REPORT", IDOK, StatusReport.GetBB);
             });

@@ -43,7 +43,7 @@ namespace IP_Utility.Function
             var port = ipInfo.Port;
             var _NetworkDataForChange = new InterfacesData();
 
-            var reqMan = new Hikvision.DigestAuthFixer("http://" + ip + ":" + port, Default.CUser, Default.CPwd);
+            var reqMan = new DigestAuthFixer("http://" + ip + ":" + port, Default.CUser, Default.CPwd);
             var interfaces = JsonConvert.DeserializeObject<RootObject>(
                             reqMan.GrabResponse($"/LAPI/V1.0/Network/Interfaces/1?randomKey={seconds++}", "GET", "", "application/xml"));
             InterfacesData _recData = JsonConvert.DeserializeObject<InterfacesData>(JsonConvert.SerializeObject(interfaces.Response.Data));
@@ -85,8 +85,8 @@ namespace IP_Utility.Function
                     var AddressList = new AddressList()
                     {
                         Address = ipInfo.Ip,
-                        Netmask = Parameter.Default.Mask,
-                        Gateway = Parameter.Default.Getway,
+                        Netmask = Default.Mask,
+                        Gateway = Default.Getway,
                     };
                     _NetworkDataForChange.IPv4.AddressList.Add(AddressList);
                 }
@@ -100,7 +100,7 @@ namespace IP_Utility.Function
             if (interfaces.Response.StatusCode == 0)
             {
                 Thread.Sleep(3000);
-                Data.QUpdate(ipInfo.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                Data.QUpdate(ipInfo.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                 Wait.UniViewAutoScan(ipInfo.Mac, "OK");
             }
             else
@@ -146,7 +146,7 @@ namespace IP_Utility.Function
 
                 List<string> ports = pts.ToList();
                 List<string> sports = sps.ToList();
-                List<string> cPort = cp.ToList();
+                List<string> codes = cp.ToList();
 
                 List<IpInfo> iis = new List<IpInfo>();
 
@@ -161,7 +161,7 @@ namespace IP_Utility.Function
                     o.Platform = plat[i];
                     o.Port = ports[i];
                     o.cmdPort = sports[i];
-                    o.code = cPort[i];
+                    o.code = codes[i];
                     iis.Add(o);
                 }
 
@@ -170,35 +170,35 @@ namespace IP_Utility.Function
                 {
                     if (!IsLAN && !o.Platform.Contains("Android"))
                     {
-                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         return;
                     }
 
-                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 3);
+                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                     if (o.Platform.Contains("UniView"))
                     {
                         try
                         {
                             UniviewChangeIp(o, IPGetType.DHCP, false);
                         }
-                        catch (System.Net.WebException ex)
+                        catch (WebException ex)
                         {
                             if (ex.Response == null)
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                             }
                             else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.Unauthorized)
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                             }
                             else
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                             }
                         }
                         catch (Exception ee)
                         {
-                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                         }
                     }
                     else if (o.Platform.Contains("Hikvision"))
@@ -221,7 +221,7 @@ namespace IP_Utility.Function
                         {
                             if (sr.Equals(StreamReader.Null))
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                             } else
                             {
                                 var response = sr.ReadToEnd();
@@ -234,7 +234,7 @@ namespace IP_Utility.Function
                                 }
                                 else
                                 {
-                                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                     return;
                                 }
                             }    
@@ -249,10 +249,10 @@ namespace IP_Utility.Function
 
                         var returnResult = UdpSend.SendIpChg(deviceMac, ip, code);
 
-                        if (returnResult == 8)
+                        if (returnResult == Code.UdpOkSend)
                         {
                             var deviceip = (string)Data.QGet(deviceMac, "DEVICE_WAN_IP", false);
-                            Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                            Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                             Wait.Ping(deviceMac, deviceip, false, false);
                             Wait.Loop(60, deviceMac);
 
@@ -263,7 +263,7 @@ namespace IP_Utility.Function
                         }
                         else
                         {
-                            Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                            Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                         }
                     }
 
@@ -276,7 +276,7 @@ namespace IP_Utility.Function
                 {
                     if (!IsLAN)
                     {
-                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                         continue;
                     }
 
@@ -286,8 +286,7 @@ namespace IP_Utility.Function
                     param.byDhcpEnable = 1;
 
                     var result = new SadpHelper.SADP_DEV_RET_NET_PARAM();
-                    var restSize = (UInt32)Marshal.SizeOf(result);
-                    IntPtr ptrComand = Marshal.AllocHGlobal((int)restSize);
+                    IntPtr ptrComand = Marshal.AllocHGlobal(Marshal.SizeOf(result));
                     Marshal.StructureToPtr(result, ptrComand, false);
 
                     var re = SadpHelper.SADP_ModifyDeviceNetParam_V40(o.Mac.ToLower().Replace(":", "-"), Default.CPwd, ref param, ref result, (uint)Marshal.SizeOf(result));
@@ -323,7 +322,7 @@ namespace IP_Utility.Function
                 {
                     Thread.Sleep(3000);
                     var deviceip = (string)Data.QGet(o.Mac, "DEVICE_WAN_IP", false);
-                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                     Wait.HikvisionAutoScan(o.Mac, "OK");
 
                     VerCheck(o.Mac, o.Ip);
@@ -392,7 +391,7 @@ namespace IP_Utility.Function
                         else
                             CForm.ChangeIp.Close();
                         G.OnChangeIp = false;
-                        SimpleMBox mBox = new SimpleMBox(Parameter.CForm.Main);
+                        SimpleMBox mBox = new SimpleMBox(CForm.Main);
                         CLabel.MBox.Text = "There is not enough IP address for selected devices.";
                         mBox.ShowDialog();
                         return;
@@ -416,7 +415,7 @@ namespace IP_Utility.Function
 
                     List<string> ports = pts.ToList();
                     List<string> sports = sps.ToList();
-                    List<string> cPort = cp.ToList();
+                    List<string> codes = cp.ToList();
 
                     List<IpInfo> iis = new List<IpInfo>();
 
@@ -432,7 +431,7 @@ namespace IP_Utility.Function
                         o.Gateway = igw[i];
                         o.Port = ports[i];
                         o.cmdPort = sports[i];
-                        o.code = cPort[i];
+                        o.code = codes[i];
 
                         iis.Add(o);
                     }
@@ -440,10 +439,10 @@ namespace IP_Utility.Function
                     Parallel.ForEach(iis, Default.ParallelMax,
                         (o) =>
                         {
-                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 3);
+                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                             if (!IsLAN && !o.Platform.Contains("Android"))
                             {
-                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                                Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                             }
                             else if (o.Platform.Contains("UniView"))
                             {
@@ -451,24 +450,24 @@ namespace IP_Utility.Function
                                 {
                                     UniviewChangeIp(o, IPGetType.Static, false);
                                 }
-                                catch (System.Net.WebException ex)
+                                catch (WebException ex)
                                 {
                                     if (ex.Response == null)
                                     {
-                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                     }
                                     else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.Unauthorized)
                                     {
-                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                                     }
                                     else
                                     {
-                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                     }
                                 }
                                 catch (Exception ee)
                                 {
-                                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                    Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                 }
                             }
                             else if (o.Platform.Contains("Hikvision"))
@@ -494,7 +493,7 @@ namespace IP_Utility.Function
                                 {
                                     if (sr.Equals(StreamReader.Null))
                                     {
-                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                        Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                         return;
                                     }
                                     else
@@ -509,7 +508,7 @@ namespace IP_Utility.Function
                                         }
                                         else
                                         {
-                                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                             return;
                                         }
                                     }
@@ -521,10 +520,10 @@ namespace IP_Utility.Function
                                 Console.WriteLine("Assign mac {0} ues new ip {1}", deviceMac, ip);
                                 var returnResult = UdpSend.SendIpChg(deviceMac, ip, code);
 
-                                if (returnResult == 8)
+                                if (returnResult == Code.UdpOkSend)
                                 {
                                     var deviceip = (string)Data.QGet(deviceMac, "DEVICE_WAN_IP", false);
-                                    Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                                    Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                                     Wait.Ping(deviceMac, deviceip, false, false);
                                     Wait.Loop(60, deviceMac);
 
@@ -535,7 +534,7 @@ namespace IP_Utility.Function
                                 }
                                 else
                                 {
-                                    Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                    Data.QUpdate(deviceMac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                 }
                             }
                         });
@@ -558,8 +557,7 @@ namespace IP_Utility.Function
                                 param.byDhcpEnable = 0;
 
                                 var result = new SadpHelper.SADP_DEV_RET_NET_PARAM();
-                                var restSize = (UInt32)Marshal.SizeOf(result);
-                                IntPtr ptrComand = Marshal.AllocHGlobal((int)restSize);
+                                IntPtr ptrComand = Marshal.AllocHGlobal(Marshal.SizeOf(result));
                                 Marshal.StructureToPtr(result, ptrComand, false);
 
                                 var re = SadpHelper.SADP_ModifyDeviceNetParam_V40(o.Mac.ToLower().Replace(":", "-"), Default.CPwd, ref param, ref result, (uint)Marshal.SizeOf(result));
@@ -594,7 +592,7 @@ namespace IP_Utility.Function
                         Parallel.ForEach(okhik, Default.ParallelMax, (o, index) =>
                         {
                             Thread.Sleep(3000);
-                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                            Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
                             Wait.HikvisionAutoScan(o.Mac, "OK");
                             VerCheck(o.Mac, o.Ip);
                         });
@@ -622,40 +620,40 @@ namespace IP_Utility.Function
                            var port = (int)Data.QGet(sip, "DEVICE_PORT", true);
                            if (!IsLAN && !platform.Contains("Android"))
                            {
-                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                            }
                            else if (platform.Contains("UniView"))
                            {
-                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 3);
+                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
 
                                var ipinfo = new IpInfo() { DeviceIp = sip, Port = port.ToString() };
                                try
                                {
                                    UniviewChangeIp(ipinfo, IPGetType.Static, true);
                                }
-                               catch(System.Net.WebException ex)
+                               catch (WebException ex)
                                {
                                    if (ex.Response == null)
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                    }
                                    else if (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.Unauthorized)
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, 6);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_AUTH_FAIL, Code.IDS_ST_AUTH_FAIL);
                                    }
                                    else
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                    }
                                }
                                catch (Exception ee)
                                {
-                                   Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                   Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                }
                            }
                            else if (platform.Contains("Hikvision"))
                            {
-                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 3);
+                               Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, Code.IDS_ST_PROCESS);
                            }
                            else if (platform.Contains("Android"))
                            {
@@ -676,12 +674,12 @@ namespace IP_Utility.Function
                                {
                                    if (sr.Equals(StreamReader.Null))
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                        return;
                                    } else
                                    {
                                        var getResult = sr.ReadToEnd();
-                                       var getInfos = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Andriod.Data.GetNetworkInfo>>(getResult);
+                                       var getInfos = JsonConvert.DeserializeObject<List<Andriod.Data.GetNetworkInfo>>(getResult);
                                        getInfo = getInfos.Where(o => o.connectionType == (IsLAN?"Ethernet":"WIFI")).FirstOrDefault();
                                    }
                                }   
@@ -700,7 +698,7 @@ namespace IP_Utility.Function
                                {
                                    if (sr.Equals(StreamReader.Null))
                                    {
-                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                       Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                        return;
                                    }
                                    else
@@ -715,7 +713,7 @@ namespace IP_Utility.Function
                                        }
                                        else
                                        {
-                                           Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, 5);
+                                           Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_TCP_FAIL, Code.IDS_ST_TCP_FAIL);
                                            return;
                                        }
                                    }
@@ -776,7 +774,7 @@ namespace IP_Utility.Function
                                var mac = Convert.ToString(Data.QGet(sip, "DEVICE_MAC_ADDRESS"));
                                if (!IsLAN)
                                {
-                                   Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, 26);
+                                   Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.NEW_NOT_SUPPORT, Code.NEW_NOT_SUPPORT);
                                    continue;
                                }
 
@@ -789,8 +787,7 @@ namespace IP_Utility.Function
                                param.byDhcpEnable = 0;
 
                                var result = new SadpHelper.SADP_DEV_RET_NET_PARAM();
-                               var restSize = (UInt32)Marshal.SizeOf(result);
-                               IntPtr ptrComand = Marshal.AllocHGlobal((int)restSize);
+                               IntPtr ptrComand = Marshal.AllocHGlobal(Marshal.SizeOf(result));
                                Marshal.StructureToPtr(result, ptrComand, false);
 
                                var re = SadpHelper.SADP_ModifyDeviceNetParam_V40(mac.ToLower().Replace(":", "-"), Default.CPwd, ref param, ref result, (uint)Marshal.SizeOf(result));
@@ -825,7 +822,7 @@ namespace IP_Utility.Function
                        Parallel.ForEach(hiks, Default.ParallelMax, (o, index) =>
                        {
                            var deviceip = (string)Data.QGet(o.Mac, "DEVICE_WAN_IP", false);
-                           Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", Parameter.CText.IDS_ST_PROCESS, 8);
+                           Data.QUpdate(o.Mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_PROCESS, 8);
 
                            Wait.HikvisionAutoScan(o.Mac, "OK");
                            VerCheck(o.Mac, o.Ip);
@@ -844,12 +841,12 @@ namespace IP_Utility.Function
             if (Default.WanType.Equals(2))
             {
                 if (Data.QGet(mac, "DEVICE_WAN_IP", false).Equals(ip))
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_SETIP, 18);
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_SETIP, Code.IDS_ST_OK_SETIP);
                 else
-                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_SETIP, 19);
+                    Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_FAIL_SETIP, Code.IDS_ST_FAIL_SETIP);
             }
             else
-                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_SETIP, 18);
+                Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_OK_SETIP, Code.IDS_ST_OK_SETIP);
         }
     }
 }

@@ -13,92 +13,92 @@ namespace IP_Utility.Function
     {
         public static int Go(Upgrade o)
         {
-            string keyworld = GetKeyWorld(o.Ip, o.Port, o.Cmd);
-            if (keyworld.Equals(CText.IDS_ST_AUTH_FAIL))
+            string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
+            if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
-                return 6;
+                return Code.IDS_ST_AUTH_FAIL;
             }
-            if (keyworld.Equals(CText.NEW_NOT_SUPPORT))
+            if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
-            if (keyworld.Length.Equals(0))
+            if (keyword.Length.Equals(0))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
 
-            Console.WriteLine("Your Update Key = {0}", keyworld);
+            Console.WriteLine("Your Update Key = {0}", keyword);
             string cmd = string.Format("http://{0}:{1}/cgi-bin/update?{2}_SAVE",
           o.Ip,
           o.Port,
           o.Cmd.Equals("CONFIG_SET") ? "CONFIG" : o.Cmd);
             Console.WriteLine("Your Update Cmd = {0}", cmd);
             byte[] data = XData.FileToStream(o.File);
-            return Send(cmd, keyworld, o.File, data);
+            return Send(cmd, keyword, o.File, data);
         }
 
         public static int CmdGo(Upgrade o)
         {
-            string keyworld = GetKeyWorld(o.Ip, o.Port, o.Cmd);
-            if (keyworld.Equals(CText.IDS_ST_AUTH_FAIL))
+            string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
+            if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
-                return 6;
+                return Code.IDS_ST_AUTH_FAIL;
             }
-            if (keyworld.Equals(CText.NEW_NOT_SUPPORT))
+            if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
-            if (keyworld.Length.Equals(0))
+            if (keyword.Length.Equals(0))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
 
-            Console.WriteLine("Your Update Key = {0}", keyworld);
+            Console.WriteLine("Your Update Key = {0}", keyword);
             string cmd = string.Format("http://{0}:{1}/cgi-bin/update?{2}_SAVE",
           o.Ip,
           o.Port,
           o.Cmd);
             Console.WriteLine("Your Update Cmd = {0}", cmd);
             byte[] data = XData.FileToStream(o.File);
-            return Send(cmd, keyworld, o.File, data);
+            return Send(cmd, keyword, o.File, data);
         }
 
         public static int GoEnr(Upgrade o)
         {
-            string keyworld = GetKeyWorld(o.Ip, o.Port, o.Cmd);
-            if (keyworld.Equals(CText.IDS_ST_AUTH_FAIL))
+            string keyword = GetKeyword(o.Ip, o.Port, o.Cmd);
+            if (keyword.Equals(CText.IDS_ST_AUTH_FAIL))
             {
-                return 6;
+                return Code.IDS_ST_AUTH_FAIL;
             }
-            if (keyworld.Equals(CText.NEW_NOT_SUPPORT))
+            if (keyword.Equals(CText.NEW_NOT_SUPPORT))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
-            if (keyworld.Length.Equals(0))
+            if (keyword.Length.Equals(0))
             {
-                return 26;
+                return Code.NEW_NOT_SUPPORT;
             }
 
-            Console.WriteLine("ENR Your Update Key = {0}", keyworld);
+            Console.WriteLine("ENR Your Update Key = {0}", keyword);
             string cmd = string.Format("http://{0}:{1}/cgi-bin/update?{2}_SAVE",
           o.Ip,
           o.Port,
           o.Cmd);
             byte[] data = XData.FileToStream(o.File);
             Console.WriteLine("ENR Your Update Cmd = {0}", cmd);
-            return Send(cmd, keyworld, o.File, data);
+            return Send(cmd, keyword, o.File, data);
         }
 
         public static bool NeedUpg2Times(Upgrade o)
         {
-            string fnp = Path.GetFileName(o.File);
-            if (fnp.Length < 13)
+            string fileName = Path.GetFileName(o.File);
+            if (fileName.Length < 13)
             {
                 return false;
             }
-            string key = fnp.Substring(0, 10);
+            string key = fileName.Substring(0, 10);
             int ver;
-            int.TryParse(fnp.Substring(3 + 8, 2), out ver);
+            int.TryParse(fileName.Substring(3 + 8, 2), out ver);
             if (ver >= 9 || !key.Equals("A1D-500-V6"))
             {
                 return false;
@@ -106,7 +106,7 @@ namespace IP_Utility.Function
             Console.WriteLine("升級兩次 Key = {0} Ver = {1}", key, ver);
             int ret = Update.Go(o);
             string mac = (string)Data.QGet(o.Ip.ToString(), "DEVICE_MAC_ADDRESS", false);
-            if (ret != 22)
+            if (ret != Code.IDS_ST_REBOOTING)
             {
                 Data.QUpdate(mac, "DEVICE_STATUS_REPORT", CText.IDS_ST_UPG_FAIL, (int)CReturn.DEVICE_UPG_FAIL);
                 return true;
@@ -119,7 +119,7 @@ namespace IP_Utility.Function
             return true;
         }
 
-        static string GetKeyWorld(IPAddress ip, int port, string cmd)
+        static string GetKeyword(IPAddress ip, int port, string cmd)
         {
             using (StreamReader src = CUrl.UpdateCmd(ip, port, cmd))
             {
@@ -170,7 +170,7 @@ namespace IP_Utility.Function
                         var response = responseReader.ReadToEnd();
                         Console.WriteLine("=================WebResponse===================");
                         Console.WriteLine(response);
-                        returnvalue = (response.IndexOf("OK", StringComparison.Ordinal) != -1) ? 22 : 23;
+                        returnvalue = (response.IndexOf("OK", StringComparison.Ordinal) != -1) ? Code.IDS_ST_REBOOTING : Code.IDS_ST_UPLOAD_FAIL;
                     }
                 }
             }
@@ -179,11 +179,11 @@ namespace IP_Utility.Function
                 Console.WriteLine(webEx);
                 if (webEx.Status == WebExceptionStatus.Timeout)
                 {
-                    returnvalue = 13;
+                    returnvalue = Code.IDS_ST_UPLOAD_TM;
                 }
                 else
                 {
-                    returnvalue = 23;
+                    returnvalue = Code.IDS_ST_UPLOAD_FAIL;
                 }
             }
             return returnvalue;

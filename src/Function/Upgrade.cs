@@ -150,7 +150,7 @@ namespace IP_Utility.Function
                               {
                                   case 1:
                                       fw = GetIspVer(ip, port);
-                                      if (ChcekFwName(fw, o.File))
+                                      if (CheckFwName(fw, o.File))
                                       {
                                           filePath = o.File;
                                           cmd = "ISP_IMAGE";
@@ -163,7 +163,7 @@ namespace IP_Utility.Function
                                       break;
                                   case 2:
 
-                                      if (ChcekFwName(fw, o.File))
+                                      if (CheckFwName(fw, o.File))
                                       {
                                           filePath = o.File;
                                           cmd = "FIRMWARE_ALL";
@@ -176,7 +176,7 @@ namespace IP_Utility.Function
 
                                       break;
                                   default:
-                                      if (ChcekFwName(fw, o.File))
+                                      if (CheckFwName(fw, o.File))
                                       {
                                           filePath = o.File;
                                           cmd = "FIRMWARE";
@@ -232,7 +232,7 @@ namespace IP_Utility.Function
                     string fw = (string)Data.QGet(mac, CText.DEVICE_FIRMWARE_VERSION, false);
                     o.Ip = ip;
                     string filePath;
-                    if (ChcekFwName(fw, o.File))
+                    if (CheckFwName(fw, o.File))
                     {
                         filePath = o.File;
                     }
@@ -258,7 +258,7 @@ namespace IP_Utility.Function
                 });
         }
 
-        public static void GoDownLoaderCenter()
+        public static void GoDownloadCenter()
         {
             Task.Factory.StartNew(() =>
            {
@@ -301,25 +301,24 @@ namespace IP_Utility.Function
                                 }
                                 return;
                             }
-                            StreamReader read = src;
-                            read.BaseStream.Position = 0;
-                            read.DiscardBufferedData();
+                            src.BaseStream.Position = 0;
+                            src.DiscardBufferedData();
                             string NEW_FIRMWARE_COUNT = "0";
-                            while (read.Peek() >= 0)
+                            while (src.Peek() >= 0)
                             {
 
-                                String htmlLine = read.ReadLine();
+                                String htmlLine = src.ReadLine();
                                 if (htmlLine == null)
                                 {
                                     continue;
                                 }
-                                String strAry = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
-                                if (strAry.IndexOf("NEW_FIRMWARE_COUNT", StringComparison.Ordinal) == -1)
+                                String trimmed = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
+                                if (trimmed.IndexOf("NEW_FIRMWARE_COUNT", StringComparison.Ordinal) == -1)
                                 {
                                     continue;
                                 }
 
-                                NEW_FIRMWARE_COUNT = strAry.Replace("NEW_FIRMWARE_COUNT=", "").Replace("'", "");
+                                NEW_FIRMWARE_COUNT = trimmed.Replace("NEW_FIRMWARE_COUNT=", "").Replace("'", "");
                                 break;
                             }
 
@@ -335,7 +334,7 @@ namespace IP_Utility.Function
                             {
                                 string url = string.Format("http://{0}:{1}/cgi-bin/update?USER={2}&PWD={3}&FIRMWARE_NETWORK", ip, port, Default.CUser, Default.CPwd);
                                 Data.QUpdate(sip, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_UPGRADING, (int)CReturn.UPGRADING);
-                                HttpWebRequest conn = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(new Uri(url));
+                                HttpWebRequest conn = (HttpWebRequest)WebRequest.Create(new Uri(url));
                                 {
                                     conn.Method = "GET";
                                     conn.Timeout = 30 * 60 * 1000;
@@ -389,7 +388,7 @@ namespace IP_Utility.Function
            });
         }
 
-        static bool ChcekFwName(string oldfw, string newfw)
+        static bool CheckFwName(string oldfw, string newfw)
         {
             if (!System.IO.File.Exists(newfw) || oldfw.Length < 10)
             {
@@ -428,7 +427,7 @@ namespace IP_Utility.Function
 
             switch (ret)
             {
-                case 22:
+                case Code.IDS_ST_REBOOTING:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_REBOOTING, (int)CReturn.REBOOTING);
                     Wait.Loop(30, mac);
                     Wait.Ping(mac, o.Ip.ToString(), true, false);
@@ -437,18 +436,18 @@ namespace IP_Utility.Function
                     VerCheck(mac, o.File, o.Mode);
                     break;
 
-                case 23:
+                case Code.IDS_ST_UPLOAD_FAIL:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_UPLOAD_FAIL, (int)CReturn.FTP_FAIL);
                     break;
-                case 13:
+                case Code.IDS_ST_UPLOAD_TM:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_UPLOAD_TM, (int)CReturn.CONN_TIMEOUT);
                     break;
 
-                case 6:
+                case Code.IDS_ST_AUTH_FAIL:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.IDS_ST_AUTH_FAIL, (int)CReturn.AUTH_FAIL);
                     break;
 
-                case 26:
+                case Code.NEW_NOT_SUPPORT:
                     Data.QUpdate(mac, CText.DEVICE_STATUS_REPORT, CText.NEW_NOT_SUPPORT, (int)CReturn.NOT_SUPPORT);
                     break;
                 default:
@@ -478,13 +477,13 @@ namespace IP_Utility.Function
                         return CText.IDS_ST_AUTH_FAIL;
 
 
-                    String strAry = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
+                    String trimmed = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
 
-                    if (strAry.IndexOf("ISP Firmware Version ", StringComparison.Ordinal) == -1)
+                    if (trimmed.IndexOf("ISP Firmware Version ", StringComparison.Ordinal) == -1)
                     {
                         continue;
                     }
-                    return XData.Right(strAry, 19).Replace("ISP-F", "ISP-U").Trim();
+                    return XData.Right(trimmed, 19).Replace("ISP-F", "ISP-U").Trim();
                 }
 
             }
@@ -575,14 +574,14 @@ namespace IP_Utility.Function
 
 
 
-                                     String strAry = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
+                                     String trimmed = htmlLine.Trim(new char[] { ' ', '\r', '\n' });
 
-                                     if (strAry.IndexOf("ISP_GENERATION =", StringComparison.Ordinal) == -1)
+                                     if (trimmed.IndexOf("ISP_GENERATION =", StringComparison.Ordinal) == -1)
                                      {
                                          continue;
                                      }
-                                     cgkey = string.Format("{0}\n", strAry.Replace("ISP_GENERATION =", "").Replace("'", ""));
-                                     Console.WriteLine(strAry);
+                                     cgkey = string.Format("{0}\n", trimmed.Replace("ISP_GENERATION =", "").Replace("'", ""));
+                                     Console.WriteLine(trimmed);
                                      break;
                                  }
 
