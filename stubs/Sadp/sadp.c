@@ -2,7 +2,7 @@
  * A Linux shared object built by src/IP_Utility.csproj into bin/Sadp.dll beside the program; it has only the
  * functions the program calls (src/Hikvision/SadpHelper.cs) and talks the SADP XML over UDP:
  *   search:   <Probe><Uuid>u</Uuid><Types>inquiry</Types></Probe>  -> each device: <ProbeMatch>...</ProbeMatch>
- *             (the fields that XData.UdpHikvisionDataRevice reads), passed on as SADP_DEVICE_INFO_V40
+ *             (the fields that XData.UdpHikvisionDataReceive reads), passed on as SADP_DEVICE_INFO_V40
  *   net:      <Probe><Uuid>u</Uuid><Types>update</Types><MAC>..</MAC><Password>..</Password><IPv4Address>..</IPv4Address>
  *             <IPv4SubnetMask>..</IPv4SubnetMask><IPv4Gateway>..</IPv4Gateway><CommandPort>..</CommandPort>
  *             <HttpPort>..</HttpPort><DHCP>true|false</DHCP></Probe>
